@@ -8,6 +8,7 @@ using U3D.Assets.Framework.UserControl;
 using U3D.Assets.Other;
 using U3D.Assets.Resource;
 using UnityEngine;
+using Global = U3D.Assets.Framework.Global;
 
 namespace U3D.Assets.EnterpriseEdu
 {

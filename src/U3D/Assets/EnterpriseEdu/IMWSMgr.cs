@@ -144,7 +144,7 @@ namespace U3D.Assets.EnterpriseEdu
 
         private bool CheckState()
         {
-            if (ws == null || !ws.IsAlive || !ws.IsConnected)
+            if (ws == null || !ws.IsAlive || ws.ReadyState != WebSocketSharp.WebSocketState.Open)
             {
                 return false;
             }

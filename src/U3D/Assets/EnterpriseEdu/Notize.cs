@@ -23,7 +23,7 @@ namespace U3D.Assets.EnterpriseEdu
             if (c is Framework.UserControl.ImageBox)
             {
                 Framework.UserControl.ImageBox image = c as Framework.UserControl.ImageBox;
-                if (image.Style == ImageBoxStyle.CenterMiddle)
+                if (image.Style == Framework.UserControl.ImageStyle.居中)
                 {
                     rowr.width = 36 + Math.Min(image.Width, image.Height) / 20;
                     rowr.height = 36 + Math.Min(image.Width, image.Height) / 20;

@@ -102,7 +102,7 @@ namespace U3D.Assets.EnterpriseEdu
                           WebSocket t = ws;
                           try
                           {
-                              if (!t.IsAlive || !t.IsConnected)
+                              if (!t.IsAlive || t.ReadyState != WebSocketState.Open)
                               {
                                   ReconnectCount++;
                                   if (ReconnectCount > 5)
@@ -115,7 +115,7 @@ namespace U3D.Assets.EnterpriseEdu
                                   }
                                   t.Close();
                                   t.Connect();
-                                  if (t.IsConnected && t.IsAlive)
+                                  if (t.ReadyState == WebSocketState.Open && t.IsAlive)
                                   {
                                       ReconnectCount = 0;
                                       SendLoginPckCount++;

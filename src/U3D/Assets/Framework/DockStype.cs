@@ -18,5 +18,16 @@ namespace U3D.Assets.Framework
 		/// 相对
 		/// </summary>
 		Relative = 64,
+		Horizontal = Left | Right,
+		Vertical = Top | Bottom,
+		Fill = Left | Right,
+		Client = Left | Right,
+		FillHorz = Left | Right,
+		FillHorzExceptParent = Left | Right,
+		BottomFull = Left | Right,
+		HorizontalBottom = Left | Right,
+		RightFill = Right | Top | Bottom,
+		RightTop = Right | Top,
+		RightMiddle = Right | Center,
 	}
 }

@@ -69,6 +69,10 @@ namespace U3D.Assets.Framework
                     {
                         control.Y = control.Parent.Height - (int)(control.Parent.InternalOffset.y + control.Parent.InternalOffset.height) - control.Height;
                     }
+                    if ((control.DockStype & DockStype.Center) != 0)
+                    {
+                        control.Y = (control.Parent.Height - control.Height) / 2;
+                    }
                 }
             }
         }

@@ -350,7 +350,7 @@ namespace U3D.Assets.Framework
 		/// touch closest to its start point replaces the head entry, and touches moved
 		/// MaxTouchOffset or more are ignored.
 		/// </summary>
-		public static void SetAction(Action action, int distance)
+		public static void SetAction(Action action, int distance = -1)
 		{
 			if (action == null)
 				return;

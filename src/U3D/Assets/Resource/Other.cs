@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using U3D.Assets.Framework;
 using U3D.Assets.Framework.UserControl;
-using U3D.Assets.Framework.UserControl.Colculate;
 using U3D.Assets.Framework.Controls;
 
 namespace U3D.Assets.Resource

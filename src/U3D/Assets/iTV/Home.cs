@@ -1,7 +1,6 @@
 using UnityEngine;
 using U3D.Assets.Framework;
 using U3D.Assets.Framework.UserControl;
-using U3D.Assets.Framework.UserControl.Colculate;
 using U3D.Assets.Framework.Controls;
 
 namespace U3D.Assets.iTV

@@ -1,5 +1,6 @@
 using UnityEngine;
 using LitJson;
+using U3D.Assets.Framework;
 using U3D.Assets.Framework.UserControl;
 
 namespace U3D.Assets.EnterpriseEdu.Pages {

@@ -1,5 +1,4 @@
 using LitJson;
-using Page;
 using System;
 using U3D.Assets.Framework;
 using U3D.Assets.Framework.UserControl;

@@ -1,5 +1,4 @@
 using LitJson;
-using Page;
 using U3D.Assets.EnterpriseEdu.Pages.UserControls;
 using U3D.Assets.Framework;
 using U3D.Assets.Framework.UserControl;

@@ -1,5 +1,4 @@
 using LitJson;
-using Page;
 using UnityEngine;
 using U3D.Assets.Resource;
 using U3D.Assets.Other;

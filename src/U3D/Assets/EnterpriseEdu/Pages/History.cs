@@ -3,9 +3,7 @@ using UnityEngine;
 using U3D.Assets.Framework;
 using U3D.Assets.Framework.UserControl;
 using U3D.Assets.Other;
-using Assets.Framework;
 using LitJson;
-using U3D.Assets.Other.Bridge;
 
 namespace U3D.Assets.EnterpriseEdu.Pages
 {

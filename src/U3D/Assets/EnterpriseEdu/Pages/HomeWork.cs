@@ -24,6 +24,28 @@ namespace U3D.Assets.EnterpriseEdu.Pages
         FlowLayoutPanel f;
         int maxExpiredTime;
         int startTick;
+        /// <summary>
+        /// Builds the empty paper page; SetId fills it. The back button asks before leaving and
+        /// the title-bar list button opens the jump-to-question menu.
+        /// </summary>
+        public HomeWork(bool isExam) : base(isExam ? "考试" : "作业")
+        {
+            SetTitleLeftButton(Resource.Other.System_返回, closemenu);
+            SetTitleRightButtons(new TextureObj[] { Resource.EnterpriseEdu.考试_题目列表 }, new Action[] { togglemenu });
+            optionlist = new List<TableGridView>();
+            donecolor = Configure.颜色8;
+            left = new Label();
+            right = new Label();
+            questContainer = new FlowLayoutPanel();
+            questContainer.Height = Body.Height;
+            f = new FlowLayoutPanel();
+            progressbar = new ImageBox();
+            progressbar.Image = GDI.GetSingleColorTexture(Color.yellow);
+            progressbar.Visible = false;
+            AddChild(progressbar);
+            menu = new AutoHideMenu(0.666f);
+            AddChild(menu);
+        }
         public override void OnGUI()
         {
             // maxExpiredTime is set to 0xffff * 20 when the paper has no maxMinute, which is above
@@ -82,7 +104,7 @@ namespace U3D.Assets.EnterpriseEdu.Pages
                     jsondata = API.appStartHomework(getId);
                 }
             }
-            catch (UserException.ServiceDataError e)
+            catch (Other.UserException.ServiceDataError e)
             {
                 GDI.DoException("作业", e);
                 Close();

@@ -17,7 +17,7 @@ namespace U3D.Assets.EnterpriseEdu.Pages
     /// saved history for this group and registers itself with IMWSMgr.global as the window that
     /// receives incoming messages.
     /// </summary>
-    class IMGroup : InnerFramePage, GroupWindow
+    class IMGroup : Two, GroupWindow
     {
          public IMGroup(int groupId)
                 : base("群聊")

@@ -7,7 +7,7 @@ namespace U3D.Assets.EnterpriseEdu.Pages
     /// <summary>
     /// 首页
     /// </summary>
-    class IMMgr : TabFramePage
+    class IMMgr : Three
     {
         /// <summary>
         /// Start page: loads the student summary, which IMGroup later reads for studentId and

@@ -1,9 +1,7 @@
 using U3D.Assets.Framework;
 using U3D.Assets.Framework.Controls;
-using U3D.Assets.Framework.GameDrive;
 using U3D.Assets.Framework.UserControl;
 using U3D.Assets.Other;
-using U3D.Assets.Scripts;
 using U3D.Assets.Resource;
 using LitJson;
 using System;
@@ -420,7 +418,7 @@ namespace U3D.Assets.EnterpriseEdu.Pages
             }
             return panel;
         }
-        public static Container BuildSpBar()
+        public static Panel BuildSpBar()
         {
             Panel line4 = new Panel();
             Panel line = new Panel();

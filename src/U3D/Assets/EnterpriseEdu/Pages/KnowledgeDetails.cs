@@ -2,7 +2,6 @@ using System;
 using UnityEngine;
 using U3D.Assets.Framework;
 using U3D.Assets.Framework.UserControl;
-using U3D.Assets.Framework.Render;
 using U3D.Assets.Other;
 using LitJson;
 

@@ -6,7 +6,6 @@ using UnityEngine;
 using LitJson;
 using Toolkit = U3D.Assets.Other.Toolkit;
 using Main = U3D.Assets.EnterpriseEdu.Pages.Main;
-using Notize = U3D.Assets.EnterpriseEdu.Pages.Notize;
 
 namespace U3D.Assets.EnterpriseEdu.Pages
 {

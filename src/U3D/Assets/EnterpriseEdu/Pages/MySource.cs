@@ -222,7 +222,7 @@ class MySource : Two
     /// Resolves the video URL, builds the verify-code JSON and the progress callback URLs, then
     /// hands everything to the platform player.
     /// </summary>
-    public static void ToStudy(int lessonId, int coursewareId, int lectureId, int framestart, int framelength, string studentId, int interval, string verifyCodes, System.Action onDone)
+    public static void ToStudy(int lessonId, int coursewareId, int lectureId, int framestart, int framelength, string studentId, int interval, string verifyCodes, System.Action onDone = null)
     {
         //构建文件类
         string file;

@@ -6,9 +6,7 @@ using UnityEngine;
 using U3D.Assets.Framework;
 
 using U3D.Assets.Framework.UserControl;
-using U3D.Assets.Framework.Page;
 using U3D.Assets.Resource;
-using U3D.Assets.Framework.JSONDataStorage;
 
 namespace U3D.Assets.EnterpriseEdu.Pages
 {

@@ -272,7 +272,7 @@ namespace U3D.Assets.EnterpriseEdu.Pages
                     MessageBox.Show("请选择是否推荐？");
                     return;
                 }
-                MessageBox m = MessageBox.Show("确定要提交评分吗？",true);
+                IMsgBox m = MessageBox.Show("确定要提交评分吗？",true);
                 m.SetDone(delegate()
                 {
                     Save();

@@ -13,6 +13,8 @@ namespace U3D.Assets.Framework.UserControl {
             }
             this.SetList(mul, option);
         }
+        public CheckBoxGrid(int cols, bool mul, params string[] option) : this(cols, mul, (IEnumerable<string>)option) {
+        }
         public CheckBoxGrid(int cols) {
             this.colPersent = new float[cols - 1];
             for (int i = 0; i < cols - 1; i++) {

@@ -43,5 +43,9 @@ namespace U3D.Assets.Framework.UserControl
         /// 保持比例切割
         /// </summary>
         保持比例切割 = 8,
+        /// <summary>
+        /// 铺满（拉伸）
+        /// </summary>
+        FullFill = 拉伸,
     }
 }

@@ -1,6 +1,5 @@
 using U3D.Assets.Framework;
 using U3D.Assets.Framework.Controls;
-using U3D.Assets.Framework.Input;
 using U3D.Assets.Other;
 using System.Collections.Generic;
 using System;

@@ -1,8 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using U3D.Asset.Framework;
-using U3D.Assets.FunctionalProgramming;
-using U3D.Assets.Other.Entities;
 
 namespace U3D.Assets.Framework.UserControl
 {

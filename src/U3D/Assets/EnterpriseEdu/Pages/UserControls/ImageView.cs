@@ -33,7 +33,7 @@ namespace U3D.Assets.EnterpriseEdu.Pages.UserControls
         {
             m_ButtonList.Clear();
         }
-        public void AddImage(TextureObj image, string text, Action action)
+        public void AddImage(TextureObj image, string text, Action action = null)
         {
             Button item = new Button();
             item.X = 0;

@@ -1,0 +1,152 @@
+// Stand-in for the education server: the in-memory state and its seed file (data.json).
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Security.Cryptography;
+using System.Text;
+using Newtonsoft.Json;
+using Newtonsoft.Json.Linq;
+
+namespace EduServer
+{
+    /// <summary>All state. Loaded from data.json (camelCase keys; unknown keys are ignored, so the
+    /// file can grow before the code does). One section per kind of record; later issues add theirs.</summary>
+    public class Data
+    {
+        public Config Config = new Config();
+        public List<Org> Organisations = new List<Org>();
+        public List<Student> Students = new List<Student>();
+        public List<Topic> Topics = new List<Topic>();          // 专题 (appGoverningList)
+        public List<Post> Posts = new List<Post>();             // 百花谈 posts ("flowers")
+        public List<Course> Courses = new List<Course>();
+        public List<Lesson> Lessons = new List<Lesson>();       // a student's enrolment in a course
+        public List<Question> Questions = new List<Question>(); // 知道 questions with their answers
+        public List<Notice> Notices = new List<Notice>();       // reminders shown after login
+
+        int lastId;
+        /// <summary>A fresh id for a new record: above every id the seed holds.</summary>
+        public int NewId() { return ++lastId; }
+
+        public static Data Load(string path)
+        {
+            var root = JObject.Parse(File.ReadAllText(path, Encoding.UTF8));
+            var d = root.ToObject<Data>();
+            d.lastId = (int)root.Descendants().OfType<JProperty>()
+                .Where(p => p.Value.Type == JTokenType.Integer && p.Name.EndsWith("Id", StringComparison.OrdinalIgnoreCase))
+                .Select(p => (long)p.Value).Where(v => v < 100000000).DefaultIfEmpty(0).Max();
+            return d;
+        }
+
+        public Student Student(int id) { return Students.FirstOrDefault(s => s.StudentId == id); }
+        public Org Org(int id) { return Organisations.FirstOrDefault(o => o.OrgId == id); }
+        public Course Course(int id) { return Courses.FirstOrDefault(c => c.CourseId == id); }
+
+        public static string Md5(string text)
+        {
+            using (var md5 = MD5.Create())
+                return string.Concat(md5.ComputeHash(Encoding.UTF8.GetBytes(text ?? "")).Select(b => b.ToString("x2")));
+        }
+    }
+
+    public class Config
+    {
+        public string Version = "v3.6.1.1";        // current client version; older clients get warn + url
+        public string UpdateUrl = "/EduWeb/update.htm"; // a path on this server
+        public string StreamAdsFile = "/EduWeb/front/images/defaultImg/defaultStreamAds.jpg";
+        public int AttendPoint = 5;                // points for a daily check-in
+    }
+
+    public class Org
+    {
+        public int OrgId;
+        public string Title;
+        public string ECode;
+    }
+
+    public class Student
+    {
+        public int StudentId;
+        public string LoginId;
+        public string Password;    // plain text in the seed; compared as lowercase hex MD5
+        public string RealName;
+        public int OrgId;
+        public string ThumbFile;   // path on this server (made absolute in replies) or absolute URL
+        public int Loyalty;        // points (loyaltyRemain)
+        public string LastAttendOn; // yyyy-MM-dd of the last check-in
+        /// <summary>Money balance (depositRemain). Not read from the seed: it starts at 0 and only
+        /// Server.SetBalance (for tests) changes it.</summary>
+        [JsonIgnore] public int Balance;
+        /// <summary>Any other profile fields of the seed (gender, birthday, …), kept as they are.</summary>
+        [JsonExtensionData] public IDictionary<string, JToken> Extra = new Dictionary<string, JToken>();
+    }
+
+    public class Topic
+    {
+        public int SysId;
+        public string Title;
+    }
+
+    public class Post
+    {
+        public int FlowerId;
+        public string Category;    // API.EnumFlowerCategory name: bird, corp_culture, industry_news, procedure, student, contest, self, governing
+        public int GovId;          // topic sysId for category governing
+        public string FlowerTitle;
+        public string Cover;
+        public string Body;
+        public int CreatedBy;      // studentId, 0 = the organisation
+        public string CreatedByName;
+        public string ActivatedOn; // yyyy-MM-dd HH:mm:ss
+        public int ViewCount;
+        public int GradeCount;
+        public bool Recommended;
+        public bool Closed;
+    }
+
+    public class Course
+    {
+        public int CourseId;
+        public string CourseTitleZh;
+        public string Cover;
+        [JsonExtensionData] public IDictionary<string, JToken> Extra = new Dictionary<string, JToken>();
+    }
+
+    public class Lesson
+    {
+        public int LessonId;
+        public int StudentId;
+        public int CourseId;
+        public bool IsElective;    // true = 必修 (the client's naming)
+        public string Status = "active"; // active (在读), graduated, closed
+        public string ActivatedOn;
+        public string ObligateGraduateOn; // yyyy-MM-dd deadline for 必修
+        [JsonExtensionData] public IDictionary<string, JToken> Extra = new Dictionary<string, JToken>();
+    }
+
+    public class Question
+    {
+        public int SysId;
+        public int CreatedBy;
+        public string Kind;
+        public string Text;
+        public string CreatedAt;
+        public int ViewCount;
+        public List<Answer> Answers = new List<Answer>();
+    }
+
+    public class Answer
+    {
+        public int SysId;
+        public int CreatedBy;
+        public string Body;
+        public string CreatedAt;
+        public bool SeenByAsker;   // unseen answers to my questions make the knowledgeCount badge
+    }
+
+    public class Notice
+    {
+        public int StudentId;      // 0 = everyone
+        public string Msg;
+    }
+}
