@@ -51,6 +51,9 @@ namespace U3D.Assets.Framework
                     }
                 }
 
+                // A flow panel stacks its children itself; docking there only sets the width.
+                if (control.Parent is UserControl.FlowLayoutPanel)
+                    return;
                 //Top Bottom
                 if ((control.DockStype & (DockStype.Top | DockStype.Bottom)) == (DockStype.Top | DockStype.Bottom))
                 {
