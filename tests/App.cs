@@ -1,15 +1,24 @@
 using System;
 using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Threading;
+using U3D.Assets.EnterpriseEdu.Pages;
 using U3D.Assets.Framework;
+using U3D.Assets.Framework.UserControl;
+using UnityEngine;
 using UnityPlayer;
 
 /// <summary>
 /// The app under the player stand-in, started once for the whole test run (its start-up code
-/// runs once per process, as in Unity). What the first frame showed is kept for the start test.
+/// runs once per process, as in Unity), pointed by PlayerPrefs at the server stand-in on a free
+/// loopback port. What the first frame showed is kept for the start test.
 /// </summary>
 static class App
 {
     static Player s_Player;
+    public static EduServer.Server Server;
     public static string StartScreen;
     public static Type StartTop;
 
@@ -21,7 +30,19 @@ static class App
             {
                 if (s_Player == null)
                 {
-                    s_Player = new Player(Path.Combine(Path.GetTempPath(), "u3d-test-" + Guid.NewGuid().ToString("N")));
+                    var probe = new TcpListener(IPAddress.Loopback, 0);
+                    probe.Start();
+                    int port = ((IPEndPoint)probe.LocalEndpoint).Port;
+                    probe.Stop();
+                    Server = new EduServer.Server(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "data.json"));
+                    Server.Start(port);
+                    string data = Path.Combine(Path.GetTempPath(), "u3d-test-" + Guid.NewGuid().ToString("N"));
+                    PlayerHooks.SetDataPath(data);
+                    PlayerPrefs.SetString("OESYS_URL", "http://127.0.0.1:" + port);
+                    PlayerPrefs.SetString("PATH", "/EduWeb/");
+                    PlayerPrefs.SetString("IMURL", "ws://127.0.0.1:" + port + "/imws");
+                    PlayerPrefs.Save();
+                    s_Player = new Player(data);
                     s_Player.Start();
                     StartScreen = s_Player.Run("screen");
                     StartTop = GDI.WindowList[0].GetType();
@@ -29,5 +50,48 @@ static class App
                 return s_Player;
             }
         }
+    }
+
+    /// <summary>Taps the middle of the first drawn text that equals text.</summary>
+    public static void Tap(string text)
+    {
+        string line = Player.Run("screen").Split('\n').First(l => l.Split(new[] { ' ' }, 6).Length == 6 && l.Split(new[] { ' ' }, 6)[5].Trim() == text);
+        string[] f = line.Split(' ');
+        Player.Run(string.Format("tap {0} {1}", int.Parse(f[1]) + int.Parse(f[3]) / 2, int.Parse(f[2]) + int.Parse(f[4]) / 2));
+    }
+
+    /// <summary>Waits up to 10 s for the condition, running frames meanwhile.</summary>
+    public static bool WaitFor(Func<bool> condition)
+    {
+        for (int i = 0; i < 100 && !condition(); i++)
+            Player.Run("wait 100");
+        return condition();
+    }
+
+    /// <summary>Brings Login back to the top, as the app does when a session has gone.</summary>
+    public static void ShowLogin()
+    {
+        var started = Player;
+        GDI.InvokeInMainThread(() =>
+        {
+            foreach (var box in GDI.WindowList.OfType<IMsgBox>().Cast<Window>().ToList())
+                box.Close();
+            Login w = null;
+            GDI.Active(ref w);
+            if (w == null) new Login();
+        });
+        WaitFor(() => GDI.s_TopWindow is Login);
+    }
+
+    /// <summary>Types the user name and password into Login and taps 登录.</summary>
+    public static void Login(string uid, string pwd)
+    {
+        ShowLogin();
+        string clear = string.Concat(Enumerable.Repeat(@"\b", 30));
+        Player.Run("tap 300 875");
+        Player.Run("type " + clear + uid);
+        Player.Run("tap 300 1000");
+        Player.Run("type " + clear + pwd);
+        Tap("登录");
     }
 }

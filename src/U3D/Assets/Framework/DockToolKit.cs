@@ -29,6 +29,13 @@ namespace U3D.Assets.Framework
             //忽略原位置
             if (control.DockStype < DockStype.Relative)
             {
+                // A flow panel places its children itself; a docked child there spans its width.
+                if (control.Parent is UserControl.FlowLayoutPanel)
+                {
+                    control.X = 0;
+                    control.Width = control.Parent.Width - (int)(control.Parent.InternalOffset.x + control.Parent.InternalOffset.width);
+                    return;
+                }
                 //Left Right
                 if ((control.DockStype & (DockStype.Left | DockStype.Right)) == (DockStype.Left | DockStype.Right))
                 {
@@ -51,9 +58,6 @@ namespace U3D.Assets.Framework
                     }
                 }
 
-                // A flow panel stacks its children itself; docking there only sets the width.
-                if (control.Parent is UserControl.FlowLayoutPanel)
-                    return;
                 //Top Bottom
                 if ((control.DockStype & (DockStype.Top | DockStype.Bottom)) == (DockStype.Top | DockStype.Bottom))
                 {
