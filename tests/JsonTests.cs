@@ -43,5 +43,7 @@ public class JsonTests
         Assert.Equal("坏了", e.Message);
         Assert.Equal("http://127.0.0.1/x.stu", e.URL);
         Service.s_OnJsonDone("http://127.0.0.1/x.stu", JsonMapper.ToObject("{\"success\":\"好\"}"));
+        Assert.Throws<ServiceDataError>(() => Service.s_OnJsonDone("http://127.0.0.1/x.stu", JsonMapper.ToObject("{\"success\":\"请登录\"}")));
+        Assert.IsType<U3D.Assets.EnterpriseEdu.Pages.Login>(U3D.Assets.Framework.GDI.WindowList[0]);
     }
 }
