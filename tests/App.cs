@@ -72,6 +72,9 @@ static class App
     public static void ShowLogin()
     {
         var started = Player;
+        // An action still running (a login opening Main and then its 提示 box) would put its
+        // dialog over Login after this: let it finish first.
+        WaitFor(() => GDI.CurrentAction.Count == 0);
         GDI.InvokeInMainThread(() =>
         {
             foreach (var box in GDI.WindowList.OfType<IMsgBox>().Cast<Window>().ToList())
