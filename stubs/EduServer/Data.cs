@@ -23,6 +23,7 @@ namespace EduServer
         public List<Lesson> Lessons = new List<Lesson>();       // a student's enrolment in a course
         public List<Question> Questions = new List<Question>(); // 知道 questions with their answers
         public List<Notice> Notices = new List<Notice>();       // reminders shown after login
+        public List<ImGroup> ImGroups = new List<ImGroup>();    // 江湖 chat groups with their members
 
         int lastId;
         /// <summary>A fresh id for a new record: above every id the seed holds.</summary>
@@ -148,5 +149,32 @@ namespace EduServer
     {
         public int StudentId;      // 0 = everyone
         public string Msg;
+    }
+
+    public class ImGroup
+    {
+        public int GroupId;
+        public string GroupTitle;
+        public List<ImMember> Members = new List<ImMember>();
+        /// <summary>Messages sent to the group (not read from the seed).</summary>
+        [JsonIgnore] public List<ImMessage> Messages = new List<ImMessage>();
+    }
+
+    public class ImMember
+    {
+        public int MemberId;       // the group member id, the senderId of a chat message
+        public int PersonId;       // studentId
+        public string Nickname;
+        public string RankTitle;
+    }
+
+    public class ImMessage
+    {
+        public int MessageId;
+        public int SenderId;       // memberId
+        public string Body;
+        public string InboundAt;   // yyyy-MM-dd HH:mm:ss
+        /// <summary>Students whose client confirmed (cmd 0) the message; the others get it again when they connect.</summary>
+        public HashSet<int> ConfirmedBy = new HashSet<int>();
     }
 }

@@ -44,6 +44,7 @@ namespace EduServer
                     c.StudentId = ses.StudentId;
                     if (!imSessions.Contains(c)) imSessions.Add(c);
                     c.Push(new JObject { ["cmd"] = 1, ["success"] = "验证成功", ["studentId"] = c.StudentId });
+                    Redeliver(c);
                     return;
                 }
                 if (c.StudentId == 0) { c.Push(new JObject { ["err"] = "尚未验证身份", ["errno"] = 1 }); return; }
@@ -57,12 +58,40 @@ namespace EduServer
             }
         }
 
-        /// <summary>Group chat (chat-groups issue): cmd 3 {groupId, body, receiverId} stores a message and
-        /// pushes cmd 4 {cmd, groupId, messageId, senderId, body, inboundAt} to every member's connections
-        /// (the sender included); cmd 0 {groupId, messageIds} confirms delivery. Not served yet.</summary>
+        /// <summary>Longest message body accepted; a longer one gets errno 5 with its text.</summary>
+        public const int MaxBodyLength = 500;
+
+        /// <summary>Group chat: cmd 3 {groupId, body, receiverId} stores a message and pushes cmd 4
+        /// {cmd, groupId, messageId, senderId (memberId), body, inboundAt} to every member's connections
+        /// (the sender included); cmd 0 {groupId, messageIds: "id,id"} records that the student got them.</summary>
         void OnImChat(ImSession c, int cmd, JObject m)
         {
-            if (cmd == 3) c.Push(new JObject { ["err"] = "群聊暂未开放", ["errno"] = 5 });
+            var g = State.ImGroups.FirstOrDefault(x => x.GroupId == (m.Value<int?>("groupId") ?? 0));
+            var me = g == null ? null : g.Members.FirstOrDefault(x => x.PersonId == c.StudentId);
+            if (cmd == 0)
+            {
+                var ids = (m.Value<string>("messageIds") ?? "").Split(',').Select(x => x.Trim()).ToList();
+                if (me != null) foreach (var msg in g.Messages.Where(x => ids.Contains(x.MessageId.ToString()))) msg.ConfirmedBy.Add(c.StudentId);
+                return;
+            }
+            if (me == null) { c.Push(new JObject { ["err"] = "您已不是该群成员", ["errno"] = 3 }); return; }
+            var body = m.Value<string>("body") ?? "";
+            if (body.Length > MaxBodyLength) { c.Push(new JObject { ["err"] = "消息不能超过" + MaxBodyLength + "个字", ["errno"] = 5 }); return; }
+            var sent = new ImMessage { MessageId = State.NewId(), SenderId = me.MemberId, Body = body, InboundAt = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss") };
+            g.Messages.Add(sent);
+            foreach (var member in g.Members) PushTo(member.PersonId, ChatPush(g, sent));
+        }
+
+        static JObject ChatPush(ImGroup g, ImMessage msg)
+        {
+            return new JObject { ["cmd"] = 4, ["groupId"] = g.GroupId, ["messageId"] = msg.MessageId, ["senderId"] = msg.SenderId, ["body"] = msg.Body, ["inboundAt"] = msg.InboundAt };
+        }
+
+        /// <summary>On a credential: the group messages this student has not confirmed yet, oldest first.</summary>
+        void Redeliver(ImSession c)
+        {
+            foreach (var g in GroupsOf(c.StudentId))
+                foreach (var msg in g.Messages.Where(x => !x.ConfirmedBy.Contains(c.StudentId)).ToList()) c.Push(ChatPush(g, msg));
         }
 
         /// <summary>Sends a message to every authenticated connection of a student.</summary>

@@ -28,6 +28,8 @@ namespace U3D.Assets.EnterpriseEdu.Pages
             Body.FontSize = 32;
             Body.ScrollStyle = ScrollStyle.NoBound;
             p.DockStype = DockStype.Full;
+            // In the Body flow panel docking sets only the width; the chat takes the whole height.
+            p.Height = Body.Height;
             p.InternalOffset = new Rect(20, 20, 20, 20);
 
             if (tgv is WebPreviewer)
@@ -333,6 +335,16 @@ namespace U3D.Assets.EnterpriseEdu.Pages
                 }
                 if (c <= 0) break;
             }
+        }
+
+        /// <summary>
+        /// Back from a page opened over the chat (群成员): the messages queued meanwhile are shown.
+        /// </summary>
+        public override void OnActive()
+        {
+            base.OnActive();
+            if (IMWSMgr.global != null)
+                IMWSMgr.global.SetWindow(this);
         }
 
         public override bool OnBack()
