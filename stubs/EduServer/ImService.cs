@@ -77,9 +77,17 @@ namespace EduServer
             if (me == null) { c.Push(new JObject { ["err"] = "您已不是该群成员", ["errno"] = 3 }); return; }
             var body = m.Value<string>("body") ?? "";
             if (body.Length > MaxBodyLength) { c.Push(new JObject { ["err"] = "消息不能超过" + MaxBodyLength + "个字", ["errno"] = 5 }); return; }
-            var sent = new ImMessage { MessageId = State.NewId(), SenderId = me.MemberId, Body = body, InboundAt = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss") };
+            var sent = new ImMessage { MessageId = NewMessageId(), SenderId = me.MemberId, Body = body, InboundAt = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss") };
             g.Messages.Add(sent);
             foreach (var member in g.Members) PushTo(member.PersonId, ChatPush(g, sent));
+        }
+
+        int lastMessageId;
+        /// <summary>Message ids grow with the clock, so they stay unique across restarts of the stand-in
+        /// (clients keep them in their history and drop a repeated one).</summary>
+        int NewMessageId()
+        {
+            return lastMessageId = Math.Max(lastMessageId + 1, (int)(DateTime.UtcNow - new DateTime(2024, 1, 1)).TotalSeconds);
         }
 
         static JObject ChatPush(ImGroup g, ImMessage msg)

@@ -277,11 +277,11 @@ namespace U3D.Assets.EnterpriseEdu.Pages
                 }
                 if (history.Count > 0)
                 {
-                    // Only the highest maxHistoryCount keys are kept. With 230 entries, the first
-                    // 30 in comparer order are dropped.
+                    // Only the highest maxHistoryCount keys are kept. The comparer orders them
+                    // newest first, so with 230 entries the last 30 in comparer order are dropped.
                     if (history.Count > maxHistoryCount)
                     {
-                        var excepts = history.Skip(history.Count - maxHistoryCount).ToList();
+                        var excepts = history.Take(maxHistoryCount).ToList();
                         history.Clear();
                         foreach (var p in excepts)
                             history.Add(p.Key, p.Value);
