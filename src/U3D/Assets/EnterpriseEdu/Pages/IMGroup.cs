@@ -28,6 +28,8 @@ namespace U3D.Assets.EnterpriseEdu.Pages
             Body.FontSize = 32;
             Body.ScrollStyle = ScrollStyle.NoBound;
             p.DockStype = DockStype.Full;
+            // In the Body flow panel docking sets only the width; the chat takes the whole height.
+            p.Height = Body.Height;
             p.InternalOffset = new Rect(20, 20, 20, 20);
 
             if (tgv is WebPreviewer)
@@ -275,11 +277,11 @@ namespace U3D.Assets.EnterpriseEdu.Pages
                 }
                 if (history.Count > 0)
                 {
-                    // Only the highest maxHistoryCount keys are kept. With 230 entries, the first
-                    // 30 in comparer order are dropped.
+                    // Only the highest maxHistoryCount keys are kept. The comparer orders them
+                    // newest first, so with 230 entries the last 30 in comparer order are dropped.
                     if (history.Count > maxHistoryCount)
                     {
-                        var excepts = history.Skip(history.Count - maxHistoryCount).ToList();
+                        var excepts = history.Take(maxHistoryCount).ToList();
                         history.Clear();
                         foreach (var p in excepts)
                             history.Add(p.Key, p.Value);
@@ -333,6 +335,16 @@ namespace U3D.Assets.EnterpriseEdu.Pages
                 }
                 if (c <= 0) break;
             }
+        }
+
+        /// <summary>
+        /// Back from a page opened over the chat (群成员): the messages queued meanwhile are shown.
+        /// </summary>
+        public override void OnActive()
+        {
+            base.OnActive();
+            if (IMWSMgr.global != null)
+                IMWSMgr.global.SetWindow(this);
         }
 
         public override bool OnBack()
