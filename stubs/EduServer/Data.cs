@@ -23,6 +23,8 @@ namespace EduServer
         public List<Lesson> Lessons = new List<Lesson>();       // a student's enrolment in a course
         public List<Question> Questions = new List<Question>(); // 知道 questions with their answers
         public List<Notice> Notices = new List<Notice>();       // reminders shown after login
+        public List<string> QuestionKinds = new List<string>(); // 知道 categories (getQuestionDict)
+        public List<Favorite> Favorites = new List<Favorite>(); // 我的收藏
 
         int lastId;
         /// <summary>A fresh id for a new record: above every id the seed holds.</summary>
@@ -133,6 +135,9 @@ namespace EduServer
         public string CreatedAt;
         public int ViewCount;
         public List<Answer> Answers = new List<Answer>();
+        public int AdoptAnswerId;  // 0 = unsolved
+        public string Evaluate;    // the asker's words on the adopted answer
+        public List<int> InformedBy = new List<int>();
     }
 
     public class Answer
@@ -142,11 +147,22 @@ namespace EduServer
         public string Body;
         public string CreatedAt;
         public bool SeenByAsker;   // unseen answers to my questions make the knowledgeCount badge
+        public List<int> RecommendedBy = new List<int>(); // 点赞 and 差评: one vote per student
+        public List<int> DisagreedBy = new List<int>();
+        public List<int> InformedBy = new List<int>();
     }
 
     public class Notice
     {
         public int StudentId;      // 0 = everyone
         public string Msg;
+    }
+
+    public class Favorite
+    {
+        public int StudentId;
+        public int Type;           // domainType: 1 course, 2 post, 3 question
+        public int ObjectId;
+        public string Time;        // yyyy-MM-dd HH:mm:ss
     }
 }
