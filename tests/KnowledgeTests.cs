@@ -17,8 +17,10 @@ public class KnowledgeTests
     static bool Ready(Func<bool> condition) { return App.WaitFor(() => GDI.CurrentAction.Count == 0 && condition()); }
     static bool Shows(string text) { return Ready(() => Screen().Contains(text)); }
     /// <summary>Waits for a label (not a text box) that reads text.</summary>
-    static bool ShowsLabel(string text) { return Ready(() => Screen().Split('\n').Any(l => l.StartsWith("label ") && Fields(l)[5].TrimEnd('\r') == text)); }
+    static bool ShowsLabel(string text) { return Ready(() => Lines().Any(l => l.StartsWith("label ") && Fields(l)[5] == text)); }
     static string[] Fields(string line) { return line.Split(new[] { ' ' }, 6); }
+    /// <summary>The screen's lines that carry a text: kind x y w h text.</summary>
+    static System.Collections.Generic.List<string> Lines() { return Screen().Split('\n').Select(l => l.TrimEnd('\r')).Where(l => Fields(l).Length == 6).ToList(); }
 
     static void TapLine(string line)
     {
@@ -30,7 +32,7 @@ public class KnowledgeTests
     /// (e.g. the 点赞 button of one answer), or the first one at all when anchor is null.</summary>
     static void TapAfter(string anchor, string prefix)
     {
-        var lines = Screen().Split('\n').Select(l => l.TrimEnd('\r')).Where(l => Fields(l).Length == 6).ToList();
+        var lines = Lines();
         int from = anchor == null ? 0 : lines.FindIndex(l => Fields(l)[5] == anchor);
         TapLine(lines.Skip(from).First(l => l.StartsWith("label ") && Fields(l)[5].StartsWith(prefix)));
     }
@@ -38,7 +40,7 @@ public class KnowledgeTests
     /// <summary>The text of the first label after anchor starting with one of prefixes, e.g. "点赞(1)".</summary>
     static string LabelAfter(string anchor, params string[] prefixes)
     {
-        var lines = Screen().Split('\n').Select(l => l.TrimEnd('\r')).Where(l => Fields(l).Length == 6).ToList();
+        var lines = Lines();
         return lines.Skip(lines.FindIndex(l => Fields(l)[5] == anchor)).Select(l => Fields(l)[5]).FirstOrDefault(t => prefixes.Any(t.StartsWith));
     }
 
@@ -56,15 +58,18 @@ public class KnowledgeTests
         App.Login(uid, pwd);
         Assert.True(Ready(() => GDI.s_TopWindow is MainPage));
         if (Ready(() => Screen().Contains(" 提示\n"))) App.Tap("确定"); // the reminders box
-        App.Tap("知道");
-        Assert.True(Ready(() => GDI.s_TopWindow is Knowledge && Screen().Contains("开始回答")));
+        Assert.True(Ready(() =>
+        {
+            if (!(GDI.s_TopWindow is Knowledge)) App.Tap("知道"); // again if a tap came while the home page was busy
+            return GDI.s_TopWindow is Knowledge && Screen().Contains("开始回答");
+        }));
     }
 
     /// <summary>On Knowledge: picks the tab, searches for keyword and waits for the row with text.</summary>
     static void Search(string tab, string keyword, string text)
     {
         App.Tap(tab);
-        TypeBelow("知道", 16 + 60, keyword);
+        TypeBelow("知道", 76, keyword); // the search box
         TapLine(Screen().Split('\n').First(l => l.Contains("知道/搜索icon")));
         Assert.True(ShowsLabel(text));
     }
