@@ -24,6 +24,8 @@ namespace EduServer
         public List<Question> Questions = new List<Question>(); // 知道 questions with their answers
         public List<Notice> Notices = new List<Notice>();       // reminders shown after login
         public List<ImGroup> ImGroups = new List<ImGroup>();    // 江湖 chat groups with their members
+        public List<string> QuestionKinds = new List<string>(); // 知道 categories (getQuestionDict)
+        public List<Favorite> Favorites = new List<Favorite>(); // 我的收藏
 
         int lastId;
         /// <summary>A fresh id for a new record: above every id the seed holds.</summary>
@@ -134,6 +136,9 @@ namespace EduServer
         public string CreatedAt;
         public int ViewCount;
         public List<Answer> Answers = new List<Answer>();
+        public int AdoptAnswerId;  // 0 = unsolved
+        public string Evaluate;    // the asker's words on the adopted answer
+        public List<int> InformedBy = new List<int>();
     }
 
     public class Answer
@@ -143,6 +148,9 @@ namespace EduServer
         public string Body;
         public string CreatedAt;
         public bool SeenByAsker;   // unseen answers to my questions make the knowledgeCount badge
+        public List<int> RecommendedBy = new List<int>(); // 点赞 and 差评: one vote per student
+        public List<int> DisagreedBy = new List<int>();
+        public List<int> InformedBy = new List<int>();
     }
 
     public class Notice
@@ -176,5 +184,13 @@ namespace EduServer
         public string InboundAt;   // yyyy-MM-dd HH:mm:ss
         /// <summary>Students whose client confirmed (cmd 0) the message; the others get it again when they connect.</summary>
         public HashSet<int> ConfirmedBy = new HashSet<int>();
+    }
+
+    public class Favorite
+    {
+        public int StudentId;
+        public int Type;           // domainType: 1 course, 2 post, 3 question
+        public int ObjectId;
+        public string Time;        // yyyy-MM-dd HH:mm:ss
     }
 }

@@ -37,6 +37,7 @@ namespace EduServer
             RegisterStudentApi();
             RegisterUploadApi();
             RegisterImApi();
+            RegisterKnowledgeApi();
         }
 
         public void Start(int port)
