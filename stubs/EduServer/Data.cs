@@ -102,6 +102,9 @@ namespace EduServer
         public int GradeCount;
         public bool Recommended;
         public bool Closed;
+        public string CloseReason; // closeFlowerV2 annotation
+        public string Url;         // page of a published post (path on this server); null = made from Body
+        public string Org;         // first line of a published post's title.txt
     }
 
     public class Course

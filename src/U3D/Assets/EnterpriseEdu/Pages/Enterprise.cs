@@ -29,6 +29,7 @@ namespace U3D.Assets.EnterpriseEdu.Pages
             {
                 menu.Hiden = !menu.Hiden;
             });
+            SetTitleRightButtons(new TextureObj[] { Resource.EnterpriseEdu.课件_添加 }, new Action[] { Add });
 
             ImageBox blank = new ImageBox();
             blank.DockStype = DockStype.Top;

@@ -58,9 +58,6 @@ class PublishFlowerPage : Two
         Panel progressPanel = new Panel();
         progressPanel.DockStype = DockStype.Top;
         progressPanel.Height = 80;
-        // Nothing is uploaded for an empty path, so the progress stays at whatever the uploader
-        // reports.
-        if (!String.IsNullOrEmpty(path)) upload.StartTransfer(g, path, thumb);
         p.DockStype = DockStype.Full;
         p.Image = U3D.Assets.Resource.EnterpriseEdu.百花谈发布_进度圆圈;
         p.MaxValue = 1000;
@@ -158,6 +155,10 @@ class PublishFlowerPage : Two
                 submit.Text = "完成";
             }
         };
+        // Started once onDone is set, so an upload that ends at once still reports.
+        // Nothing is uploaded for an empty path, so the progress stays at whatever the uploader
+        // reports.
+        if (!String.IsNullOrEmpty(path)) upload.StartTransfer(g, path, thumb);
     }
 
     //退出也询问是否要退出
@@ -169,9 +170,9 @@ class PublishFlowerPage : Two
             upload.Cancel();
             this.Close();
         });
-        // Returning false keeps the page open; it closes only through the confirmation dialog,
+        // Returning true keeps the page open; it closes only through the confirmation dialog,
         // which also cancels the upload.
-        return false;
+        return true;
     }
 
     //日志之前插入一行字符串
