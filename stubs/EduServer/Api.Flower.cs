@@ -98,6 +98,7 @@ namespace EduServer
             if (title == null || !files.Any(f => f.Key == "index.html")) return Err("缺少标题或正文");
             var lines = Encoding.UTF8.GetString(title).Split('\n');
             var dir = WebPath + "flower/" + u.Guid + "/";
+            if (State.Posts.Any(p => p.Url == dir + "index.html")) return Err("已经发布");
             foreach (var f in files) PutFile(dir + f.Key, f.Key, f.Value);
             var p = new Post
             {
@@ -106,7 +107,6 @@ namespace EduServer
                 CreatedByName = r.Student.RealName, ActivatedOn = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"),
             };
             State.Posts.Add(p);
-            BigUploads.Remove(u.Guid);
             return Ok(new JObject { ["flowerId"] = p.FlowerId }, "发布成功");
         }
     }

@@ -1,0 +1,350 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Text;
+using System.Threading;
+using U3D.Assets.EnterpriseEdu.Others;
+using U3D.Assets.EnterpriseEdu.Pages;
+using U3D.Assets.Framework;
+using UnityEngine;
+using Xunit;
+using MainPage = U3D.Assets.EnterpriseEdu.Pages.Main;
+
+/// <summary>百花谈 (Forum), 知识库 (Enterprise), reading and closing posts, writing one (AddMedia) and its
+/// upload (PublishFlowerPage, FileUpload), as 赵六 (100000011), a user only these tests use.</summary>
+public class PostTests
+{
+    static string Screen() { return App.Player.Run("screen"); }
+
+    static bool Shows(string text) { return App.WaitFor(() => Screen().Contains(text)); }
+
+    /// <summary>Waits until no action runs (a tap during one is dropped), then runs a player command.</summary>
+    static void Run(string command)
+    {
+        Assert.True(App.WaitFor(() => !GDI.IsLoading && GDI.CurrentAction.Count == 0));
+        App.Player.Run(command);
+    }
+
+    static void Tap(string text)
+    {
+        Assert.True(Shows(text), text);
+        Run("wait 10");
+        App.Tap(text);
+    }
+
+    static T Page<T>() { return GDI.WindowList.OfType<T>().FirstOrDefault(); }
+
+    /// <summary>Waits until the first list row (the page scrolled to the top) is titled title.</summary>
+    static bool FirstRowIs(string title) { return App.WaitFor(() => Screen().Contains(" 583 696 146 " + title + "\n")); }
+
+    /// <summary>Logs in as 赵六, closes the reminders and any post pages left over, and taps a bottom tab.</summary>
+    static void Open(string tab)
+    {
+        App.Login("100000011", "123456");
+        Assert.True(App.WaitFor(() => Page<MainPage>() != null && Screen().Contains("确定")));
+        Tap("确定");
+        GDI.InvokeInMainThread(() =>
+        {
+            foreach (var w in GDI.WindowList.Where(w => w is Forum || w is Enterprise || w is AddMedia || w is PublishFlowerPage).ToList())
+                w.Close();
+        });
+        Run(tab == "百花谈" ? "tap 670 1830" : "tap 408 1830");
+        Assert.True(App.WaitFor(() => GDI.s_TopWindow is Forum || GDI.s_TopWindow is Enterprise), Screen());
+    }
+
+    static List<string[]> Items() { return Screen().Split('\n').Select(l => l.Split(new[] { ' ' }, 6)).Where(f => f.Length == 6).ToList(); }
+
+    /// <summary>Scrolls the list down (loading more) until the row titled row is in full view.</summary>
+    static void ScrollTo(string row)
+    {
+        Assert.True(App.WaitFor(() =>
+        {
+            var f = Items().FirstOrDefault(x => x[5].Trim() == row);
+            if (f == null) Run("drag 540 1600 540 300");
+            else if (int.Parse(f[2]) < 150) Run("drag 540 800 540 1200");
+            else if (int.Parse(f[2]) > 1550) Run("drag 540 1200 540 800");
+            else return true;
+            return false;
+        }), row);
+    }
+
+    /// <summary>Taps the drawn text equal to text that lies in the 340-high list row titled row.</summary>
+    static void TapInRow(string row, string text)
+    {
+        ScrollTo(row);
+        var items = Items();
+        int top = int.Parse(items.First(f => f[5].Trim() == row)[2]);
+        var hit = items.First(f => f[5].Trim() == text && int.Parse(f[2]) >= top && int.Parse(f[2]) < top + 340);
+        Run(string.Format("tap {0} {1}", int.Parse(hit[1]) + int.Parse(hit[3]) / 2, int.Parse(hit[2]) + int.Parse(hit[4]) / 2));
+    }
+
+    /// <summary>Runs act and returns the first line the activity stand-in printed for ShowUrl.</summary>
+    static string ShowUrl(Action act)
+    {
+        var lines = new List<string>();
+        var old = PlayerHooks.Output;
+        PlayerHooks.Output = s => { lock (lines) lines.Add(s); };
+        try
+        {
+            act();
+            App.WaitFor(() => { lock (lines) return lines.Any(l => l.StartsWith("ShowUrl ")); });
+        }
+        finally { PlayerHooks.Output = old; }
+        lock (lines) return lines.FirstOrDefault(l => l.StartsWith("ShowUrl "));
+    }
+
+    static string TempFile(string name, int size)
+    {
+        var dir = Path.Combine(Path.GetTempPath(), "u3d-posts-" + Guid.NewGuid().ToString("N"));
+        Directory.CreateDirectory(dir);
+        var bytes = new byte[size];
+        new System.Random(size).NextBytes(bytes);
+        File.WriteAllBytes(Path.Combine(dir, name), bytes);
+        return Path.Combine(dir, name);
+    }
+
+    [Fact]
+    public void ForumTabsOrderPageAndShowBadges()
+    {
+        Open("百花谈");
+        var forum = Page<Forum>();
+        Assert.True(App.WaitFor(() => forum.PageStart == 5 && Screen().Contains("最热")));
+        Assert.Equal(4, Screen().Split('\n').Count(l => l.StartsWith("texture") && l.Contains("提示/叹号") && l.Split(' ')[2] == "201"));
+        Tap("最热");
+        Assert.True(App.WaitFor(() => forum.Sort == 1 && forum.PageStart == 5));
+        Assert.True(FirstRowIs("羽毛球俱乐部招新"));
+        Run("drag 540 1600 540 300");
+        Run("drag 540 1600 540 300");
+        Assert.True(App.WaitFor(() => forum.PageStart > 5));
+        Run("drag 540 300 540 1700");
+        Run("drag 540 300 540 1700");
+        Tap("牛人");
+        Assert.True(Shows("技能大赛一等奖经验谈"));
+        Tap("小鸟");
+        Assert.True(Shows("午休时间怎么安排"));
+        Tap("我的");
+        Assert.True(Shows("学习笔记分享"));
+        Assert.DoesNotContain("午休时间怎么安排", Screen());
+    }
+
+    [Fact]
+    public void ReadingAPostCountsTheViewAndShowsItsUrl()
+    {
+        Open("百花谈");
+        Tap("牛人");
+        Assert.True(Shows("销售冠军的一天"));
+        var post = App.Server.State.Posts.First(p => p.FlowerId == 1109);
+        int views = post.ViewCount;
+        string line = ShowUrl(() => Tap("销售冠军的一天"));
+        Assert.Equal(views + 1, post.ViewCount);
+        Assert.Matches(@"^ShowUrl 牛人 http://127\.0\.0\.1:\d+/EduWeb/flower/1109\.htm\?flowerId=1109&stuId=11&viewCount=" + (views + 1) + "&relateCount=22&neutralCount=0&uselessCount=0&canGrade=1&commentsCount=0$", line);
+
+        Run("tap 146 1830");
+        Assert.True(App.WaitFor(() => GDI.s_TopWindow is MainPage && Screen().Contains("集团年会回顾")));
+        Assert.Contains("ShowUrl 小鸟推荐 ", ShowUrl(() => Tap("集团年会回顾")));
+    }
+
+    [Fact]
+    public void ClosingOwnPostRemovesTheRow()
+    {
+        Open("百花谈");
+        Tap("我的");
+        TapInRow("我的第一篇随笔", "关闭");
+        Assert.True(Shows("请输入关闭原因"));
+        Tap("请输入关闭原因");
+        App.Player.Run("type 不再需要了");
+        Tap("确定");
+        Assert.True(Shows("关闭成功"));
+        Tap("确定");
+        Assert.True(App.WaitFor(() => !Screen().Contains("我的第一篇随笔")));
+        var post = App.Server.State.Posts.First(p => p.FlowerId == 1117);
+        Assert.True(post.Closed);
+        Assert.Equal("不再需要了", post.CloseReason);
+    }
+
+    [Fact]
+    public void CloseReasonMustBeGivenAndUnder100Characters()
+    {
+        Open("百花谈");
+        Tap("我的");
+        TapInRow("学习笔记分享", "关闭");
+        Assert.True(Shows("请输入关闭原因"));
+        Tap("确定");
+        Assert.True(Shows("原因不能为空!"));
+        Tap("确定");
+        TapInRow("学习笔记分享", "关闭");
+        Assert.True(Shows("请输入关闭原因"));
+        Tap("请输入关闭原因");
+        App.Player.Run("type " + new string('字', 100));
+        Tap("确定");
+        Assert.True(Shows("原因长度不能大于100!"));
+        Tap("确定");
+        Assert.False(App.Server.State.Posts.First(p => p.FlowerId == 1118).Closed);
+    }
+
+    [Fact]
+    public void KnowledgeBaseListsSortsPagesAndOpensArticles()
+    {
+        Open("知识库");
+        var page = Page<Enterprise>();
+        Assert.True(FirstRowIs("新员工入职培训"));
+        Tap("最热");
+        Assert.True(FirstRowIs("集团年会回顾"));
+        Assert.Equal(5, page.PageStart);
+        Run("drag 540 1600 540 300");
+        Run("drag 540 1600 540 300");
+        Assert.True(App.WaitFor(() => page.PageStart == 6 && Screen().Contains("志愿服务日纪实")));
+        Run("drag 540 300 540 1700");
+        Run("drag 540 300 540 1700");
+        Tap("流程");
+        Assert.True(Shows("报销流程说明"));
+        Tap("专题");
+        Assert.True(Shows("安全生产月启动"));
+        Tap("廉洁从业");
+        Assert.True(Shows("廉洁从业承诺书"));
+        Tap("资讯");
+        Assert.True(Shows("新版安全标准解读"));
+        Assert.Contains("ShowUrl 资讯 ", ShowUrl(() => Tap("新版安全标准解读")));
+    }
+
+    /// <summary>Opens AddMedia with "+" and types a title.</summary>
+    static void NewPost(string tab, string title)
+    {
+        Open(tab);
+        Run("tap 1016 64");
+        Assert.True(App.WaitFor(() => GDI.s_TopWindow is AddMedia));
+        Tap("请输入标题");
+        App.Player.Run("type " + title);
+    }
+
+    [Fact]
+    public void AddMediaWritesThePostFolderAndOpensTheUpload()
+    {
+        Open("知识库");
+        Run("tap 1016 64");
+        Assert.True(App.WaitFor(() => GDI.s_TopWindow is AddMedia));
+        Tap("发 布");
+        Assert.True(Shows("标题不能为空!"));
+        Tap("确定");
+        Tap("请输入标题");
+        App.Player.Run("type 图文帖子");
+        Tap("请输入正文");
+        App.Player.Run("type 正文内容");
+        string pic = TempFile("a.jpg", 1000), other = TempFile("b.jpg", 500);
+        foreach (var p in new[] { pic, other })
+        {
+            Run("tap 132 870");
+            App.Player.Run("pick " + p);
+            Assert.True(App.WaitFor(() => Screen().Split('\n').Count(l => l.Contains("添加自媒体/删除")) == (p == pic ? 1 : 2)));
+        }
+        Run("tap 405 1003");
+        Assert.True(App.WaitFor(() => Screen().Split('\n').Count(l => l.Contains("添加自媒体/删除")) == 1));
+        Tap("发 布");
+        Assert.True(App.WaitFor(() => GDI.s_TopWindow is PublishFlowerPage));
+        var folder = Directory.GetDirectories(GDI.AppDataPath).Where(d => File.Exists(Path.Combine(d, "title.txt")) && File.ReadAllText(Path.Combine(d, "title.txt")) == "0001\n图文帖子")
+            .OrderBy(Directory.GetLastWriteTimeUtc).Last();
+        Assert.Equal(new[] { "0.jpg", "index.html", "title.txt" }, Directory.GetFiles(folder).Select(Path.GetFileName).OrderBy(n => n));
+        Assert.Contains("<p>正文内容</p><img src=\"0.jpg\"/>", File.ReadAllText(Path.Combine(folder, "index.html")));
+        Assert.Equal(File.ReadAllBytes(pic), File.ReadAllBytes(Path.Combine(folder, "0.jpg")));
+        Assert.True(Shows("完成"));
+        Tap("完成");
+        Assert.True(App.WaitFor(() => !(GDI.s_TopWindow is PublishFlowerPage)));
+    }
+
+    [Fact]
+    public void UploadCanBeCancelledRetriedAndShowsUnderMine()
+    {
+        NewPost("百花谈", "上传测试帖");
+        string pic = TempFile("big.jpg", 4000000);
+        Run("tap 132 870");
+        App.Player.Run("pick " + pic);
+        Assert.True(App.WaitFor(() => Screen().Contains("添加自媒体/删除")));
+        Tap("发 布");
+        Assert.True(App.WaitFor(() => GDI.s_TopWindow is PublishFlowerPage));
+        Tap("取 消");
+        Assert.True(Shows("上传被取消"));
+        Assert.True(Shows("重试"));
+        Tap("重试");
+        Assert.True(Shows("继续上传"));
+        Assert.True(Shows("100%"));
+        Assert.True(Shows("完成"));
+        Tap("完成");
+        Assert.True(App.WaitFor(() => GDI.s_TopWindow is Forum));
+        Tap("我的");
+        Assert.True(Shows("上传测试帖"));
+        var post = App.Server.State.Posts.Last(p => p.FlowerTitle == "上传测试帖");
+        Assert.Equal(11, post.CreatedBy);
+        Assert.Equal(File.ReadAllBytes(pic), new System.Net.WebClient().DownloadData("http://127.0.0.1:" + App.Server.Port + post.Cover));
+    }
+
+    /// <summary>Uploads folder through FileUpload as the logged-in user; waits for onDone.</summary>
+    static FileUpload Upload(Guid g, string folder, Action<FileUpload> whileRunning = null)
+    {
+        var up = new FileUpload();
+        var done = new ManualResetEvent(false);
+        up.onDone = () => done.Set();
+        up.StartTransfer(g, folder, "c.png");
+        if (whileRunning != null) whileRunning(up);
+        Assert.True(done.WaitOne(30000));
+        return up;
+    }
+
+    static string PostFolder(int pictureSize)
+    {
+        string folder = Path.GetDirectoryName(TempFile("c.png", pictureSize));
+        File.WriteAllText(Path.Combine(folder, "title.txt"), "1\n分段测试");
+        File.WriteAllText(Path.Combine(folder, "index.html"), "<html><body><img src=\"c.png\"/></body></html>");
+        File.WriteAllBytes(Path.Combine(folder, "empty.png"), new byte[0]);
+        return folder;
+    }
+
+    [Fact]
+    public void UploadPlansSegmentsAndTheServerReassemblesTheFiles()
+    {
+        App.Login("100000011", "123456");
+        Assert.True(App.WaitFor(() => Page<MainPage>() != null));
+        string folder = PostFolder(65536 * 2 + 100);
+        var g = Guid.NewGuid();
+        var up = Upload(g, folder);
+        Assert.Empty(up.GetErrorList());
+        Assert.Equal(1f, up.GetProgress());
+        var u = App.Server.BigUploads[g.ToString("N")];
+        Assert.Equal(new[] { true, true, true, false, false }, u.Begins);
+        Assert.Equal(new[] { "title.txt", "index.html", "c.png" }, u.Files().Select(f => f.Key));
+        foreach (var f in u.Files())
+            Assert.Equal(File.ReadAllBytes(Path.Combine(folder, f.Key)), f.Value);
+        var post = App.Server.State.Posts.Single(p => p.Url == "/EduWeb/flower/" + g.ToString("N") + "/index.html");
+        Assert.Equal("分段测试", post.FlowerTitle);
+        Assert.EndsWith("/c.png", post.Cover);
+    }
+
+    [Fact]
+    public void RetryAfterACriticalReplyStartsAgainFromBegin()
+    {
+        App.Login("100000011", "123456");
+        Assert.True(App.WaitFor(() => Page<MainPage>() != null));
+        string folder = PostFolder(65536 * 40);
+        var g = Guid.NewGuid();
+        var up = Upload(g, folder, running =>
+        {
+            while (running.GetProgress() == 0) Thread.Sleep(10);
+            running.Cancel();
+        });
+        Assert.Equal(new[] { "上传被取消" }, up.GetErrorList());
+        App.Server.BigUploads.Remove(g.ToString("N"));
+        var again = new ManualResetEvent(false);
+        up.onDone = () => again.Set();
+        Assert.True(App.WaitFor(up.IsDone));
+        up.Retry();
+        Assert.True(again.WaitOne(30000));
+        Assert.Equal(new[] { "上传任务不存在" }, up.GetErrorList());
+        Assert.Equal(0f, up.GetProgress());
+        again.Reset();
+        Assert.True(App.WaitFor(up.IsDone));
+        up.Retry();
+        Assert.True(again.WaitOne(30000));
+        Assert.Empty(up.GetErrorList());
+        Assert.Contains(App.Server.State.Posts, p => p.Url == "/EduWeb/flower/" + g.ToString("N") + "/index.html");
+    }
+}
