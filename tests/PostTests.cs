@@ -33,6 +33,11 @@ public class PostTests
         App.Tap(text);
     }
 
+    /// <summary>Two long drags: to the end of the list and past it (which loads more), or back to its top.</summary>
+    static void Drag(string command) { Run(command); Run(command); }
+
+    static void TapThenShows(string tab, string row) { Tap(tab); Assert.True(Shows(row), row); }
+
     static T Page<T>() { return GDI.WindowList.OfType<T>().FirstOrDefault(); }
 
     /// <summary>Waits until the first list row (the page scrolled to the top) is titled title.</summary>
@@ -114,17 +119,12 @@ public class PostTests
         Tap("最热");
         Assert.True(App.WaitFor(() => forum.Sort == 1 && forum.PageStart == 5));
         Assert.True(FirstRowIs("羽毛球俱乐部招新"));
-        Run("drag 540 1600 540 300");
-        Run("drag 540 1600 540 300");
+        Drag("drag 540 1600 540 300");
         Assert.True(App.WaitFor(() => forum.PageStart > 5));
-        Run("drag 540 300 540 1700");
-        Run("drag 540 300 540 1700");
-        Tap("牛人");
-        Assert.True(Shows("技能大赛一等奖经验谈"));
-        Tap("小鸟");
-        Assert.True(Shows("午休时间怎么安排"));
-        Tap("我的");
-        Assert.True(Shows("学习笔记分享"));
+        Drag("drag 540 300 540 1700");
+        TapThenShows("牛人", "技能大赛一等奖经验谈");
+        TapThenShows("小鸟", "午休时间怎么安排");
+        TapThenShows("我的", "学习笔记分享");
         Assert.DoesNotContain("午休时间怎么安排", Screen());
     }
 
@@ -132,8 +132,7 @@ public class PostTests
     public void ReadingAPostCountsTheViewAndShowsItsUrl()
     {
         Open("百花谈");
-        Tap("牛人");
-        Assert.True(Shows("销售冠军的一天"));
+        TapThenShows("牛人", "销售冠军的一天");
         var post = App.Server.State.Posts.First(p => p.FlowerId == 1109);
         int views = post.ViewCount;
         string line = ShowUrl(() => Tap("销售冠军的一天"));
@@ -154,8 +153,7 @@ public class PostTests
         Assert.True(Shows("请输入关闭原因"));
         Tap("请输入关闭原因");
         App.Player.Run("type 不再需要了");
-        Tap("确定");
-        Assert.True(Shows("关闭成功"));
+        TapThenShows("确定", "关闭成功");
         Tap("确定");
         Assert.True(App.WaitFor(() => !Screen().Contains("我的第一篇随笔")));
         var post = App.Server.State.Posts.First(p => p.FlowerId == 1117);
@@ -170,15 +168,13 @@ public class PostTests
         Tap("我的");
         TapInRow("学习笔记分享", "关闭");
         Assert.True(Shows("请输入关闭原因"));
-        Tap("确定");
-        Assert.True(Shows("原因不能为空!"));
+        TapThenShows("确定", "原因不能为空!");
         Tap("确定");
         TapInRow("学习笔记分享", "关闭");
         Assert.True(Shows("请输入关闭原因"));
         Tap("请输入关闭原因");
         App.Player.Run("type " + new string('字', 100));
-        Tap("确定");
-        Assert.True(Shows("原因长度不能大于100!"));
+        TapThenShows("确定", "原因长度不能大于100!");
         Tap("确定");
         Assert.False(App.Server.State.Posts.First(p => p.FlowerId == 1118).Closed);
     }
@@ -192,19 +188,13 @@ public class PostTests
         Tap("最热");
         Assert.True(FirstRowIs("集团年会回顾"));
         Assert.Equal(5, page.PageStart);
-        Run("drag 540 1600 540 300");
-        Run("drag 540 1600 540 300");
+        Drag("drag 540 1600 540 300");
         Assert.True(App.WaitFor(() => page.PageStart == 6 && Screen().Contains("志愿服务日纪实")));
-        Run("drag 540 300 540 1700");
-        Run("drag 540 300 540 1700");
-        Tap("流程");
-        Assert.True(Shows("报销流程说明"));
-        Tap("专题");
-        Assert.True(Shows("安全生产月启动"));
-        Tap("廉洁从业");
-        Assert.True(Shows("廉洁从业承诺书"));
-        Tap("资讯");
-        Assert.True(Shows("新版安全标准解读"));
+        Drag("drag 540 300 540 1700");
+        TapThenShows("流程", "报销流程说明");
+        TapThenShows("专题", "安全生产月启动");
+        TapThenShows("廉洁从业", "廉洁从业承诺书");
+        TapThenShows("资讯", "新版安全标准解读");
         Assert.Contains("ShowUrl 资讯 ", ShowUrl(() => Tap("新版安全标准解读")));
     }
 
@@ -224,8 +214,7 @@ public class PostTests
         Open("知识库");
         Run("tap 1016 64");
         Assert.True(App.WaitFor(() => GDI.s_TopWindow is AddMedia));
-        Tap("发 布");
-        Assert.True(Shows("标题不能为空!"));
+        TapThenShows("发 布", "标题不能为空!");
         Tap("确定");
         Tap("请输入标题");
         App.Player.Run("type 图文帖子");
@@ -262,17 +251,14 @@ public class PostTests
         Assert.True(App.WaitFor(() => Screen().Contains("添加自媒体/删除")));
         Tap("发 布");
         Assert.True(App.WaitFor(() => GDI.s_TopWindow is PublishFlowerPage));
-        Tap("取 消");
-        Assert.True(Shows("上传被取消"));
+        TapThenShows("取 消", "上传被取消");
         Assert.True(Shows("重试"));
-        Tap("重试");
-        Assert.True(Shows("继续上传"));
+        TapThenShows("重试", "继续上传");
         Assert.True(Shows("100%"));
         Assert.True(Shows("完成"));
         Tap("完成");
         Assert.True(App.WaitFor(() => GDI.s_TopWindow is Forum));
-        Tap("我的");
-        Assert.True(Shows("上传测试帖"));
+        TapThenShows("我的", "上传测试帖");
         var post = App.Server.State.Posts.Last(p => p.FlowerTitle == "上传测试帖");
         Assert.Equal(11, post.CreatedBy);
         Assert.Equal(File.ReadAllBytes(pic), new System.Net.WebClient().DownloadData("http://127.0.0.1:" + App.Server.Port + post.Cover));
