@@ -3,6 +3,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Security;
 using System.Text;
 using Newtonsoft.Json.Linq;
 
@@ -65,8 +66,11 @@ namespace EduServer
             p.ViewCount++;
             var path = p.Url ?? WebPath + "flower/" + p.FlowerId + ".htm";
             if (p.Url == null)
-                PutFile(path, "index.htm", Encoding.UTF8.GetBytes("<html><head><meta charset=\"utf-8\"><title>" + p.FlowerTitle + "</title></head><body><h1>"
-                    + p.FlowerTitle + "</h1><p>" + p.Body + "</p></body></html>"));
+            {
+                string t = SecurityElement.Escape(p.FlowerTitle ?? "");
+                PutFile(path, "index.htm", Encoding.UTF8.GetBytes("<html><head><meta charset=\"utf-8\"><title>" + t + "</title></head><body><h1>"
+                    + t + "</h1><p>" + SecurityElement.Escape(p.Body ?? "") + "</p></body></html>"));
+            }
             return Ok(new JObject
             {
                 ["url"] = r.Url(path), ["viewCount"] = p.ViewCount, ["commentsCount"] = 0, ["relateCount"] = p.GradeCount,
