@@ -38,6 +38,7 @@ namespace EduServer
             RegisterUploadApi();
             RegisterImApi();
             RegisterKnowledgeApi();
+            RegisterFlowerApi();
         }
 
         public void Start(int port)
