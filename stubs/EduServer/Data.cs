@@ -23,6 +23,10 @@ namespace EduServer
         public List<Lesson> Lessons = new List<Lesson>();       // a student's enrolment in a course
         public List<Question> Questions = new List<Question>(); // 知道 questions with their answers
         public List<Notice> Notices = new List<Notice>();       // reminders shown after login
+        public List<Catalog> Catalogs = new List<Catalog>();    // course catalogue tree (appCatalogByOrg)
+        public List<Specialty> Specialties = new List<Specialty>(); // 行业 (getSpecialtyTocouese)
+        public List<Praise> Praises = new List<Praise>();       // course reviews (appCoursePraise)
+        public List<Favorite> Favorites = new List<Favorite>(); // 我的收藏 (appFavorCourse, appMyFavor)
 
         int lastId;
         /// <summary>A fresh id for a new record: above every id the seed holds.</summary>
@@ -109,7 +113,59 @@ namespace EduServer
         public int CourseId;
         public string CourseTitleZh;
         public string Cover;
+        public int OrgId;          // owner organisation (ownerOrgFullname)
+        public int CatalogId;      // leaf catalogue; 0 = not offered in the catalogue, feeds or search
+        public int SpecialtyId;    // 行业 eCode as a number
+        public int UnitPrice;      // 0 = not for sale
+        public int StudyHourTotal;
+        public string CourseDuration;
+        public string Intro;
+        public int BuyCount;
+        public int RecommendCount;
+        public string ActivatedOn; // yyyy-MM-dd, newest first in 最新
+        public bool Banner;        // shown in the Found carousel
+        public Preview Try;        // the 试听 clip, if any
         [JsonExtensionData] public IDictionary<string, JToken> Extra = new Dictionary<string, JToken>();
+    }
+
+    public class Preview
+    {
+        public int CoursewareId;
+        public string File;        // video path on this server
+        public int FrameStart, FrameLength;
+    }
+
+    public class Catalog
+    {
+        public int SysId;
+        public string Title;
+        public int? ParentId;      // null = a top-level category
+        public int OrgId;          // 0 = the platform catalogue, else an organisation's own (企业课)
+    }
+
+    public class Specialty
+    {
+        public string ECode;       // numeric text
+        public string TitleZh;
+        public int EStatus;
+    }
+
+    public class Praise
+    {
+        public int CourseId;
+        public int StudentId;
+        public int PraisePoint;    // 0..10, two per star
+        public string PraiseRemarks;
+        public string PraisedOn;
+    }
+
+    public class Favorite
+    {
+        public int FavorId;
+        public int StudentId;
+        public int Type;           // domainType: 1 course, 2 post, 3 question
+        public int ObjectId;       // domainId
+        public string Time;        // yyyy-MM-dd HH:mm:ss
     }
 
     public class Lesson

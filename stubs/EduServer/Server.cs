@@ -36,6 +36,7 @@ namespace EduServer
             State = Data.Load(dataFile);
             RegisterStudentApi();
             RegisterUploadApi();
+            RegisterCourseApi();
         }
 
         public void Start(int port)
@@ -126,7 +127,8 @@ namespace EduServer
                             reply = name.EndsWith(".stu", StringComparison.OrdinalIgnoreCase) && r.Student == null ? Relogin() : handler(r);
                         }
                         if (r.SetToken != null) res.AppendHeader("Set-Cookie", "key=" + r.SetToken + "; path=/");
-                        Send(res, 200, "application/json; charset=utf-8", Encoding.UTF8.GetBytes(reply.ToString(Formatting.None)));
+                        if (reply == null) Send(res, 200, "text/plain; charset=utf-8", Encoding.UTF8.GetBytes(r.Text ?? ""));
+                        else Send(res, 200, "application/json; charset=utf-8", Encoding.UTF8.GetBytes(reply.ToString(Formatting.None)));
                         return;
                     }
                 }
@@ -179,6 +181,8 @@ namespace EduServer
         public Student Student;
         /// <summary>Set by a handler to give the client a new session cookie.</summary>
         public string SetToken;
+        /// <summary>Set by a handler that answers plain text (it then returns null).</summary>
+        public string Text;
 
         public class Upload
         {

@@ -213,6 +213,7 @@ namespace U3D.Assets.EnterpriseEdu.Pages
             wrapPanel.AddChild(panel2);
             // depositBalance must be present in the response, and it is printed as received.
             label7.Text = "帐户余额：" + json["data"]["depositBalance"].ToString();
+            label7.Width = this.Width / 2;
             label7.ForeColor = Configure.颜色3;
             label7.FontSize = Configure.字体大小3;
             label7.DockStype = DockStype.Bottom;
