@@ -236,6 +236,15 @@ public class CourseTests
         See("没有更多评价记录");
     }
 
+    /// <summary>Opens the course's purchase page (选课) and waits for the balance.</summary>
+    static void OpenPurchase(string keyword, string title, int balance)
+    {
+        OpenCourse(keyword, title);
+        Tap("选课");
+        Assert.True(App.WaitFor(() => GDI.s_TopWindow is ClassPraise));
+        See("帐户余额：" + balance);
+    }
+
     static void Pay(string password)
     {
         App.Player.Run("tap 575 1287");
@@ -246,10 +255,7 @@ public class CourseTests
     [Fact]
     public void BuyingIsRefusedWhileTheBalanceIsZero()
     {
-        OpenCourse("法规", "安全生产法规解读");
-        Tap("选课");
-        Assert.True(App.WaitFor(() => GDI.s_TopWindow is ClassPraise));
-        See("帐户余额：0");
+        OpenPurchase("法规", "安全生产法规解读", 0);
         Assert.Contains("余额不足，请先充值", Screen());
         Pay("123456");
         See("事件:余额不足，请先充值");
@@ -263,10 +269,7 @@ public class CourseTests
         App.Server.SetBalance(StudentId, 100);
         try
         {
-            OpenCourse("化学品", "危险化学品管理");
-            Tap("选课");
-            Assert.True(App.WaitFor(() => GDI.s_TopWindow is ClassPraise));
-            See("帐户余额：100");
+            OpenPurchase("化学品", "危险化学品管理", 100);
             Assert.Contains("可买", Screen());
             Pay("654321");
             See("支付密码错误");
