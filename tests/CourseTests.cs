@@ -47,10 +47,10 @@ public class CourseTests
             App.Player.Run("tap 84 64"); // the side menu, left open by an earlier logout
         Assert.True(App.WaitFor(() => !Labels().Contains("退出")));
         Tap("发现");
-        Assert.True(App.WaitFor(() => GDI.s_TopWindow is Found), GDI.s_TopWindow + ": " + string.Join(" | ", Labels()));
+        Assert.True(App.WaitFor(() => GDI.s_TopWindow is Found));
     }
 
-    /// <summary>Types the keyword into the focused search box of the page and taps its search button.</summary>
+    /// <summary>Taps the page's search box, types the keyword (if any) and taps its search button.</summary>
     static void SearchFor(string keyword)
     {
         Tap("在此输入搜索关键字...");
