@@ -153,9 +153,7 @@ namespace EduServer
         {
             var q = FindQuestion(r.Int("knowledgeId"));
             if (q == null) return Err("问题不存在");
-            if (!State.Favorites.Any(f => f.StudentId == r.Student.StudentId && f.Type == 3 && f.ObjectId == q.SysId))
-                State.Favorites.Add(new Favorite { StudentId = r.Student.StudentId, Type = 3, ObjectId = q.SysId, Time = Now() });
-            return Ok(null, "收藏成功");
+            return Favor(r.Student, 3, q.SysId);
         }
     }
 }
