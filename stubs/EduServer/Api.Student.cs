@@ -83,7 +83,7 @@ namespace EduServer
             var d = new JObject
             {
                 ["streamAdsFile"] = r.Url(State.Config.StreamAdsFile),
-                ["knowledgeCount"] = State.Questions.Where(q => q.CreatedBy == s.StudentId).SelectMany(q => q.Answers).Count(a => !a.SeenByAsker && a.CreatedBy != s.StudentId),
+                ["knowledgeCount"] = State.Questions.Where(q => q.CreatedBy == s.StudentId).Count(HasUnseen),
                 ["electiveCount"] = ActiveLessons(s, true).Count(),
                 ["selectiveCount"] = ActiveLessons(s, false).Count(),
             };
