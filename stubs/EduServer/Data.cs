@@ -23,6 +23,13 @@ namespace EduServer
         public List<Lesson> Lessons = new List<Lesson>();       // a student's enrolment in a course
         public List<Question> Questions = new List<Question>(); // 知道 questions with their answers
         public List<Notice> Notices = new List<Notice>();       // reminders shown after login
+        public List<Region> Regions = new List<Region>();       // 2-char provinces, 4-char cities, 6-char districts
+        /// <summary>Dictionaries by name: gender, degree, securityQuestion, feedback.</summary>
+        public Dictionary<string, List<DictItem>> Dicts = new Dictionary<string, List<DictItem>>();
+        public List<Certificate> Certificates = new List<Certificate>();
+        public List<Payment> Payments = new List<Payment>();    // 帐户 transactions
+        public List<Feedback> Feedbacks = new List<Feedback>(); // 反馈建议 sent by students
+        public List<RankTitle> RankTitles = new List<RankTitle>(); // MyRank titles by study credit
 
         int lastId;
         /// <summary>A fresh id for a new record: above every id the seed holds.</summary>
@@ -55,6 +62,8 @@ namespace EduServer
         public string UpdateUrl = "/EduWeb/update.htm"; // a path on this server
         public string StreamAdsFile = "/EduWeb/front/images/defaultImg/defaultStreamAds.jpg";
         public int AttendPoint = 5;                // points for a daily check-in
+        public string CertPath = "/EduWeb/upload/cert/"; // certificate images: CertPath + certPart
+        public int PageSize = 10;                  // rows per page of paged lists
     }
 
     public class Org
@@ -74,6 +83,9 @@ namespace EduServer
         public string ThumbFile;   // path on this server (made absolute in replies) or absolute URL
         public int Loyalty;        // points (loyaltyRemain)
         public string LastAttendOn; // yyyy-MM-dd of the last check-in
+        public int StudyCredit;    // 学分, the ranking order
+        public int StudySeconds;   // study time (studyHours, in seconds)
+        public string SecurityQuestion, SecurityAnswer;
         /// <summary>Money balance (depositRemain). Not read from the seed: it starts at 0 and only
         /// Server.SetBalance (for tests) changes it.</summary>
         [JsonIgnore] public int Balance;
@@ -148,5 +160,50 @@ namespace EduServer
     {
         public int StudentId;      // 0 = everyone
         public string Msg;
+    }
+
+    public class Region
+    {
+        public string ECode;
+        public string Title;
+    }
+
+    public class DictItem
+    {
+        public int SysId;
+        public string TitleZh;
+    }
+
+    public class Certificate
+    {
+        public int CertId;
+        public int StudentId;
+        public string CertPart;    // file name under Config.CertPath
+    }
+
+    public class Payment
+    {
+        public int PaymentId;
+        public int StudentId;
+        public string CreatedAt;   // yyyy-MM-dd HH:mm:ss
+        public string PaymentKindStr;
+        public int Amount;
+    }
+
+    public class Feedback
+    {
+        public int FeedbackId;
+        public int StudentId;
+        public string Kind;        // dictTitleZh: 建议 / 投诉
+        public string Body;
+        public string CreatedAt;
+    }
+
+    public class RankTitle
+    {
+        public int MinCredit;
+        public string Title;
+        public string Thumb;
+        public string Prompt;
     }
 }

@@ -36,6 +36,7 @@ namespace EduServer
             State = Data.Load(dataFile);
             RegisterStudentApi();
             RegisterUploadApi();
+            RegisterProfileApi();
         }
 
         public void Start(int port)

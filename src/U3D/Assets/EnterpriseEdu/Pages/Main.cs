@@ -258,6 +258,8 @@ namespace U3D.Assets.EnterpriseEdu.Pages
 
 				});
 
+				BuildMenuItem(menu,mp,Resource.EnterpriseEdu.菜单_02,"统计",()=>{new Statistics();});
+
 				{
 
 					ImageBox tt=new ImageBox();
@@ -311,6 +313,10 @@ namespace U3D.Assets.EnterpriseEdu.Pages
 					new Certificate();
 
 				});
+
+				BuildMenuItem(menu,mp,Resource.EnterpriseEdu.菜单_05,"我的帐户",()=>{new Account();});
+
+				BuildMenuItem(menu,mp,Resource.EnterpriseEdu.菜单_06,"反馈建议",()=>{new FeekBack();});
 
 
 

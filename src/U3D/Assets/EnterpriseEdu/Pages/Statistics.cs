@@ -492,7 +492,7 @@ namespace U3D.Assets.EnterpriseEdu.Pages
             lblInfo.Height = 150;
             lblInfo.FontSize = Configure.字体大小3;
             lblInfo.ForeColor = Configure.颜色6;
-            lblInfo.DockStype = DockStype.Top;
+            lblInfo.DockStype = DockStype.Top | DockStype.Horizontal;
             lblInfo.TextVerticalAlign = TextVerticalAlign.Middle;
             lblInfo.Text = t;
             if (autosize)
@@ -507,7 +507,7 @@ namespace U3D.Assets.EnterpriseEdu.Pages
             if (bottomLine)
             {
                 ImageBox imgbox = new ImageBox();
-                imgbox.DockStype = DockStype.Bottom;
+                imgbox.DockStype = DockStype.Bottom | DockStype.Horizontal;
                 imgbox.Y = 145;
                 imgbox.Image = GDI.GetSingleColorTexture(Configure.颜色8);
                 imgbox.Height = 1;
