@@ -43,6 +43,9 @@ public class LoginTests
         if (App.Player.Run("screen").Contains("提示"))
             App.Tap("确定");
         App.Player.Run("tap 84 64");
+        Assert.True(App.WaitFor(() => App.Player.Run("screen").Contains(" 签到")));
+        App.Player.Run("drag 300 1600 300 900"); // 退出 is below the fold of the side menu
+        App.Player.Run("wait 800");
         App.Tap("退出");
         Assert.True(App.WaitFor(() => App.Player.Run("screen").Contains("是否要退出？")));
         App.Tap("确定");
