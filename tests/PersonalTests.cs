@@ -73,8 +73,8 @@ public class PersonalTests
     static void Menu(string item)
     {
         ShowMenu(true);
-        var r = Find(item, InMenu);
-        if (r == null || r[1] > 1680)
+        int[] r;
+        for (int i = 0; i < 3 && ((r = Find(item, InMenu)) == null || r[1] > 1680); i++)
         {
             App.Player.Run("drag 300 1600 300 900");
             App.Player.Run("wait 800");
@@ -143,10 +143,11 @@ public class PersonalTests
         Assert.Equal(before + 5, me.Loyalty);
     }
 
-    static void OpenProfile()
+    /// <summary>Taps the avatar in the side menu (under the student's name) and scrolls ModifyInfo to the region row.</summary>
+    static void OpenProfile(string name = "张三")
     {
         ShowMenu(true);
-        Assert.True(App.WaitFor(() => Find("张三", r => r[0] == 2) != null));
+        Assert.True(App.WaitFor(() => Find(name, r => r[0] == 2) != null));
         App.Player.Run("tap 360 312");
         Assert.True(App.WaitFor(() => GDI.s_TopWindow is ModifyInfo && Screen().Contains("性别：")));
         App.Player.Run("drag 540 1700 540 300");
@@ -201,14 +202,7 @@ public class PersonalTests
     public void RegionPickerLoadsTheCitiesAndDistrictsOfTheChosenLevel()
     {
         Start("100000003");
-        ShowMenu(true);
-        Assert.True(App.WaitFor(() => Find("李四", r => r[0] == 2) != null));
-        App.Player.Run("tap 360 312");
-        Assert.True(App.WaitFor(() => GDI.s_TopWindow is ModifyInfo && Screen().Contains("性别：")));
-        App.Player.Run("drag 540 1700 540 300");
-        App.Player.Run("wait 600");
-        App.Player.Run("drag 540 1700 540 500");
-        App.Player.Run("wait 800");
+        OpenProfile("李四");
         // 李四 has no region yet: the first province shows, with no city or district under it.
         Assert.True(Shows("北京市"));
         Assert.Null(Find("北京市辖区"));
