@@ -40,6 +40,7 @@ namespace EduServer
             RegisterKnowledgeApi();
             RegisterFlowerApi();
             RegisterCourseApi();
+            RegisterProfileApi();
         }
 
         public void Start(int port)
