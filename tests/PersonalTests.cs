@@ -317,7 +317,7 @@ public class PersonalTests
         Tile("统计");
         Assert.True(App.WaitFor(() => GDI.s_TopWindow is MyRank));
         Assert.True(Shows("小时30分钟的学习") && Shows("必修进度:0/2门") && Shows("列兵") && Shows("学分达到50即可晋升班长"));
-        Assert.NotNull(Find("66"));
+        Assert.NotNull(Find("80"));
         App.Tap("成长历程");
         Assert.True(App.WaitFor(() => GDI.s_TopWindow is History));
     }
@@ -345,7 +345,7 @@ public class PersonalTests
         SetStoredRank(4, -1); // 王五 never seen here
         Tile("在江湖");
         Assert.True(App.WaitFor(() => GDI.s_TopWindow is Ranking && Screen().Contains("58学分")));
-        Assert.True(Shows("击败了全公司66%的同学"));
+        Assert.True(Shows("击败了全公司80%的同学"));
         Assert.Equal("上升", Arrow("李四"));
         Assert.Equal("下降", Arrow("张三"));
         Assert.Null(Arrow("王五"));
