@@ -23,6 +23,13 @@ namespace EduServer
         public List<Lesson> Lessons = new List<Lesson>();       // a student's enrolment in a course
         public List<Question> Questions = new List<Question>(); // 知道 questions with their answers
         public List<Notice> Notices = new List<Notice>();       // reminders shown after login
+        public List<Courseware> Coursewares = new List<Courseware>(); // a course's videos, in order
+        public List<Lecture> Lectures = new List<Lecture>();    // a lesson's progress on one courseware
+        public List<Bookmark> Bookmarks = new List<Bookmark>();
+        public List<Note> Notes = new List<Note>();
+        public List<Paper> Papers = new List<Paper>();          // exam (courseId) and homework (coursewareId) papers
+        public List<SurveyItem> SurveyItems = new List<SurveyItem>(); // the course survey, the same for every course
+        public List<Favorite> Favorites = new List<Favorite>(); // 我的收藏
 
         int lastId;
         /// <summary>A fresh id for a new record: above every id the seed holds.</summary>
@@ -121,6 +128,15 @@ namespace EduServer
         public string Status = "active"; // active (在读), graduated, closed
         public string ActivatedOn;
         public string ObligateGraduateOn; // yyyy-MM-dd deadline for 必修
+        public string ExitOn;      // set when the lesson leaves 在读
+        public string Certificate;
+        public int StudyHourTotal;
+        public int ExamCount;
+        public int ExamScore = -1; // passing mark, -1 = not passed
+        public int PraisePoint;    // the survey's stars (1-10), 0 = no survey yet
+        public string PraiseRemarks, PraisedOn;
+        public bool IsRecommend;
+        public JArray SurveyReplies;
         [JsonExtensionData] public IDictionary<string, JToken> Extra = new Dictionary<string, JToken>();
     }
 
@@ -148,5 +164,104 @@ namespace EduServer
     {
         public int StudentId;      // 0 = everyone
         public string Msg;
+    }
+
+    public class Courseware
+    {
+        public int CoursewareId;
+        public int CourseId;
+        public string TitleZh;
+        public int FrameLength;    // seconds
+        public string Video;       // path on this server
+        public List<Chapter> Chapters = new List<Chapter>();
+        public List<Material> Materials = new List<Material>();
+    }
+
+    public class Chapter
+    {
+        public int SysId;
+        public string TitleZh;
+        public int FrameStart;
+    }
+
+    public class Material
+    {
+        public int SysId;
+        public string DisplayName;
+        public string Content;     // the file's text, served at /EduWeb/material/{sysId}/{displayName}
+    }
+
+    public class Lecture
+    {
+        public int LectureId;
+        public int LessonId;
+        public int CoursewareId;
+        public int Position;       // seconds watched (appSavePlayerPoint)
+        public bool Finished;      // appFinishPlayerPoint
+        public int HomeworkScore = -1; // best mark of the courseware's homework, -1 = not handed in
+    }
+
+    public class Bookmark
+    {
+        public int SysId;
+        public int LectureId;
+        public string Title;
+        public int FrameStart;
+    }
+
+    public class Note
+    {
+        public int SysId;
+        public int LectureId;
+        public string Body;
+        public string ModifiedAt;
+    }
+
+    public class Paper
+    {
+        public int PaperId;
+        public int CourseId;       // an exam of this course, or
+        public int CoursewareId;   // a homework of this courseware
+        public string AssessName;
+        public int MaxMinute;      // 0 = no time limit
+        public int PassScore;
+        public List<PaperItem> Items = new List<PaperItem>();
+    }
+
+    public class PaperItem
+    {
+        public int ItemId;
+        public int Kind;           // 0 single, 1 multiple, 2 true/false, 3 fill-in
+        public string Body;
+        public int Score;
+        public int SortOrder;
+        public List<PaperOption> Options = new List<PaperOption>();
+    }
+
+    public class PaperOption
+    {
+        public int OptionId;
+        public string Body;
+        public int SortOrder;
+        public bool Right;         // choice kinds: part of the right answer
+        public string Answer;      // fill-in: the right text of this blank
+    }
+
+    public class SurveyItem
+    {
+        public int SurveyItemId;
+        public int SurveyItemKind;
+        public string Body;
+        public bool IsScore;
+        public bool IsFillout;
+    }
+
+    public class Favorite
+    {
+        public int FavorId;        // 0 until the list first shows it
+        public int StudentId;
+        public int Type;           // domainType: 1 course, 2 post (flower), 3 question
+        public int ObjectId;       // courseId, flowerId or question sysId
+        public string Time;        // yyyy-MM-dd HH:mm:ss
     }
 }

@@ -36,6 +36,7 @@ namespace EduServer
             State = Data.Load(dataFile);
             RegisterStudentApi();
             RegisterUploadApi();
+            RegisterStudyApi();
         }
 
         public void Start(int port)
@@ -102,6 +103,9 @@ namespace EduServer
         }
         public static JObject Err(string msg) { return new JObject { ["err"] = msg }; }
         public static JObject Relogin() { return new JObject { ["success"] = "请登录" }; }
+        /// <summary>A reply sent as plain text instead of JSON.</summary>
+        public static JObject Text(string text) { return new JObject { [TextReply] = text }; }
+        const string TextReply = "\0text";
 
         // ---------------------------------------------------------------- HTTP
 
@@ -126,7 +130,8 @@ namespace EduServer
                             reply = name.EndsWith(".stu", StringComparison.OrdinalIgnoreCase) && r.Student == null ? Relogin() : handler(r);
                         }
                         if (r.SetToken != null) res.AppendHeader("Set-Cookie", "key=" + r.SetToken + "; path=/");
-                        Send(res, 200, "application/json; charset=utf-8", Encoding.UTF8.GetBytes(reply.ToString(Formatting.None)));
+                        if (reply[TextReply] != null) Send(res, 200, "text/plain; charset=utf-8", Encoding.UTF8.GetBytes((string)reply[TextReply]));
+                        else Send(res, 200, "application/json; charset=utf-8", Encoding.UTF8.GetBytes(reply.ToString(Formatting.None)));
                         return;
                     }
                 }

@@ -33,7 +33,9 @@ namespace U3D.Assets.EnterpriseEdu.Pages
             : base("我的收藏")
         {
             SetTitleLeftButtonBack();
-            // Only one page of favourites is loaded when the page is built.
+            // The first page loads now; pulling up past the end loads the next one.
+            Body.EnableWaterfall = true;
+            Body.onWaterdown = Flush;
             Flush();
         }
 
@@ -48,24 +50,21 @@ namespace U3D.Assets.EnterpriseEdu.Pages
             {
                 int domainId = domainid;
                 int domainType = domaintype;
-                panel2.OnClick = () =>
+                // Any domain type other than the three listed does nothing.
+                switch (domainType)
                 {
-                    // Any domain type other than the three listed does nothing.
-                    switch (domainType)
-                    {
-                        case (int)FavorType.course:
-                            new CourseDetails(domainId);
-                            break;
+                    case (int)FavorType.course:
+                        new CourseDetails(domainId);
+                        break;
 
-                        case (int)FavorType.flower:
-                            Forum.OpenFlower(titleLabel.Text, domainId);
-                            break;
+                    case (int)FavorType.flower:
+                        Forum.OpenFlower(titleLabel.Text, domainId);
+                        break;
 
-                        case (int)FavorType.konwledge:
-                            new KnowledgeDetails(domainId);
-                            break;
-                    }
-                };
+                    case (int)FavorType.konwledge:
+                        new KnowledgeDetails(domainId);
+                        break;
+                }
             };
 
             //课程icon

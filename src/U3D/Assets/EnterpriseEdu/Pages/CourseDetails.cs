@@ -454,8 +454,8 @@ namespace U3D.Assets.EnterpriseEdu.Pages
             {
                 // Each review adds exactly one child to p, which keeps the offset above
                 // consistent. Missing remarks become an empty string, and a missing point becomes
-                // -1, which draws no stars. The point field is read under the key "paisePoint".
-                p.AddChild(BuildItem((string)praiseList["data"]["praise"][i]["thumb"], (string)praiseList["data"]["praise"][i]["praisedOn"], (string)praiseList["data"]["praise"][i]["studentName"], praiseList["data"]["praise"][i]["praiseRemarks"] == null ? string.Empty : (string)praiseList["data"]["praise"][i]["praiseRemarks"], ((JsonData)praiseList["data"]["praise"][i])["paisePoint"] == null ? -1 : float.Parse(((JsonData)praiseList["data"]["praise"][i])["paisePoint"].ToString())));
+                // -1, which draws no stars.
+                p.AddChild(BuildItem((string)praiseList["data"]["praise"][i]["thumb"], (string)praiseList["data"]["praise"][i]["praisedOn"], (string)praiseList["data"]["praise"][i]["studentName"], praiseList["data"]["praise"][i]["praiseRemarks"] == null ? string.Empty : (string)praiseList["data"]["praise"][i]["praiseRemarks"], ((JsonData)praiseList["data"]["praise"][i])["praisePoint"] == null ? -1 : float.Parse(((JsonData)praiseList["data"]["praise"][i])["praisePoint"].ToString())));
             }
         }
 

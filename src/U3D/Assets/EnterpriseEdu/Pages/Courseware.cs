@@ -760,10 +760,12 @@ namespace U3D.Assets.EnterpriseEdu.Pages
                 var chapter = new FlowLayoutPanel();
                 var notes = new FlowLayoutPanel();
                 var other = new FlowLayoutPanel();
-                book.DockStype = DockStype.Top;
-                chapter.DockStype = DockStype.Top;
-                notes.DockStype = DockStype.Top;
-                other.DockStype = DockStype.Top;
+                // Span the width but keep the Y set below, under the tab bar (Top would move
+                // them up to 0, behind the tabs).
+                book.DockStype = DockStype.Fill;
+                chapter.DockStype = DockStype.Fill;
+                notes.DockStype = DockStype.Fill;
+                other.DockStype = DockStype.Fill;
                 book.AutoHeight = true;
                 chapter.AutoHeight = true;
                 notes.AutoHeight = true;

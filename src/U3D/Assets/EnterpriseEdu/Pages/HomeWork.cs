@@ -293,7 +293,7 @@ namespace U3D.Assets.EnterpriseEdu.Pages
                                 multiOptions.Add(((char)(97 + z)) + "、" + (string)quest["options"][z]["Body"], quest["options"][z]["optionId"].ToString());
                             }
                             CheckBoxGrid multiCheck = new CheckBoxGrid(maxNumberInLine);
-                            multiCheck.SetList(false, multiOptions);
+                            multiCheck.SetList(true, multiOptions);
                             multiCheck.FontSize = Configure.字体大小3;
                             multiCheck.ForeColor = Configure.颜色5;
                             multiCheck.GridColor = 0xdcdcdc.GetColor();
@@ -318,7 +318,7 @@ namespace U3D.Assets.EnterpriseEdu.Pages
                                 yesOrNoOptions.Add(((char)(97 + z)) + "、" + (string)quest["options"][z]["Body"], quest["options"][z]["optionId"].ToString());
                             }
                             CheckBoxGrid yesOrNoCheck = new CheckBoxGrid(maxNumberInLine);
-                            yesOrNoCheck.SetList(true, yesOrNoOptions);
+                            yesOrNoCheck.SetList(false, yesOrNoOptions);
                             yesOrNoCheck.FontSize = Configure.字体大小3;
                             yesOrNoCheck.ForeColor = Configure.颜色5;
                             yesOrNoCheck.GridColor = 0xdcdcdc.GetColor();
@@ -659,7 +659,7 @@ namespace U3D.Assets.EnterpriseEdu.Pages
                 // showing a score.
                 if (jsondata["data"]["isPass"] == null)//是随机作业
                 {
-                    MySource.GoOnStudy( jsondata , this.m_courseName, OnClick);
+                    MySource.GoOnStudy( jsondata , this.m_courseName, OnClose);
                     return;
                 }
                 MessageBox.Show(string.Format("{0}，本次得分：{1}。", (string)jsondata["data"]["msg"], (int)jsondata["data"]["earnScore"]));
