@@ -33,6 +33,14 @@ public class StudyTests
         Assert.True(Has(text), "not on screen: " + text + "\n" + Screen());
         App.Tap(text);
     }
+    /// <summary>Taps what asks the question, waits for it and answers 确定.</summary>
+    static void Confirm(string tap, string question)
+    {
+        Tap(tap);
+        WaitShows(question);
+        Tap("确定");
+    }
+
     static void StopVideo()
     {
         App.Player.Run("stop");
@@ -156,6 +164,8 @@ public class StudyTests
         PlayLesson("Excel 数据分析", "考试吗？");
         Assert.True(App.WaitFor(() => GDI.s_TopWindow is HomeWork && Screen().Contains("剩余:00:")));
         Tap("插入");
+        // The progress bar over the title grows to a quarter of it: one of four answered.
+        Assert.True(App.WaitFor(() => Screen().Split('\n').Any(l => l.EndsWith(" #FFEB04FF") && l.Split(' ')[3] == "270")), Screen());
         Tap("a、求和");
         Tap("b、计数");
         Tap("EnterpriseEdu/考试/题目列表");
@@ -172,9 +182,7 @@ public class StudyTests
         Assert.Equal(new[] { 1, 1, 0 }, sheet[1]["answer"].Select(a => (int)a["answerAs"]));  // several choices stay ticked
         Assert.Equal(new[] { 1, 0 }, sheet[2]["answer"].Select(a => (int)a["answerAs"]));     // true/false keeps one
         Assert.Equal("SUM", (string)sheet[3]["answer"][0]["answerAs"]);
-        Tap("提 交");
-        WaitShows("确定要提交答案吗？");
-        Tap("确定");
+        Confirm("提 交", "确定要提交答案吗？");
         WaitShows("恭喜，考试通过，本次得分：100。");
         Assert.Equal(100, Lesson(303).ExamScore);
         Tap("确定");
@@ -191,9 +199,7 @@ public class StudyTests
         Tap("企业明年赚多少");
         Tap("在此输入第1空的答案");
         App.Player.Run("type 价值观");
-        Tap("提 交");
-        WaitShows("确定要提交答案吗？");
-        Tap("确定");
+        Confirm("提 交", "确定要提交答案吗？");
         WaitShows("作业得分：50分。《第一讲 企业使命》已学完，现在做作业吗？");
         Assert.Equal(50, Lecture(702).HomeworkScore);
         Tap("取消");
@@ -214,9 +220,7 @@ public class StudyTests
         App.Player.Run("type 很实用");
         Tap("说点什么吧");
         App.Player.Run("type 多些案例");
-        Tap("提 交");
-        WaitShows("确定要提交评分吗？");
-        Tap("确定");
+        Confirm("提 交", "确定要提交评分吗？");
         WaitShows("感谢您对《职场沟通技巧》的评价！");
         var l = Lesson(305);
         Assert.Equal(8, l.PraisePoint);
@@ -302,9 +306,7 @@ public class StudyTests
         var r = Rect("企业文化概论");
         TapAt(r[0] + 225, r[1] + 280);
         Assert.True(App.WaitFor(() => GDI.s_TopWindow is Courseware));
-        Tap("EnterpriseEdu/课件/加入修课历史");
-        WaitShows("是否要将此课程加入到成长历程？");
-        Tap("确定");
+        Confirm("EnterpriseEdu/课件/加入修课历史", "是否要将此课程加入到成长历程？");
         WaitShows("已加入成长历程");
         Tap("确定");
         Assert.True(App.WaitFor(() => GDI.s_TopWindow is MySource && !Screen().Contains("企业文化概论")));
@@ -339,9 +341,7 @@ public class StudyTests
         PullUpUntil(() => Screen().Contains("企业文化概论"));
         App.Player.Run("drag 540 300 540 1700");
         var saved = State.Favorites.ToList();
-        Tap("删除");
-        WaitShows("是否确定要删除收藏？");
-        Tap("确定");
+        Confirm("删除", "是否确定要删除收藏？");
         WaitShows("删除成功");
         Assert.DoesNotContain(State.Favorites, f => f.StudentId == 2 && f.Type == 3 && f.ObjectId == 401);
         Tap("确定");
