@@ -207,6 +207,33 @@ public class StudyTests
     }
 
     [Fact]
+    public void HomeworkPassedGoesOnToTheNextVideoAndTheListRefreshesWhenItEnds()
+    {
+        Lecture(702).HomeworkScore = -1;
+        Lecture(704).Position = 0;
+        App.Player.Run("stop");
+        OpenLessons("必修课");
+        PlayLesson("企业文化概论", "现在做作业吗？");
+        Assert.True(App.WaitFor(() => GDI.s_TopWindow is HomeWork && Screen().Contains("企业为什么存在")));
+        Tap("企业为什么存在");
+        Tap("在此输入第1空的答案");
+        App.Player.Run("type 价值观");
+        Confirm("提 交", "确定要提交答案吗？");
+        WaitShows("作业得分：100分。继续学习《第二讲 核心价值观》？");
+        var printed = Printed(p =>
+        {
+            Tap("确定");
+            Assert.True(App.WaitFor(() => PlayerHooks.PlayUrl != null));
+        });
+        var pointCb = printed.First(s => s.StartsWith("PlayUrl ")).Split(' ')[5];
+        new System.Net.WebClient().DownloadString(pointCb.Replace("%s", "750"));
+        StopVideo();
+        Assert.True(App.WaitFor(() => GDI.s_TopWindow is MySource && Screen().Contains("75%")));
+        Lecture(702).HomeworkScore = -1;
+        Lecture(704).Position = 0;
+    }
+
+    [Fact]
     public void SurveySavesStarsRecommendRemarksAndItemsAndTheReviewsIncludeIt()
     {
         Lesson(305).PraisePoint = 0;
