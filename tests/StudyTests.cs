@@ -86,6 +86,19 @@ public class StudyTests
         Tap("确定");
     }
 
+    /// <summary>Opens 企业文化概论's homework from its play button, picks the choice, fills in 价值观 and hands it in.</summary>
+    static void DoHomework(string choice)
+    {
+        Lecture(702).HomeworkScore = -1;
+        OpenLessons("必修课");
+        PlayLesson("企业文化概论", "现在做作业吗？");
+        Assert.True(App.WaitFor(() => GDI.s_TopWindow is HomeWork && Screen().Contains(choice)));
+        Tap(choice);
+        Tap("在此输入第1空的答案");
+        App.Player.Run("type 价值观");
+        Confirm("提 交", "确定要提交答案吗？");
+    }
+
     /// <summary>Records what the app prints (PlayUrl, OpenURL) while body runs.</summary>
     static List<string> Printed(Action<List<string>> body)
     {
@@ -192,14 +205,7 @@ public class StudyTests
     [Fact]
     public void HomeworkWithAWrongAnswerScoresPartAndAsksForTheHomeworkAgain()
     {
-        Lecture(702).HomeworkScore = -1;
-        OpenLessons("必修课");
-        PlayLesson("企业文化概论", "现在做作业吗？");
-        Assert.True(App.WaitFor(() => GDI.s_TopWindow is HomeWork && Screen().Contains("企业为什么存在")));
-        Tap("企业明年赚多少");
-        Tap("在此输入第1空的答案");
-        App.Player.Run("type 价值观");
-        Confirm("提 交", "确定要提交答案吗？");
+        DoHomework("企业明年赚多少");
         WaitShows("作业得分：50分。《第一讲 企业使命》已学完，现在做作业吗？");
         Assert.Equal(50, Lecture(702).HomeworkScore);
         Tap("取消");
@@ -209,16 +215,9 @@ public class StudyTests
     [Fact]
     public void HomeworkPassedGoesOnToTheNextVideoAndTheListRefreshesWhenItEnds()
     {
-        Lecture(702).HomeworkScore = -1;
         Lecture(704).Position = 0;
         App.Player.Run("stop");
-        OpenLessons("必修课");
-        PlayLesson("企业文化概论", "现在做作业吗？");
-        Assert.True(App.WaitFor(() => GDI.s_TopWindow is HomeWork && Screen().Contains("企业为什么存在")));
-        Tap("企业为什么存在");
-        Tap("在此输入第1空的答案");
-        App.Player.Run("type 价值观");
-        Confirm("提 交", "确定要提交答案吗？");
+        DoHomework("企业为什么存在");
         WaitShows("作业得分：100分。继续学习《第二讲 核心价值观》？");
         var printed = Printed(p =>
         {
