@@ -11,8 +11,6 @@ namespace EduServer
     {
         /// <summary>Rows per page of the course lists and reviews; the client pages by the pageStart it is given.</summary>
         public const int CoursePageSize = 5;
-        /// <summary>Video usage keys handed out by appEncodeVideoFilename, with the file each one plays.</summary>
-        readonly Dictionary<string, string> videoKeys = new Dictionary<string, string>();
 
         void RegisterCourseApi()
         {
@@ -31,8 +29,6 @@ namespace EduServer
             routes["appFavorCourse.stu"] = r => WithCourse(r, c => Favor(r.Student, 1, c.CourseId));
             routes["appTryVideo.stu"] = r => WithCourse(r, c => c.Try == null ? Err("此课程没有试听")
                 : Ok(new JObject { ["coursewareId"] = c.Try.CoursewareId, ["frameStart"] = c.Try.FrameStart, ["frameLength"] = c.Try.FrameLength }));
-            routes["appEncodeVideoFilename.stu"] = EncodeVideoFilename;
-            routes["appVideoStream.htm"] = r => { string file; return Text(r, videoKeys.TryGetValue(r["key"] ?? "", out file) ? r.Url(file) : "无效的视频"); };
             routes["appVerifyBuyCourse.stu"] = r => WithCourse(r, c => VerifyBuy(r, c));
             routes["appSaveCoursePurchase.stu"] = SaveCoursePurchase;
         }
@@ -41,13 +37,6 @@ namespace EduServer
         {
             var c = State.Course(r.Int("courseId"));
             return c == null ? Err("没有找到课程") : f(c);
-        }
-
-        /// <summary>A plain-text reply (the client reads these with WebServiceGetString).</summary>
-        static JObject Text(Req r, string text)
-        {
-            r.Text = text;
-            return null;
         }
 
         /// <summary>Courses on offer: those filed in the catalogue.</summary>
@@ -125,19 +114,8 @@ namespace EduServer
         {
             if (State.Favorites.Any(f => f.StudentId == s.StudentId && f.Type == type && f.ObjectId == objectId))
                 return Ok(null, "已经收藏过了");
-            State.Favorites.Add(new Favorite { FavorId = State.NewId(), StudentId = s.StudentId, Type = type, ObjectId = objectId, Time = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss") });
+            State.Favorites.Add(new Favorite { FavorId = State.NewId(), StudentId = s.StudentId, Type = type, ObjectId = objectId, Time = Now() });
             return Ok(null, "收藏成功");
-        }
-
-        /// <summary>The clip's address as the client expects it: a URL with a query, then CRLF. The key
-        /// in it is resolved to the stream's URL by appVideoStream.htm.</summary>
-        JObject EncodeVideoFilename(Req r)
-        {
-            var clip = State.Courses.Select(c => c.Try).FirstOrDefault(t => t != null && t.CoursewareId == r.Int("usageId"));
-            if (clip == null) return Text(r, "没有找到课件");
-            var key = Data.Md5(r.Session.Token + clip.CoursewareId);
-            videoKeys[key] = clip.File;
-            return Text(r, r.Url(WebPath + "appVideoStream.htm?key=" + key) + "\r\n");
         }
 
         /// <summary>Why the student cannot buy the course, or null.</summary>

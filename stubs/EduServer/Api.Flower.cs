@@ -108,7 +108,7 @@ namespace EduServer
             {
                 FlowerId = State.NewId(), Category = "student", FlowerTitle = lines[lines.Length - 1].Trim(), Org = lines.Length > 1 ? lines[0].Trim() : "",
                 Cover = string.IsNullOrEmpty(u.Title) ? "" : dir + u.Title, Url = dir + "index.html", CreatedBy = u.StudentId,
-                CreatedByName = r.Student.RealName, ActivatedOn = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"),
+                CreatedByName = r.Student.RealName, ActivatedOn = Now(),
             };
             State.Posts.Add(p);
             return Ok(new JObject { ["flowerId"] = p.FlowerId }, "发布成功");

@@ -30,7 +30,6 @@ namespace EduServer
 
         Question FindQuestion(int id) { return State.Questions.FirstOrDefault(q => q.SysId == id); }
         Answer FindAnswer(int id) { return State.Questions.SelectMany(q => q.Answers).FirstOrDefault(a => a.SysId == id); }
-        static string Now() { return DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"); }
 
         /// <summary>Answers from others to the student's questions that the student has not opened yet.</summary>
         static bool HasUnseen(Question q) { return q.Answers.Any(a => !a.SeenByAsker && a.CreatedBy != q.CreatedBy); }

@@ -182,7 +182,7 @@ namespace EduServer
         {
             if (!Dict("feedback").Any(d => d.TitleZh == r["dictTitleZh"])) return Err("请选择反馈类型");
             if (string.IsNullOrWhiteSpace(r["body"])) return Err("反馈内容不能为空");
-            State.Feedbacks.Add(new Feedback { FeedbackId = State.NewId(), StudentId = r.Student.StudentId, Kind = r["dictTitleZh"], Body = r["body"], CreatedAt = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss") });
+            State.Feedbacks.Add(new Feedback { FeedbackId = State.NewId(), StudentId = r.Student.StudentId, Kind = r["dictTitleZh"], Body = r["body"], CreatedAt = Now() });
             return Ok(null, "感谢您的反馈！");
         }
 

@@ -41,6 +41,7 @@ namespace EduServer
             RegisterFlowerApi();
             RegisterCourseApi();
             RegisterProfileApi();
+            RegisterStudyApi();
         }
 
         public void Start(int port)
@@ -107,6 +108,11 @@ namespace EduServer
         }
         public static JObject Err(string msg) { return new JObject { ["err"] = msg }; }
         public static JObject Relogin() { return new JObject { ["success"] = "请登录" }; }
+        /// <summary>The time as the replies and the seed write it.</summary>
+        static string Now() { return DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"); }
+        /// <summary>A reply sent as plain text instead of JSON.</summary>
+        public static JObject Text(string text) { return new JObject { [TextReply] = text }; }
+        const string TextReply = "\0text";
 
         // ---------------------------------------------------------------- HTTP
 
@@ -131,7 +137,7 @@ namespace EduServer
                             reply = name.EndsWith(".stu", StringComparison.OrdinalIgnoreCase) && r.Student == null ? Relogin() : handler(r);
                         }
                         if (r.SetToken != null) res.AppendHeader("Set-Cookie", "key=" + r.SetToken + "; path=/");
-                        if (reply == null) Send(res, 200, "text/plain; charset=utf-8", Encoding.UTF8.GetBytes(r.Text ?? ""));
+                        if (reply[TextReply] != null) Send(res, 200, "text/plain; charset=utf-8", Encoding.UTF8.GetBytes((string)reply[TextReply]));
                         else Send(res, 200, "application/json; charset=utf-8", Encoding.UTF8.GetBytes(reply.ToString(Formatting.None)));
                         return;
                     }
@@ -185,8 +191,6 @@ namespace EduServer
         public Student Student;
         /// <summary>Set by a handler to give the client a new session cookie.</summary>
         public string SetToken;
-        /// <summary>Set by a handler that answers plain text (it then returns null).</summary>
-        public string Text;
 
         public class Upload
         {
