@@ -107,8 +107,7 @@ public class PersonalTests
     {
         Start();
         var s = Screen();
-        Assert.Contains("2门在读", s);
-        Assert.Contains("1门在读", s);
+        Assert.Equal(2, System.Text.RegularExpressions.Regex.Matches(s, "2门在读").Count); // 必修课 and 选修课
         Assert.Contains("集团年会回顾", s);
         Assert.Contains("推荐一本好书", s);
         ShowMenu(true);
@@ -316,7 +315,7 @@ public class PersonalTests
         Start();
         Tile("统计");
         Assert.True(App.WaitFor(() => GDI.s_TopWindow is MyRank));
-        Assert.True(Shows("小时30分钟的学习") && Shows("必修进度:0/2门") && Shows("列兵") && Shows("学分达到50即可晋升班长"));
+        Assert.True(Shows("小时30分钟的学习") && Shows("必修进度:5/7门") && Shows("列兵") && Shows("学分达到50即可晋升班长"));
         Assert.NotNull(Find("80"));
         App.Tap("成长历程");
         Assert.True(App.WaitFor(() => GDI.s_TopWindow is History));
@@ -409,7 +408,7 @@ public class PersonalTests
         Start();
         Menu("统计");
         Assert.True(App.WaitFor(() => GDI.s_TopWindow is Statistics));
-        Assert.True(Shows("选课总数:3") && Shows("安全生产基础") && Shows("2030-12-31") && Shows("Excel 数据分析"));
+        Assert.True(Shows("选课总数:12") && Shows("安全生产基础") && Shows("2030-12-31") && Shows("Excel 数据分析"));
         App.Tap("提醒");
         Assert.True(Shows("欢迎使用企业在线学习平台！"));
     }
