@@ -52,9 +52,13 @@ static class App
         }
     }
 
+    /// <summary>Waits until no action runs: the app drops a tap made while one is loading.</summary>
+    public static bool Idle() { return WaitFor(() => GDI.CurrentAction.Count == 0 && !GDI.IsLoading); }
+
     /// <summary>Taps the middle of the first drawn text that equals text.</summary>
     public static void Tap(string text)
     {
+        Idle();
         string line = Player.Run("screen").Split('\n').First(l => l.Split(new[] { ' ' }, 6).Length == 6 && l.Split(new[] { ' ' }, 6)[5].Trim() == text);
         string[] f = line.Split(' ');
         Player.Run(string.Format("tap {0} {1}", int.Parse(f[1]) + int.Parse(f[3]) / 2, int.Parse(f[2]) + int.Parse(f[4]) / 2));
@@ -74,7 +78,7 @@ static class App
         var started = Player;
         // An action still running (a login opening Main and then its 提示 box) would put its
         // dialog over Login after this: let it finish first.
-        WaitFor(() => GDI.CurrentAction.Count == 0);
+        Idle();
         GDI.InvokeInMainThread(() =>
         {
             foreach (var box in GDI.WindowList.OfType<IMsgBox>().Cast<Window>().ToList())

@@ -26,7 +26,7 @@ public class PersonalTests
         return null;
     }
 
-    static void TapAt(int[] r) { App.Player.Run(string.Format("tap {0} {1}", r[0] + r[2] / 2, r[1] + r[3] / 2)); }
+    static void TapAt(int[] r) { App.Idle(); App.Player.Run(string.Format("tap {0} {1}", r[0] + r[2] / 2, r[1] + r[3] / 2)); }
 
     static void Tap(string text, Func<int[], bool> where = null)
     {
@@ -40,7 +40,6 @@ public class PersonalTests
     /// <summary>Logs in and dismisses the reminders box, leaving Main on top.</summary>
     static void Start(string uid = "100000002", string pwd = "123456")
     {
-        Assert.True(App.WaitFor(() => GDI.CurrentAction.Count == 0));
         App.Login(uid, pwd);
         Assert.True(App.WaitFor(() => GDI.s_TopWindow is MainPage && Screen().Contains("欢迎使用企业在线学习平台！")));
         App.Tap("确定");
@@ -51,6 +50,7 @@ public class PersonalTests
 
     static void ToggleMenu()
     {
+        App.Idle();
         App.Player.Run("tap 84 64");
         App.Player.Run("wait 800");
     }
@@ -92,7 +92,7 @@ public class PersonalTests
     /// <summary>Waits for the queued actions (page loads) to finish, closes any dialog and brings Main back.</summary>
     static void BackToMain()
     {
-        Assert.True(App.WaitFor(() => GDI.CurrentAction.Count == 0));
+        Assert.True(App.Idle());
         GDI.InvokeInMainThread(() =>
         {
             foreach (var box in GDI.WindowList.OfType<IMsgBox>().Cast<Window>().ToList()) box.Close();
@@ -147,6 +147,7 @@ public class PersonalTests
     {
         ShowMenu(true);
         Assert.True(App.WaitFor(() => Find(name, r => r[0] == 2) != null));
+        App.Idle();
         App.Player.Run("tap 360 312");
         Assert.True(App.WaitFor(() => GDI.s_TopWindow is ModifyInfo && Screen().Contains("性别：")));
         App.Player.Run("drag 540 1700 540 300");

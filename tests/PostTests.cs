@@ -22,7 +22,7 @@ public class PostTests
     /// <summary>Waits until no action runs (a tap during one is dropped), then runs a player command.</summary>
     static void Run(string command)
     {
-        Assert.True(App.WaitFor(() => !GDI.IsLoading && GDI.CurrentAction.Count == 0));
+        Assert.True(App.Idle());
         App.Player.Run(command);
     }
 
