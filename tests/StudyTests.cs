@@ -358,6 +358,9 @@ public class StudyTests
     [Fact]
     public void FavouritesListByTypeOpenWithOneTapAndDelete()
     {
+        var saved = State.Favorites.ToList();
+        // Favourites that other tests have just added would come first: start from the seeded ones.
+        State.Favorites.RemoveAll(f => f.StudentId == 2 && !f.Time.StartsWith("2024"));
         Home();
         App.Player.Run("tap 84 64");
         Tap("我的收藏");
@@ -366,7 +369,6 @@ public class StudyTests
         Assert.DoesNotContain("企业文化概论", Screen());
         PullUpUntil(() => Screen().Contains("企业文化概论"));
         App.Player.Run("drag 540 300 540 1700");
-        var saved = State.Favorites.ToList();
         Confirm("删除", "是否确定要删除收藏？");
         WaitShows("删除成功");
         Assert.DoesNotContain(State.Favorites, f => f.StudentId == 2 && f.Type == 3 && f.ObjectId == 401);
