@@ -83,6 +83,9 @@ static class App
         {
             foreach (var box in GDI.WindowList.OfType<IMsgBox>().Cast<Window>().ToList())
                 box.Close();
+            // Main keeps its side menu open across a logout: close it, as Back on Main does.
+            foreach (var main in GDI.WindowList.OfType<U3D.Assets.EnterpriseEdu.Pages.Main>())
+                ((AutoHideMenu)typeof(U3D.Assets.EnterpriseEdu.Pages.Main).GetField("menu", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(main)).Hiden = true;
             Login w = null;
             GDI.Active(ref w);
             if (w == null) new Login();

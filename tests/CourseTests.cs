@@ -43,9 +43,6 @@ public class CourseTests
         See("提示");
         Tap("确定");
         Assert.True(App.WaitFor(() => GDI.s_TopWindow is MainPage));
-        if (Labels().Contains("退出"))
-            App.Player.Run("tap 84 64"); // the side menu, left open by an earlier logout
-        Assert.True(App.WaitFor(() => !Labels().Contains("退出")));
         Tap("发现");
         Assert.True(App.WaitFor(() => GDI.s_TopWindow is Found));
     }
