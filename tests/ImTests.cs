@@ -108,6 +108,14 @@ public class ImTests
         return list;
     }
 
+    /// <summary>The drawn texture sized w×h whose top is within 100 px above the label of text.</summary>
+    static string[] Beside(string text, string size)
+    {
+        var items = Screen().Split('\n').Select(l => l.Trim().Split(new[] { ' ' }, 6)).Where(f => f.Length == 6).ToList();
+        int y = int.Parse(items.First(f => f[0] == "label" && f[5] == text)[2]);
+        return items.FirstOrDefault(f => f[0] == "texture" && f[3] + " " + f[4] == size && int.Parse(f[2]) <= y && int.Parse(f[2]) > y - 100);
+    }
+
     [Fact]
     public void GroupsPageListsOnlyMyGroups()
     {
@@ -117,7 +125,7 @@ public class ImTests
     }
 
     [Fact]
-    public void ChatSendsToEveryMemberAndShowsWhatOthersSend()
+    public void ChatSendsToEveryMemberAndShowsWhatOthersSendInRowsWithArrowAndAvatar()
     {
         LoginZhang();
         using (var li = new Member("100000003", "123456"))
@@ -132,6 +140,10 @@ public class ImTests
             Assert.Equal(4, (int)push["cmd"]);
             Assert.Equal(ZhangMember, (int)push["senderId"]);
             Assert.True(App.WaitFor(() => Screen().Contains(mine)));
+            // A row is bubble, arrow and avatar side by side, with no line break drawn as a label.
+            Assert.DoesNotContain(Screen().Split('\n'), l => l.StartsWith("label") && l.TrimEnd().EndsWith(" \\n"));
+            Assert.EndsWith("群消息/右小箭头", Beside(mine, "33 33")[5]);
+            Assert.NotNull(Beside(mine, "110 110"));
             // The sender gets the push too and confirms it; it is kept in the group's history file.
             Assert.True(App.WaitFor(() => Stored(mine).ConfirmedBy.Contains(2)));
             Assert.Contains(ReadJsons(DataFile("GroupMsgHistory/21.dat")), m => (int)m["messageId"] == (int)push["messageId"]);
@@ -140,6 +152,11 @@ public class ImTests
             li.Say(theirs);
             Assert.True(ChatShows(theirs));
             Assert.Contains("李四 于 ", Screen());
+            Assert.EndsWith("群消息/左小箭头", Beside(theirs, "33 33")[5]);
+            // Tapping another member's avatar puts @name into the message box.
+            var avatar = Beside(theirs, "110 110");
+            App.Player.Run(string.Format("tap {0} {1}", int.Parse(avatar[1]) + 55, int.Parse(avatar[2]) + 55));
+            Assert.True(App.WaitFor(() => Screen().Contains("@李四 ")));
         }
     }
 

@@ -115,7 +115,6 @@ public class PostTests
         Open("百花谈");
         var forum = Page<Forum>();
         Assert.True(App.WaitFor(() => forum.PageStart == 5 && Screen().Contains("最热")));
-        Assert.Equal(4, Screen().Split('\n').Count(l => l.StartsWith("texture") && l.Contains("提示/叹号") && l.Split(' ')[2] == "201"));
         Tap("最热");
         Assert.True(App.WaitFor(() => forum.Sort == 1 && forum.PageStart == 5));
         Assert.True(FirstRowIs("羽毛球俱乐部招新"));
@@ -126,6 +125,25 @@ public class PostTests
         TapThenShows("小鸟", "午休时间怎么安排");
         TapThenShows("我的", "学习笔记分享");
         Assert.DoesNotContain("午休时间怎么安排", Screen());
+    }
+
+    [Fact]
+    public void ReadingATabClearsItsBadgeAndANewerPostBringsItBack()
+    {
+        Open("百花谈");
+        var forum = Page<Forum>();
+        Func<bool> badged = () => Screen().Contains("texture 164 201 42 42 EnterpriseEdu/提示/叹号");
+        Assert.True(App.WaitFor(() => forum.PageStart == 5 && !badged()));
+        var post = new EduServer.Post { FlowerId = App.Server.State.NewId(), Category = "student", FlowerTitle = "新帖角标", Cover = "/EduWeb/upload/flower/1101.jpg", CreatedBy = 3, CreatedByName = "李四", ActivatedOn = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss") };
+        App.Server.State.Posts.Add(post);
+        try
+        {
+            TapThenShows("牛人", "技能大赛一等奖经验谈");
+            Assert.True(App.WaitFor(badged));
+            TapThenShows("身边事", "新帖角标");
+            Assert.True(App.WaitFor(() => !badged()));
+        }
+        finally { post.Closed = true; }
     }
 
     [Fact]

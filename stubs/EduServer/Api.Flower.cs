@@ -22,18 +22,19 @@ namespace EduServer
                 { "Culture", "corp_culture" }, { "News", "industry_news" }, { "Procedure", "procedure" } })
             {
                 var cat = kv.Value;
-                routes["appFlower" + kv.Key + ".stu"] = r => FlowerList(r, p => p.Category == cat);
+                routes["appFlower" + kv.Key + ".stu"] = r => FlowerList(r, Array.IndexOf(FlowerCategories, cat).ToString(), p => p.Category == cat);
             }
-            routes["appFlowerSelf.stu"] = r => FlowerList(r, p => p.CreatedBy == r.Student.StudentId);
-            routes["appFlowerGoverning.stu"] = r => FlowerList(r, p => p.Category == "governing" && p.GovId == r.Int("govId"));
+            routes["appFlowerSelf.stu"] = r => FlowerList(r, "6", p => p.CreatedBy == r.Student.StudentId);
+            routes["appFlowerGoverning.stu"] = r => FlowerList(r, "7_" + r.Int("govId"), p => p.Category == "governing" && p.GovId == r.Int("govId"));
             routes["appViewFlower.stu"] = ViewFlower;
             routes["closeFlowerV2.stu"] = CloseFlower;
             routes["createFlowerV2.stu"] = CreateFlower;
         }
 
         /// <summary>One page of open posts, newest first (orderByPublish=True) or most viewed first, with the
-        /// newest flowerId of each category for the badges.</summary>
-        JObject FlowerList(Req r, Func<Post, bool> which)
+        /// newest flowerId of each category for the badges, and the badge key (cat) and newest flowerId (maxId)
+        /// of the tab's category, which marks that tab's badge as seen.</summary>
+        JObject FlowerList(Req r, string key, Func<Post, bool> which)
         {
             var open = State.Posts.Where(p => !p.Closed && which(p));
             open = r["orderByPublish"] == "False" ? open.OrderByDescending(p => p.ViewCount).ThenByDescending(p => p.FlowerId)
@@ -53,6 +54,8 @@ namespace EduServer
                     ["gradeCount"] = p.GradeCount, ["activatedOn"] = p.ActivatedOn ?? "", ["createdByName"] = p.CreatedByName ?? "",
                 })),
                 ["flowerMax"] = max,
+                ["cat"] = key,
+                ["maxId"] = max.Where(m => (string)m["cat"] == key).Select(m => (int)m["maxId"]).DefaultIfEmpty(0).Max(),
             });
         }
 

@@ -3,6 +3,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Net;
+using System.Runtime.InteropServices;
 using System.Text;
 
 namespace UnityEngine
@@ -14,12 +15,16 @@ namespace UnityEngine
         public static NetworkReachability internetReachability { get { return NetworkReachability.ReachableViaLocalAreaNetwork; } }
         public static void OpenURL(string url) { PlayerHooks.Print("OpenURL " + url); }
 
-        /// <summary>Saves PlayerPrefs (as Unity does on quit) and ends the process.</summary>
+        [DllImport("libc")]
+        static extern void _exit(int status);
+
+        /// <summary>Saves PlayerPrefs (as Unity does on quit) and ends the process as the phone ends an app: no finalizers run.</summary>
         public static void Quit()
         {
             try { PlayerPrefs.Save(); } catch { }
             Console.Out.Flush();
-            Environment.Exit(0);
+            Console.Error.Flush();
+            _exit(0);
         }
     }
 

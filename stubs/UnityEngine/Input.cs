@@ -35,6 +35,12 @@ namespace UnityEngine
         internal static int s_Width = 1080, s_Height = 1920;
         public static int width { get { return s_Width; } }
         public static int height { get { return s_Height; } }
-        public static ScreenOrientation orientation { get; set; } = ScreenOrientation.Portrait;
+        static ScreenOrientation s_Orientation = ScreenOrientation.Portrait;
+        /// <summary>The native player holds the screen in landscape while a URL plays (from PlayUrl until stop).</summary>
+        public static ScreenOrientation orientation
+        {
+            get { return AndroidJavaObject.GetField(AndroidJavaObject.ActivityClass, "s_PlayUrl") != null ? ScreenOrientation.LandscapeLeft : s_Orientation; }
+            set { s_Orientation = value; }
+        }
     }
 }

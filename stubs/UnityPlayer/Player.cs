@@ -166,8 +166,7 @@ namespace UnityPlayer
                     PlayerHooks.StopPlay();
                     return WaitForFrame(FrameCount + 2);
                 case "quit":
-                    Console.Out.Flush();
-                    Environment.Exit(0);
+                    Application.Quit();
                     return "";
                 default:
                     return "unknown command: " + verb + " (tap, drag, type, key, wait, screen, pick, stop, quit)";

@@ -432,7 +432,7 @@ namespace U3D.Assets.EnterpriseEdu.Pages
         public static void 评份详情(FlowLayoutPanel p, int courseId)
         {
             //添加评分列表
-            p.DockStype = DockStype.Full;
+            p.DockStype = DockStype.Horizontal;
             p.AutoHeight = true;
             // The current child count is the offset for the next page. This only holds because one
             // BuildItem is added per review.
@@ -471,7 +471,7 @@ namespace U3D.Assets.EnterpriseEdu.Pages
         public static Container BuildItem(string thumbFile, string createdAt, string createdByFullname, string question, float score)
         {
             var container = new FlowLayoutPanel();
-            container.DockStype = DockStype.Full;
+            container.DockStype = DockStype.Horizontal;
             container.AutoHeight = true;
             container.InternalOffset = new Rect(0, 15, 0, 10);
 

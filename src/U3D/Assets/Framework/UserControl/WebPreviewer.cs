@@ -272,9 +272,10 @@ namespace U3D.Assets.Framework.UserControl
             /// </summary>
             static public string FromHtml(string t)
             {
-                // The raw "\r\n" must be removed before "<br />" is turned into "\r\n", or the
+                // The raw "\r\n" and "\n" must be removed before "<br />" is turned into "\r\n", or the
                 // breaks just created would be stripped again.
                 t = t.Replace("\r\n", string.Empty);
+                t = t.Replace("\n", string.Empty);
                 t = t.Replace("<br />", "\r\n");
                 t = t.Replace("\t", string.Empty);
                 t = t.Replace(" ", string.Empty);
