@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Net;
@@ -55,12 +56,17 @@ static class App
     /// <summary>Waits until no action runs: the app drops a tap made while one is loading.</summary>
     public static bool Idle() { return WaitFor(() => GDI.CurrentAction.Count == 0 && !GDI.IsLoading); }
 
+    /// <summary>What the last frame drew, a line an item: kind x y w h text.</summary>
+    public static string Screen() { return Player.Run("screen"); }
+
+    /// <summary>The items of the last frame, each as its six fields.</summary>
+    public static List<string[]> Items() { return Screen().Split('\n').Select(l => l.Split(new[] { ' ' }, 6)).Where(f => f.Length == 6).ToList(); }
+
     /// <summary>Taps the middle of the first drawn text that equals text.</summary>
     public static void Tap(string text)
     {
         Idle();
-        string line = Player.Run("screen").Split('\n').First(l => l.Split(new[] { ' ' }, 6).Length == 6 && l.Split(new[] { ' ' }, 6)[5].Trim() == text);
-        string[] f = line.Split(' ');
+        string[] f = Items().First(x => x[5].Trim() == text);
         Player.Run(string.Format("tap {0} {1}", int.Parse(f[1]) + int.Parse(f[3]) / 2, int.Parse(f[2]) + int.Parse(f[4]) / 2));
     }
 

@@ -16,22 +16,20 @@ public class CourseTests
     const int StudentId = 8;
     const string SearchButton = "EnterpriseEdu/发现/搜索按钮";
 
-    static string Screen() { return App.Player.Run("screen"); }
-
-    static bool Shows(string text) { return App.WaitFor(() => Screen().Contains(text)); }
+    static bool Shows(string text) { return App.WaitFor(() => App.Screen().Contains(text)); }
 
     static void See(string text) { Assert.True(Shows(text), "not shown: " + text + "\n" + string.Join(" | ", Labels())); }
 
     /// <summary>The texts drawn, top of the page first.</summary>
     static List<string> Labels()
     {
-        return Screen().Split('\n').Where(l => l.StartsWith("label ")).Select(l => l.Split(new[] { ' ' }, 6)[5].Trim()).ToList();
+        return App.Items().Where(f => f[0] == "label").Select(f => f[5].Trim()).ToList();
     }
 
     /// <summary>Taps a text (or texture) once the page has drawn it and no tap is still being handled.</summary>
     static void Tap(string text)
     {
-        Assert.True(App.WaitFor(() => GDI.CurrentAction.Count == 0 && Screen().Split('\n').Any(l => l.Split(new[] { ' ' }, 6).Length == 6 && l.Split(new[] { ' ' }, 6)[5].Trim() == text)), "not shown: " + text);
+        Assert.True(App.WaitFor(() => GDI.CurrentAction.Count == 0 && App.Items().Any(f => f[5].Trim() == text)), "not shown: " + text);
         App.Tap(text);
     }
 
@@ -101,7 +99,7 @@ public class CourseTests
         OpenFound();
         var banners = App.Server.State.Courses.Where(c => c.Banner).Select(c => c.CourseTitleZh).ToList();
         Assert.True(App.WaitFor(() => Labels().Any(banners.Contains)));
-        var screen = Screen();
+        var screen = App.Screen();
         foreach (var tile in new[] { "图一", "图二", "图三", "图四" })
             Assert.Contains("EnterpriseEdu/发现/" + tile, screen);
         Assert.Contains("在此输入搜索关键字...", screen);
@@ -116,7 +114,7 @@ public class CourseTests
         Pick("目录", "安全管理", "安全生产");
         See("安全管理/安全生产");
         See("安全生产法规解读");
-        Assert.DoesNotContain("安全生产标准化", Screen());
+        Assert.DoesNotContain("安全生产标准化", App.Screen());
         ScrollDown();
         See("安全生产标准化");
         ScrollDown();
@@ -134,14 +132,14 @@ public class CourseTests
         ScrollUp();
         Pick("目录", "安全管理", "消防安全");
         See("消防器材使用");
-        Assert.DoesNotContain("安全生产法规解读", Screen());
+        Assert.DoesNotContain("安全生产法规解读", App.Screen());
         Pick("目录", "安全管理", "职业健康");
         See("没有课程!");
         Tap("平台课");
         See("请选择分类");
         Pick("目录", "信息技术", "办公软件");
         See("Excel 函数与图表");
-        Assert.DoesNotContain("消防器材使用", Screen());
+        Assert.DoesNotContain("消防器材使用", App.Screen());
     }
 
     [Fact]
@@ -158,7 +156,7 @@ public class CourseTests
             Assert.Equal(f[1], labels[0]);
             Assert.True(labels.IndexOf(f[2]) < labels.IndexOf(f[3]));
         }
-        Assert.DoesNotContain("高效沟通技巧", Screen());
+        Assert.DoesNotContain("高效沟通技巧", App.Screen());
         ScrollDown();
         See("高效沟通技巧");
         Tap("高效沟通技巧");
@@ -175,7 +173,7 @@ public class CourseTests
         OpenFound();
         SearchFor("安全");
         See("有限空间作业安全");
-        Assert.Contains("班组安全管理", Screen());
+        Assert.Contains("班组安全管理", App.Screen());
         Pick("行业", null, "制造业");
         Assert.True(App.WaitFor(() => !Labels().Contains("有限空间作业安全") && Labels().Contains("班组安全管理")));
         Pick("目录", "安全管理", "消防安全");
@@ -202,7 +200,7 @@ public class CourseTests
     {
         OpenCourse("法规", "安全生产法规解读");
         See("8.3分");
-        var screen = Screen();
+        var screen = App.Screen();
         Assert.Contains("解读安全生产法及配套法规，明确企业与员工的责任。", screen);
         Assert.Contains("4学时", screen);
 
@@ -224,11 +222,11 @@ public class CourseTests
         App.Player.Run("stop");
         Assert.True(App.WaitFor(() => GDI.s_TopWindow is CourseDetails));
 
-        Assert.DoesNotContain("讲得很清楚。", Screen());
-        for (int i = 0; i < 6 && !Screen().Contains("讲得很清楚。"); i++)
+        Assert.DoesNotContain("讲得很清楚。", App.Screen());
+        for (int i = 0; i < 6 && !App.Screen().Contains("讲得很清楚。"); i++)
             ScrollDown();
         See("讲得很清楚。");
-        Assert.Contains(" 10分", Screen());
+        Assert.Contains(" 10分", App.Screen());
         ScrollDown();
         See("没有更多评价记录");
     }
@@ -253,7 +251,7 @@ public class CourseTests
     public void BuyingIsRefusedWhileTheBalanceIsZero()
     {
         OpenPurchase("法规", "安全生产法规解读", 0);
-        Assert.Contains("余额不足，请先充值", Screen());
+        Assert.Contains("余额不足，请先充值", App.Screen());
         Pay("123456");
         See("事件:余额不足，请先充值");
         Assert.Equal(0, Student.Balance);
@@ -267,13 +265,13 @@ public class CourseTests
         try
         {
             OpenPurchase("化学品", "危险化学品管理", 100);
-            Assert.Contains("可买", Screen());
+            Assert.Contains("可买", App.Screen());
             Pay("654321");
             See("支付密码错误");
             Assert.Equal(100, Student.Balance);
             Pay("123456");
             See("购买成功");
-            Assert.Contains("余额：20", Screen());
+            Assert.Contains("余额：20", App.Screen());
             Tap("确定");
             Assert.True(App.WaitFor(() => GDI.s_TopWindow is CourseDetails));
             Assert.Equal(20, Student.Balance);

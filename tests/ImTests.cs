@@ -58,29 +58,27 @@ public class ImTests
 
     static string Unique(string text) { return text + Guid.NewGuid().ToString("N").Substring(0, 6); }
 
-    static string Screen() { return App.Player.Run("screen"); }
-
     /// <summary>Logs 张三 in, waits for the IM credential to go out and closes the reminders box.</summary>
     static void LoginZhang()
     {
         int sent = WSMgr.SendLoginPckCount;
         App.Login("100000002", "123456");
         Assert.True(App.WaitFor(() => GDI.s_TopWindow is MainPage && IMWSMgr.global != null && WSMgr.SendLoginPckCount > sent));
-        if (App.WaitFor(() => Screen().Contains("确定")))
+        if (App.WaitFor(() => App.Screen().Contains("确定")))
             App.Tap("确定");
     }
 
     static void OpenGroups()
     {
         App.Tap("江湖");
-        Assert.True(App.WaitFor(() => GDI.s_TopWindow is IMMgr && Screen().Contains("新员工交流群")));
+        Assert.True(App.WaitFor(() => GDI.s_TopWindow is IMMgr && App.Screen().Contains("新员工交流群")));
     }
 
     static void OpenChat()
     {
         OpenGroups();
         App.Tap("新员工交流群");
-        Assert.True(App.WaitFor(() => GDI.s_TopWindow is IMGroup && Screen().Contains("发送")));
+        Assert.True(App.WaitFor(() => GDI.s_TopWindow is IMGroup && App.Screen().Contains("发送")));
     }
 
     /// <summary>Scrolls the chat down until the text shows (messages from others do not scroll it).</summary>
@@ -88,7 +86,7 @@ public class ImTests
     {
         return App.WaitFor(() =>
         {
-            if (Screen().Contains(text)) return true;
+            if (App.Screen().Contains(text)) return true;
             App.Player.Run("drag 540 1400 540 300");
             return false;
         });
@@ -111,8 +109,8 @@ public class ImTests
     /// <summary>The drawn texture sized w×h whose top is within 100 px above the label of text.</summary>
     static string[] Beside(string text, string size)
     {
-        var items = Screen().Split('\n').Select(l => l.Trim().Split(new[] { ' ' }, 6)).Where(f => f.Length == 6).ToList();
-        int y = int.Parse(items.First(f => f[0] == "label" && f[5] == text)[2]);
+        var items = App.Items();
+        int y = int.Parse(items.First(f => f[0] == "label" && f[5].Trim() == text)[2]);
         return items.FirstOrDefault(f => f[0] == "texture" && f[3] + " " + f[4] == size && int.Parse(f[2]) <= y && int.Parse(f[2]) > y - 100);
     }
 
@@ -121,7 +119,7 @@ public class ImTests
     {
         LoginZhang();
         OpenGroups();
-        Assert.DoesNotContain("安全生产学习群", Screen());
+        Assert.DoesNotContain("安全生产学习群", App.Screen());
     }
 
     [Fact]
@@ -139,9 +137,9 @@ public class ImTests
             var push = li.Find(m => (string)m["body"] == mine);
             Assert.Equal(4, (int)push["cmd"]);
             Assert.Equal(ZhangMember, (int)push["senderId"]);
-            Assert.True(App.WaitFor(() => Screen().Contains(mine)));
+            Assert.True(App.WaitFor(() => App.Screen().Contains(mine)));
             // A row is bubble, arrow and avatar side by side, with no line break drawn as a label.
-            Assert.DoesNotContain(Screen().Split('\n'), l => l.StartsWith("label") && l.TrimEnd().EndsWith(" \\n"));
+            Assert.DoesNotContain(App.Screen().Split('\n'), l => l.StartsWith("label") && l.TrimEnd().EndsWith(" \\n"));
             Assert.EndsWith("群消息/右小箭头", Beside(mine, "33 33")[5]);
             Assert.NotNull(Beside(mine, "110 110"));
             // The sender gets the push too and confirms it; it is kept in the group's history file.
@@ -151,12 +149,12 @@ public class ImTests
             string theirs = Unique("欢迎");
             li.Say(theirs);
             Assert.True(ChatShows(theirs));
-            Assert.Contains("李四 于 ", Screen());
+            Assert.Contains("李四 于 ", App.Screen());
             Assert.EndsWith("群消息/左小箭头", Beside(theirs, "33 33")[5]);
             // Tapping another member's avatar puts @name into the message box.
             var avatar = Beside(theirs, "110 110");
             App.Player.Run(string.Format("tap {0} {1}", int.Parse(avatar[1]) + 55, int.Parse(avatar[2]) + 55));
-            Assert.True(App.WaitFor(() => Screen().Contains("@李四 ")));
+            Assert.True(App.WaitFor(() => App.Screen().Contains("@李四 ")));
         }
     }
 
@@ -167,13 +165,13 @@ public class ImTests
         OpenChat();
         App.Player.Run("tap 84 64");
         Assert.True(App.WaitFor(() => GDI.s_TopWindow is IMMgr));
-        Assert.DoesNotContain("41 41 EnterpriseEdu/提示/叹号", Screen());
+        Assert.DoesNotContain("41 41 EnterpriseEdu/提示/叹号", App.Screen());
         string text = Unique("在吗");
         using (var li = new Member("100000003", "123456"))
             li.Say(text);
         // The row badge is drawn beside the group title; the 江湖 tab has one too.
-        Assert.True(App.WaitFor(() => Screen().Contains("41 41 EnterpriseEdu/提示/叹号")));
-        Assert.Contains("944 1786 40 40 EnterpriseEdu/提示/叹号", Screen());
+        Assert.True(App.WaitFor(() => App.Screen().Contains("41 41 EnterpriseEdu/提示/叹号")));
+        Assert.Contains("944 1786 40 40 EnterpriseEdu/提示/叹号", App.Screen());
         // The queue is saved as [Int32 length][UTF-8 JSON] records and the push is confirmed.
         var queued = ReadJsons(DataFile("unreadmsg"));
         Assert.Contains(queued, m => (string)m["body"] == text && (int)m["senderId"] == LiMember);
@@ -191,9 +189,9 @@ public class ImTests
         LoginZhang();
         OpenChat();
         App.Tap("群成员");
-        Assert.True(App.WaitFor(() => GDI.s_TopWindow is GroupMember && Screen().Contains("王五")));
-        Assert.Contains("张三", Screen());
-        Assert.Contains("李四", Screen());
+        Assert.True(App.WaitFor(() => GDI.s_TopWindow is GroupMember && App.Screen().Contains("王五")));
+        Assert.Contains("张三", App.Screen());
+        Assert.Contains("李四", App.Screen());
         string text = Unique("看成员");
         using (var li = new Member("100000003", "123456"))
             li.Say(text);
@@ -228,8 +226,8 @@ public class ImTests
         // A newly opened page shows nothing from disk until it is pulled down past the top.
         App.Player.Run("tap 84 64");
         App.Tap("新员工交流群");
-        Assert.True(App.WaitFor(() => GDI.s_TopWindow is IMGroup && Screen().Contains("发送")));
-        Assert.DoesNotContain(text, Screen());
+        Assert.True(App.WaitFor(() => GDI.s_TopWindow is IMGroup && App.Screen().Contains("发送")));
+        Assert.DoesNotContain(text, App.Screen());
         App.Player.Run("drag 540 300 540 1400");
         Assert.True(ChatShows(text));
     }
@@ -242,7 +240,7 @@ public class ImTests
         App.Player.Run("tap 540 1620");
         App.Player.Run("type " + new string('长', EduServer.Server.MaxBodyLength + 1));
         App.Tap("发送");
-        Assert.True(App.WaitFor(() => Screen().Contains("消息不能超过500个字")));
+        Assert.True(App.WaitFor(() => App.Screen().Contains("消息不能超过500个字")));
         App.Tap("确定");
 
         JsonData r = Service.WebServiceGet(Configure.URL + Configure.Path + "appStudentLogOff.stu", false);

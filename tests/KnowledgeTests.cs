@@ -12,15 +12,14 @@ using MainPage = U3D.Assets.EnterpriseEdu.Pages.Main;
 /// (solved, its answer seen).</summary>
 public class KnowledgeTests
 {
-    static string Screen() { return App.Player.Run("screen"); }
     /// <summary>Waits for the condition with no tap handler running (taps made meanwhile are dropped).</summary>
     static bool Ready(Func<bool> condition) { return App.WaitFor(() => GDI.CurrentAction.Count == 0 && condition()); }
-    static bool Shows(string text) { return Ready(() => Screen().Contains(text)); }
+    static bool Shows(string text) { return Ready(() => App.Screen().Contains(text)); }
     /// <summary>Waits for a label (not a text box) that reads text.</summary>
     static bool ShowsLabel(string text) { return Ready(() => Lines().Any(l => l.StartsWith("label ") && Fields(l)[5] == text)); }
     static string[] Fields(string line) { return line.Split(new[] { ' ' }, 6); }
     /// <summary>The screen's lines that carry a text: kind x y w h text.</summary>
-    static System.Collections.Generic.List<string> Lines() { return Screen().Split('\n').Select(l => l.TrimEnd('\r')).Where(l => Fields(l).Length == 6).ToList(); }
+    static System.Collections.Generic.List<string> Lines() { return App.Screen().Split('\n').Select(l => l.TrimEnd('\r')).Where(l => Fields(l).Length == 6).ToList(); }
 
     static void TapLine(string line)
     {
@@ -47,7 +46,7 @@ public class KnowledgeTests
     /// <summary>Taps the text box under a label (the boxes draw nothing while empty) and types text.</summary>
     static void TypeBelow(string label, int dy, string text)
     {
-        var f = Fields(Screen().Split('\n').First(l => l.StartsWith("label ") && Fields(l)[5].Trim() == label));
+        var f = Fields(App.Screen().Split('\n').First(l => l.StartsWith("label ") && Fields(l)[5].Trim() == label));
         App.Player.Run(string.Format("tap 540 {0}", int.Parse(f[2]) + int.Parse(f[4]) + dy));
         App.Player.Run("type " + string.Concat(Enumerable.Repeat(@"\b", 30)) + text);
     }
@@ -57,11 +56,11 @@ public class KnowledgeTests
     {
         App.Login(uid, pwd);
         Assert.True(Ready(() => GDI.s_TopWindow is MainPage));
-        if (Ready(() => Screen().Contains(" 提示\n"))) App.Tap("确定"); // the reminders box
+        if (Ready(() => App.Screen().Contains(" 提示\n"))) App.Tap("确定"); // the reminders box
         Assert.True(Ready(() =>
         {
             if (!(GDI.s_TopWindow is Knowledge)) App.Tap("知道"); // again if a tap came while the home page was busy
-            return GDI.s_TopWindow is Knowledge && Screen().Contains("开始回答");
+            return GDI.s_TopWindow is Knowledge && App.Screen().Contains("开始回答");
         }));
     }
 
@@ -70,7 +69,7 @@ public class KnowledgeTests
     {
         App.Tap(tab);
         TypeBelow("知道", 76, keyword); // the search box
-        TapLine(Screen().Split('\n').First(l => l.Contains("知道/搜索icon")));
+        TapLine(App.Screen().Split('\n').First(l => l.Contains("知道/搜索icon")));
         Assert.True(ShowsLabel(text));
     }
 
@@ -79,7 +78,7 @@ public class KnowledgeTests
     {
         Search(tab, keyword, text);
         TapAfter(null, text); // the row, not the search box that holds the same text
-        Assert.True(Ready(() => GDI.s_TopWindow is KnowledgeDetails && Screen().Contains("开始回答")));
+        Assert.True(Ready(() => GDI.s_TopWindow is KnowledgeDetails && App.Screen().Contains("开始回答")));
     }
 
     static void ScrollDown() { App.Player.Run("drag 540 1700 540 400"); App.Player.Run("wait 500"); }
@@ -97,11 +96,11 @@ public class KnowledgeTests
         for (int i = 0; i < 8 && page.PageStart == Server.QuestionPageSize; i++) ScrollDown();
         Assert.True(page.PageStart > Server.QuestionPageSize);
         Search("待解决", "透视表", "Excel 怎么做数据透视表？");
-        Assert.Single(Screen().Split('\n'), l => l.EndsWith("开始回答"));
+        Assert.Single(App.Screen().Split('\n'), l => l.EndsWith("开始回答"));
         TypeBelow("知道", 76, "没有这样的问题");
-        TapLine(Screen().Split('\n').First(l => l.Contains("知道/搜索icon")));
+        TapLine(App.Screen().Split('\n').First(l => l.Contains("知道/搜索icon")));
         Assert.True(Shows("没有符合条件的记录"));
-        Assert.DoesNotContain("开始回答", Screen());
+        Assert.DoesNotContain("开始回答", App.Screen());
     }
 
     [Fact]
@@ -113,17 +112,17 @@ public class KnowledgeTests
         OpenKnowledge("100000004", "abc123");
         // "灭火器" matches 张三's unsolved 401 and 王五's solved 417
         Search("已解决", "灭火器", "灭火器有哪几种？");
-        Assert.DoesNotContain("灭火器多久检查一次？", Screen());
+        Assert.DoesNotContain("灭火器多久检查一次？", App.Screen());
         App.Tap("待解决");
         Assert.True(Shows("灭火器多久检查一次？"));
-        Assert.DoesNotContain("灭火器有哪几种？", Screen());
+        Assert.DoesNotContain("灭火器有哪几种？", App.Screen());
         App.Tap("我的");
         Assert.True(Shows("灭火器有哪几种？"));
-        Assert.DoesNotContain("灭火器多久检查一次？", Screen());
-        Func<bool> badge = () => Screen().Split('\n').Any(l => l.Contains("提示/叹号") && int.Parse(Fields(l)[2]) < 635);
+        Assert.DoesNotContain("灭火器多久检查一次？", App.Screen());
+        Func<bool> badge = () => App.Screen().Split('\n').Any(l => l.Contains("提示/叹号") && int.Parse(Fields(l)[2]) < 635);
         Assert.True(Ready(badge));
         OpenQuestion("我的", asked.Text, asked.Text);
-        Assert.Contains("未读的回答", Screen());
+        Assert.Contains("未读的回答", App.Screen());
         App.Player.Run("key Escape");
         Assert.True(Ready(() => GDI.s_TopWindow is Knowledge));
         App.Tap("我的");
@@ -145,7 +144,7 @@ public class KnowledgeTests
         App.Tap("提 交");
         Assert.True(Shows("提问成功"));
         App.Tap("确定");
-        Assert.True(Ready(() => GDI.s_TopWindow is Knowledge && Screen().Contains(text))); // 待解决, newest first
+        Assert.True(Ready(() => GDI.s_TopWindow is Knowledge && App.Screen().Contains(text))); // 待解决, newest first
         var q = State.Questions.Single(x => x.Text == text);
         Assert.Equal(2, q.CreatedBy);
         Assert.Equal("办公软件", q.Kind);
@@ -158,13 +157,13 @@ public class KnowledgeTests
     {
         OpenKnowledge("100000004", "abc123");
         OpenQuestion("已解决", "VLOOKUP", "VLOOKUP 查不到数据怎么办？");
-        var s = Screen();
+        var s = App.Screen();
         Assert.Contains("最佳答案", s);
         Assert.Contains("提问者评价：讲得很清楚，谢谢！", s);
         Assert.True(s.IndexOf("最佳答案") < s.IndexOf("第四个参数要写 FALSE 精确匹配。"));
         Assert.DoesNotContain("区域要用绝对引用。", s); // the sixth answer: on the second page
-        for (int i = 0; i < 8 && !Screen().Contains("区域要用绝对引用。"); i++) ScrollDown();
-        Assert.Contains("区域要用绝对引用。", Screen());
+        for (int i = 0; i < 8 && !App.Screen().Contains("区域要用绝对引用。"); i++) ScrollDown();
+        Assert.Contains("区域要用绝对引用。", App.Screen());
     }
 
     [Fact]
@@ -180,11 +179,11 @@ public class KnowledgeTests
         App.Tap("提 交");
         Assert.True(Shows("回答成功"));
         App.Tap("确定");
-        Assert.True(Ready(() => GDI.s_TopWindow is KnowledgeDetails && Screen().Contains(text)));
+        Assert.True(Ready(() => GDI.s_TopWindow is KnowledgeDetails && App.Screen().Contains(text)));
         Assert.Equal(before + 1, Q(406).Answers.Count);
         App.Player.Run("key Escape");
         Assert.True(Ready(() => GDI.s_TopWindow is Knowledge));
-        TapLine(Screen().Split('\n').First(l => l.Contains("知道/搜索icon")));
+        TapLine(App.Screen().Split('\n').First(l => l.Contains("知道/搜索icon")));
         Assert.True(Shows("回答(" + (before + 1) + ")"));
     }
 
@@ -215,7 +214,7 @@ public class KnowledgeTests
         App.Tap("确定");
         Assert.Contains(2, Q(410).InformedBy);
 
-        TapLine(Screen().Split('\n').First(l => l.Contains("知道/收藏")));
+        TapLine(App.Screen().Split('\n').First(l => l.Contains("知道/收藏")));
         Assert.True(Shows("收藏成功"));
         App.Tap("确定");
         Assert.Contains(State.Favorites, f => f.StudentId == 2 && f.Type == 3 && f.ObjectId == 410);
@@ -234,7 +233,7 @@ public class KnowledgeTests
         App.Player.Run("key Escape");
         Assert.True(Ready(() => GDI.s_TopWindow is Knowledge));
         App.Tap("VLOOKUP 查不到数据怎么办？");
-        Assert.True(Ready(() => GDI.s_TopWindow is KnowledgeDetails && Screen().Contains(answer)));
+        Assert.True(Ready(() => GDI.s_TopWindow is KnowledgeDetails && App.Screen().Contains(answer)));
         Assert.Equal("差评(" + (dislikes + 1) + ")", LabelAfter(answer, "差评("));
         TapAfter(answer, "点赞(");
         Assert.True(Shows("您已评价过该回答"));
@@ -257,9 +256,9 @@ public class KnowledgeTests
         App.Tap("提 交");
         Assert.True(Shows("已选为最佳答案"));
         App.Tap("确定");
-        Assert.True(Ready(() => GDI.s_TopWindow is KnowledgeDetails && Screen().Contains("提问者评价：说得对")));
-        Assert.Contains("最佳答案", Screen());
-        Assert.DoesNotContain("选为最佳", Screen());
+        Assert.True(Ready(() => GDI.s_TopWindow is KnowledgeDetails && App.Screen().Contains("提问者评价：说得对")));
+        Assert.Contains("最佳答案", App.Screen());
+        Assert.DoesNotContain("选为最佳", App.Screen());
         Assert.Equal(answer.SysId, asked.AdoptAnswerId);
         App.Player.Run("key Escape");
         Assert.True(Ready(() => GDI.s_TopWindow is Knowledge));
@@ -274,16 +273,16 @@ public class KnowledgeTests
     {
         OpenKnowledge("100000004", "abc123");
         OpenQuestion("待解决", "年假", "年假怎么申请？"); // 李四's, answered by 王五
-        Assert.Contains("在办公系统里提交请假单。", Screen());
-        Assert.DoesNotContain("选为最佳", Screen());
+        Assert.Contains("在办公系统里提交请假单。", App.Screen());
+        Assert.DoesNotContain("选为最佳", App.Screen());
 
         OpenKnowledge("100000003", "123456");
         OpenQuestion("待解决", "年假", "年假怎么申请？");
-        Assert.Contains("选为最佳", Screen());
+        Assert.Contains("选为最佳", App.Screen());
         App.Player.Run("key Escape");
         OpenQuestion("已解决", "VLOOKUP", "VLOOKUP 查不到数据怎么办？"); // solved: not on any page
-        for (int i = 0; i < 8 && !Screen().Contains("区域要用绝对引用。"); i++) ScrollDown();
-        Assert.Contains("区域要用绝对引用。", Screen());
-        Assert.DoesNotContain("选为最佳", Screen());
+        for (int i = 0; i < 8 && !App.Screen().Contains("区域要用绝对引用。"); i++) ScrollDown();
+        Assert.Contains("区域要用绝对引用。", App.Screen());
+        Assert.DoesNotContain("选为最佳", App.Screen());
     }
 }

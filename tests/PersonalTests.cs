@@ -11,15 +11,13 @@ using MainPage = U3D.Assets.EnterpriseEdu.Pages.Main;
 /// <summary>Main page, its side menu and tiles, and the personal pages they open.</summary>
 public class PersonalTests
 {
-    static string Screen() { return App.Player.Run("screen"); }
 
     /// <summary>The rect (x, y, w, h) of the first drawn text equal to text that passes where, or null.</summary>
     static int[] Find(string text, Func<int[], bool> where = null)
     {
-        foreach (var line in Screen().Split('\n'))
+        foreach (var f in App.Items())
         {
-            var f = line.Split(new[] { ' ' }, 6);
-            if (f.Length < 6 || f[5].Trim() != text) continue;
+            if (f[5].Trim() != text) continue;
             var r = new[] { int.Parse(f[1]), int.Parse(f[2]), int.Parse(f[3]), int.Parse(f[4]) };
             if (where == null || where(r)) return r;
         }
@@ -35,13 +33,13 @@ public class PersonalTests
         TapAt(r);
     }
 
-    static bool Shows(string text) { return App.WaitFor(() => Screen().Contains(text)); }
+    static bool Shows(string text) { return App.WaitFor(() => App.Screen().Contains(text)); }
 
     /// <summary>Logs in and dismisses the reminders box, leaving Main on top.</summary>
     static void Start(string uid = "100000002", string pwd = "123456")
     {
         App.Login(uid, pwd);
-        Assert.True(App.WaitFor(() => GDI.s_TopWindow is MainPage && Screen().Contains("欢迎使用企业在线学习平台！")));
+        Assert.True(App.WaitFor(() => GDI.s_TopWindow is MainPage && App.Screen().Contains("欢迎使用企业在线学习平台！")));
         App.Tap("确定");
         Assert.True(App.WaitFor(() => !GDI.WindowList.OfType<IMsgBox>().Any()));
     }
@@ -106,7 +104,7 @@ public class PersonalTests
     public void MainShowsTheStudentCoursesPostsAndTilesOpenTheirPages()
     {
         Start();
-        var s = Screen();
+        var s = App.Screen();
         Assert.Equal(2, System.Text.RegularExpressions.Regex.Matches(s, "2门在读").Count); // 必修课 and 选修课
         Assert.Contains("集团年会回顾", s);
         Assert.Contains("推荐一本好书", s);
@@ -149,7 +147,7 @@ public class PersonalTests
         Assert.True(App.WaitFor(() => Find(name, r => r[0] == 2) != null));
         App.Idle();
         App.Player.Run("tap 360 312");
-        Assert.True(App.WaitFor(() => GDI.s_TopWindow is ModifyInfo && Screen().Contains("性别：")));
+        Assert.True(App.WaitFor(() => GDI.s_TopWindow is ModifyInfo && App.Screen().Contains("性别：")));
         App.Player.Run("drag 540 1700 540 300");
         App.Player.Run("wait 600");
         App.Player.Run("drag 540 1700 540 500");
@@ -332,7 +330,7 @@ public class PersonalTests
     static string Arrow(string name)
     {
         var row = Find(name);
-        var line = Screen().Split('\n').FirstOrDefault(l => l.StartsWith("texture ") && l.Contains(" EnterpriseEdu/排行/") && Math.Abs(int.Parse(l.Split(' ')[2]) - row[1]) < 80);
+        var line = App.Screen().Split('\n').FirstOrDefault(l => l.StartsWith("texture ") && l.Contains(" EnterpriseEdu/排行/") && Math.Abs(int.Parse(l.Split(' ')[2]) - row[1]) < 80);
         return line == null ? null : line.Substring(line.LastIndexOf('/') + 1);
     }
 
@@ -344,7 +342,7 @@ public class PersonalTests
         SetStoredRank(2, 1);  // 张三 was 1st, now 2nd
         SetStoredRank(4, -1); // 王五 never seen here
         Tile("在江湖");
-        Assert.True(App.WaitFor(() => GDI.s_TopWindow is Ranking && Screen().Contains("58学分")));
+        Assert.True(App.WaitFor(() => GDI.s_TopWindow is Ranking && App.Screen().Contains("58学分")));
         Assert.True(Shows("击败了全公司80%的同学"));
         Assert.Equal("上升", Arrow("李四"));
         Assert.Equal("下降", Arrow("张三"));
@@ -353,7 +351,7 @@ public class PersonalTests
         // Unchanged ranks keep the last arrow; a student now seen once still has none.
         BackToMain();
         Tile("在江湖");
-        Assert.True(App.WaitFor(() => GDI.s_TopWindow is Ranking && Screen().Contains("58学分")));
+        Assert.True(App.WaitFor(() => GDI.s_TopWindow is Ranking && App.Screen().Contains("58学分")));
         Assert.Equal("上升", Arrow("李四"));
         Assert.Equal("下降", Arrow("张三"));
         Assert.Null(Arrow("王五"));

@@ -15,9 +15,8 @@ using MainPage = U3D.Assets.EnterpriseEdu.Pages.Main;
 /// upload (PublishFlowerPage, FileUpload), as 赵六 (100000011), a user only these tests use.</summary>
 public class PostTests
 {
-    static string Screen() { return App.Player.Run("screen"); }
 
-    static bool Shows(string text) { return App.WaitFor(() => Screen().Contains(text)); }
+    static bool Shows(string text) { return App.WaitFor(() => App.Screen().Contains(text)); }
 
     /// <summary>Waits until no action runs (a tap during one is dropped), then runs a player command.</summary>
     static void Run(string command)
@@ -41,13 +40,13 @@ public class PostTests
     static T Page<T>() { return GDI.WindowList.OfType<T>().FirstOrDefault(); }
 
     /// <summary>Waits until the first list row (the page scrolled to the top) is titled title.</summary>
-    static bool FirstRowIs(string title) { return App.WaitFor(() => Screen().Contains(" 583 696 146 " + title + "\n")); }
+    static bool FirstRowIs(string title) { return App.WaitFor(() => App.Screen().Contains(" 583 696 146 " + title + "\n")); }
 
     /// <summary>Logs in as 赵六, closes the reminders and any post pages left over, and taps a bottom tab.</summary>
     static void Open(string tab)
     {
         App.Login("100000011", "123456");
-        Assert.True(App.WaitFor(() => Page<MainPage>() != null && Screen().Contains("确定")));
+        Assert.True(App.WaitFor(() => Page<MainPage>() != null && App.Screen().Contains("确定")));
         Tap("确定");
         GDI.InvokeInMainThread(() =>
         {
@@ -55,17 +54,15 @@ public class PostTests
                 w.Close();
         });
         Run(tab == "百花谈" ? "tap 670 1830" : "tap 408 1830");
-        Assert.True(App.WaitFor(() => GDI.s_TopWindow is Forum || GDI.s_TopWindow is Enterprise), Screen());
+        Assert.True(App.WaitFor(() => GDI.s_TopWindow is Forum || GDI.s_TopWindow is Enterprise), App.Screen());
     }
-
-    static List<string[]> Items() { return Screen().Split('\n').Select(l => l.Split(new[] { ' ' }, 6)).Where(f => f.Length == 6).ToList(); }
 
     /// <summary>Scrolls the list down (loading more) until the row titled row is in full view.</summary>
     static void ScrollTo(string row)
     {
         Assert.True(App.WaitFor(() =>
         {
-            var f = Items().FirstOrDefault(x => x[5].Trim() == row);
+            var f = App.Items().FirstOrDefault(x => x[5].Trim() == row);
             if (f == null) Run("drag 540 1600 540 300");
             else if (int.Parse(f[2]) < 150) Run("drag 540 800 540 1200");
             else if (int.Parse(f[2]) > 1550) Run("drag 540 1200 540 800");
@@ -78,7 +75,7 @@ public class PostTests
     static void TapInRow(string row, string text)
     {
         ScrollTo(row);
-        var items = Items();
+        var items = App.Items();
         int top = int.Parse(items.First(f => f[5].Trim() == row)[2]);
         var hit = items.First(f => f[5].Trim() == text && int.Parse(f[2]) >= top && int.Parse(f[2]) < top + 340);
         Run(string.Format("tap {0} {1}", int.Parse(hit[1]) + int.Parse(hit[3]) / 2, int.Parse(hit[2]) + int.Parse(hit[4]) / 2));
@@ -114,7 +111,7 @@ public class PostTests
     {
         Open("百花谈");
         var forum = Page<Forum>();
-        Assert.True(App.WaitFor(() => forum.PageStart == 5 && Screen().Contains("最热")));
+        Assert.True(App.WaitFor(() => forum.PageStart == 5 && App.Screen().Contains("最热")));
         Tap("最热");
         Assert.True(App.WaitFor(() => forum.Sort == 1 && forum.PageStart == 5));
         Assert.True(FirstRowIs("羽毛球俱乐部招新"));
@@ -124,7 +121,7 @@ public class PostTests
         TapThenShows("牛人", "技能大赛一等奖经验谈");
         TapThenShows("小鸟", "午休时间怎么安排");
         TapThenShows("我的", "学习笔记分享");
-        Assert.DoesNotContain("午休时间怎么安排", Screen());
+        Assert.DoesNotContain("午休时间怎么安排", App.Screen());
     }
 
     [Fact]
@@ -132,7 +129,7 @@ public class PostTests
     {
         Open("百花谈");
         var forum = Page<Forum>();
-        Func<bool> badged = () => Screen().Contains("texture 164 201 42 42 EnterpriseEdu/提示/叹号");
+        Func<bool> badged = () => App.Screen().Contains("texture 164 201 42 42 EnterpriseEdu/提示/叹号");
         Assert.True(App.WaitFor(() => forum.PageStart == 5 && !badged()));
         var post = new EduServer.Post { FlowerId = App.Server.State.NewId(), Category = "student", FlowerTitle = "新帖角标", Cover = "/EduWeb/upload/flower/1101.jpg", CreatedBy = 3, CreatedByName = "李四", ActivatedOn = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss") };
         App.Server.State.Posts.Add(post);
@@ -158,7 +155,7 @@ public class PostTests
         Assert.Matches(@"^ShowUrl 牛人 http://127\.0\.0\.1:\d+/EduWeb/flower/1109\.htm\?flowerId=1109&stuId=11&viewCount=" + (views + 1) + "&relateCount=22&neutralCount=0&uselessCount=0&canGrade=1&commentsCount=0$", line);
 
         Run("tap 146 1830");
-        Assert.True(App.WaitFor(() => GDI.s_TopWindow is MainPage && Screen().Contains("集团年会回顾")));
+        Assert.True(App.WaitFor(() => GDI.s_TopWindow is MainPage && App.Screen().Contains("集团年会回顾")));
         Assert.Contains("ShowUrl 小鸟推荐 ", ShowUrl(() => Tap("集团年会回顾")));
     }
 
@@ -173,7 +170,7 @@ public class PostTests
         App.Player.Run("type 不再需要了");
         TapThenShows("确定", "关闭成功");
         Tap("确定");
-        Assert.True(App.WaitFor(() => !Screen().Contains("我的第一篇随笔")));
+        Assert.True(App.WaitFor(() => !App.Screen().Contains("我的第一篇随笔")));
         var post = App.Server.State.Posts.First(p => p.FlowerId == 1117);
         Assert.True(post.Closed);
         Assert.Equal("不再需要了", post.CloseReason);
@@ -207,7 +204,7 @@ public class PostTests
         Assert.True(FirstRowIs("集团年会回顾"));
         Assert.Equal(5, page.PageStart);
         Drag("drag 540 1600 540 300");
-        Assert.True(App.WaitFor(() => page.PageStart == 6 && Screen().Contains("志愿服务日纪实")));
+        Assert.True(App.WaitFor(() => page.PageStart == 6 && App.Screen().Contains("志愿服务日纪实")));
         Drag("drag 540 300 540 1700");
         TapThenShows("流程", "报销流程说明");
         TapThenShows("专题", "安全生产月启动");
@@ -243,10 +240,10 @@ public class PostTests
         {
             Run("tap 132 870");
             App.Player.Run("pick " + p);
-            Assert.True(App.WaitFor(() => Screen().Split('\n').Count(l => l.Contains("添加自媒体/删除")) == (p == pic ? 1 : 2)));
+            Assert.True(App.WaitFor(() => App.Screen().Split('\n').Count(l => l.Contains("添加自媒体/删除")) == (p == pic ? 1 : 2)));
         }
         Run("tap 405 1003");
-        Assert.True(App.WaitFor(() => Screen().Split('\n').Count(l => l.Contains("添加自媒体/删除")) == 1));
+        Assert.True(App.WaitFor(() => App.Screen().Split('\n').Count(l => l.Contains("添加自媒体/删除")) == 1));
         Tap("发 布");
         Assert.True(App.WaitFor(() => GDI.s_TopWindow is PublishFlowerPage));
         var folder = Directory.GetDirectories(GDI.AppDataPath).Where(d => File.Exists(Path.Combine(d, "title.txt")) && File.ReadAllText(Path.Combine(d, "title.txt")) == "0001\n图文帖子")
@@ -266,7 +263,7 @@ public class PostTests
         string pic = TempFile("big.jpg", 4000000);
         Run("tap 132 870");
         App.Player.Run("pick " + pic);
-        Assert.True(App.WaitFor(() => Screen().Contains("添加自媒体/删除")));
+        Assert.True(App.WaitFor(() => App.Screen().Contains("添加自媒体/删除")));
         Tap("发 布");
         Assert.True(App.WaitFor(() => GDI.s_TopWindow is PublishFlowerPage));
         TapThenShows("取 消", "上传被取消");

@@ -17,20 +17,19 @@ public class StudyTests
     static EduServer.Data State { get { return App.Player != null ? App.Server.State : null; } }
     static EduServer.Lesson Lesson(int id) { return State.Lessons.First(l => l.LessonId == id); }
     static EduServer.Lecture Lecture(int id) { return State.Lectures.First(l => l.LectureId == id); }
-    static string Screen() { return App.Player.Run("screen"); }
-    static bool Has(string text) { return Screen().Split('\n').Any(l => l.Split(new[] { ' ' }, 6).Length == 6 && l.Split(new[] { ' ' }, 6)[5].Trim() == text); }
-    static void WaitShows(string text) { Assert.True(App.WaitFor(() => Screen().Contains(text)), "not on screen: " + text + "\n" + Screen()); }
+    static bool Has(string text) { return App.Items().Any(f => f[5].Trim() == text); }
+    static void WaitShows(string text) { Assert.True(App.WaitFor(() => App.Screen().Contains(text)), "not on screen: " + text + "\n" + App.Screen()); }
 
     /// <summary>The rect (x, y, w, h) of the first drawn item with this text or texture name.</summary>
     static int[] Rect(string text)
     {
-        var f = Screen().Split('\n').Select(l => l.Split(new[] { ' ' }, 6)).First(p => p.Length == 6 && p[5].Trim() == text);
+        var f = App.Items().First(p => p[5].Trim() == text);
         return f.Skip(1).Take(4).Select(int.Parse).ToArray();
     }
     /// <summary>App.Tap, saying what was on screen when the text is not there.</summary>
     static void Tap(string text)
     {
-        Assert.True(Has(text), "not on screen: " + text + "\n" + Screen());
+        Assert.True(Has(text), "not on screen: " + text + "\n" + App.Screen());
         App.Tap(text);
     }
     /// <summary>Taps what asks the question, waits for it and answers 确定.</summary>
@@ -52,9 +51,9 @@ public class StudyTests
         for (int i = 0; i < 6 && !done(); i++)
         {
             App.Player.Run("drag 540 1700 540 300");
-            App.WaitFor(() => !Screen().Contains("\n...") && done());
+            App.WaitFor(() => !App.Screen().Contains("\n...") && done());
         }
-        Assert.True(done(), Screen());
+        Assert.True(done(), App.Screen());
     }
     static void TapAt(int x, int y) { App.Player.Run(string.Format("tap {0} {1}", x, y)); }
 
@@ -74,7 +73,7 @@ public class StudyTests
     {
         Home();
         Tap(card);
-        Assert.True(App.WaitFor(() => GDI.s_TopWindow is MySource && Screen().Contains("%")), GDI.s_TopWindow + "\n" + Screen());
+        Assert.True(App.WaitFor(() => GDI.s_TopWindow is MySource && App.Screen().Contains("%")), GDI.s_TopWindow + "\n" + App.Screen());
     }
 
     /// <summary>Taps the big play button of the lesson card titled course and confirms the prompt.</summary>
@@ -92,7 +91,7 @@ public class StudyTests
         Lecture(702).HomeworkScore = -1;
         OpenLessons("必修课");
         PlayLesson("企业文化概论", "现在做作业吗？");
-        Assert.True(App.WaitFor(() => GDI.s_TopWindow is HomeWork && Screen().Contains(choice)));
+        Assert.True(App.WaitFor(() => GDI.s_TopWindow is HomeWork && App.Screen().Contains(choice)));
         Tap(choice);
         Tap("在此输入第1空的答案");
         App.Player.Run("type 价值观");
@@ -126,7 +125,7 @@ public class StudyTests
         Lecture(701).Position = 600;
         App.Player.Run("stop");
         OpenLessons("必修课");
-        Assert.Contains("剩余", Screen());
+        Assert.Contains("剩余", App.Screen());
         var printed = Printed(p =>
         {
             PlayLesson("安全生产基础", "继续学习《第一讲 安全意识》？");
@@ -140,7 +139,7 @@ public class StudyTests
         // The native player saves its position through that URL; the lesson list then shows it.
         new System.Net.WebClient().DownloadString(args[5].Replace("%s", "900"));
         App.Player.Run("stop");
-        Assert.True(App.WaitFor(() => GDI.s_TopWindow is MySource && Screen().Contains("25%")));
+        Assert.True(App.WaitFor(() => GDI.s_TopWindow is MySource && App.Screen().Contains("25%")));
         Lecture(701).Position = 600;
     }
 
@@ -152,19 +151,19 @@ public class StudyTests
         Lesson(305).PraisePoint = 0;
         OpenLessons("必修课");
         PlayLesson("企业文化概论", "《第一讲 企业使命》已学完，现在做作业吗？");
-        Assert.True(App.WaitFor(() => GDI.s_TopWindow is HomeWork && Screen().Contains("企业使命回答的是什么问题？")));
+        Assert.True(App.WaitFor(() => GDI.s_TopWindow is HomeWork && App.Screen().Contains("企业使命回答的是什么问题？")));
         OpenLessons("选修课");
         PlayLesson("Excel 数据分析", "现在参加《Excel 数据分析》的考试吗？");
-        Assert.True(App.WaitFor(() => GDI.s_TopWindow is HomeWork && Screen().Contains("共4题，100分，计时00:30:00")));
+        Assert.True(App.WaitFor(() => GDI.s_TopWindow is HomeWork && App.Screen().Contains("共4题，100分，计时00:30:00")));
         OpenLessons("选修课");
         PlayLesson("职场沟通技巧", "请对《职场沟通技巧》做课程评价。");
-        Assert.True(App.WaitFor(() => GDI.s_TopWindow is Survey && Screen().Contains("讲师的讲解是否清楚？")));
+        Assert.True(App.WaitFor(() => GDI.s_TopWindow is Survey && App.Screen().Contains("讲师的讲解是否清楚？")));
         Lesson(305).PraisePoint = 6;
         OpenLessons("选修课");
         var r = Rect("职场沟通技巧");
         TapAt(r[0] + 225, r[1] - 173);
         WaitShows("《职场沟通技巧》已全部完成。");
-        Assert.DoesNotContain("取消", Screen());
+        Assert.DoesNotContain("取消", App.Screen());
         Tap("确定");
         Lesson(305).PraisePoint = 0;
     }
@@ -175,10 +174,10 @@ public class StudyTests
         Lesson(303).ExamScore = -1;
         OpenLessons("选修课");
         PlayLesson("Excel 数据分析", "考试吗？");
-        Assert.True(App.WaitFor(() => GDI.s_TopWindow is HomeWork && Screen().Contains("剩余:00:")));
+        Assert.True(App.WaitFor(() => GDI.s_TopWindow is HomeWork && App.Screen().Contains("剩余:00:")));
         Tap("插入");
         // The progress bar over the title grows to a quarter of it: one of four answered.
-        Assert.True(App.WaitFor(() => Screen().Split('\n').Any(l => l.EndsWith(" #FFEB04FF") && l.Split(' ')[3] == "270")), Screen());
+        Assert.True(App.WaitFor(() => App.Screen().Split('\n').Any(l => l.EndsWith(" #FFEB04FF") && l.Split(' ')[3] == "270")), App.Screen());
         Tap("a、求和");
         Tap("b、计数");
         Tap("EnterpriseEdu/考试/题目列表");
@@ -227,7 +226,7 @@ public class StudyTests
         var pointCb = printed.First(s => s.StartsWith("PlayUrl ")).Split(' ')[5];
         new System.Net.WebClient().DownloadString(pointCb.Replace("%s", "750"));
         StopVideo();
-        Assert.True(App.WaitFor(() => GDI.s_TopWindow is MySource && Screen().Contains("75%")));
+        Assert.True(App.WaitFor(() => GDI.s_TopWindow is MySource && App.Screen().Contains("75%")));
         Lecture(702).HomeworkScore = -1;
         Lecture(704).Position = 0;
     }
@@ -238,8 +237,8 @@ public class StudyTests
         Lesson(305).PraisePoint = 0;
         OpenLessons("选修课");
         PlayLesson("职场沟通技巧", "做课程评价");
-        Assert.True(App.WaitFor(() => GDI.s_TopWindow is Survey && Screen().Contains("课程调查")));
-        var stars = Screen().Split('\n').Where(l => l.EndsWith("EnterpriseEdu/问卷/黄星星") || l.EndsWith("EnterpriseEdu/问卷/灰星星")).Select(l => l.Split(' ')).ToList();
+        Assert.True(App.WaitFor(() => GDI.s_TopWindow is Survey && App.Screen().Contains("课程调查")));
+        var stars = App.Screen().Split('\n').Where(l => l.EndsWith("EnterpriseEdu/问卷/黄星星") || l.EndsWith("EnterpriseEdu/问卷/灰星星")).Select(l => l.Split(' ')).ToList();
         TapAt(int.Parse(stars[7][1]) + 32, int.Parse(stars[7][2]) + 32);    // 8 of the course's 10 stars
         TapAt(int.Parse(stars[18][1]) + 32, int.Parse(stars[18][2]) + 32);  // 9 for the first item
         Tap("说点什么吧");
@@ -267,7 +266,7 @@ public class StudyTests
         OpenLessons("必修课");
         var r = Rect("安全生产基础");
         TapAt(r[0] + 225, r[1] + 280);
-        Assert.True(App.WaitFor(() => GDI.s_TopWindow is Courseware && Screen().Contains("第二讲 消防器材")));
+        Assert.True(App.WaitFor(() => GDI.s_TopWindow is Courseware && App.Screen().Contains("第二讲 消防器材")));
         Tap("第一讲 安全意识");
         WaitShows("隐患排查要点");
         var printed = Printed(p =>
@@ -291,7 +290,7 @@ public class StudyTests
         printed = Printed(p =>
         {
             Tap("安全生产手册.txt");
-            Assert.True(App.WaitFor(() => { lock (p) return p.Contains("OpenURL " + file); }), string.Join("\n", p) + Screen());
+            Assert.True(App.WaitFor(() => { lock (p) return p.Contains("OpenURL " + file); }), string.Join("\n", p) + App.Screen());
         });
         Assert.StartsWith("安全生产手册", File.ReadAllText(file));
     }
@@ -321,7 +320,7 @@ public class StudyTests
         TapAt(1013, r[1] + 117);
         WaitShows("是否确定要删除？");
         Tap("确定");
-        Assert.True(App.WaitFor(() => !Screen().Contains("先排查再作业")));
+        Assert.True(App.WaitFor(() => !App.Screen().Contains("先排查再作业")));
         Assert.Equal(1, State.Notes.Count(n => n.LectureId == 701));
     }
 
@@ -335,7 +334,7 @@ public class StudyTests
         Confirm("EnterpriseEdu/课件/加入修课历史", "是否要将此课程加入到成长历程？");
         WaitShows("已加入成长历程");
         Tap("确定");
-        Assert.True(App.WaitFor(() => GDI.s_TopWindow is MySource && !Screen().Contains("企业文化概论")));
+        Assert.True(App.WaitFor(() => GDI.s_TopWindow is MySource && !App.Screen().Contains("企业文化概论")));
         Assert.Equal("closed", Lesson(302).Status);
         Lesson(302).Status = "active";
         Lesson(302).ExitOn = null;
@@ -346,13 +345,13 @@ public class StudyTests
     {
         Home();
         GDI.SetAction(() => new History());
-        Assert.True(App.WaitFor(() => GDI.s_TopWindow is History && Screen().Contains("CERT-2023-0315")));
-        Assert.DoesNotContain(Screen().Split('\n'), l => l.EndsWith(" 06"));
-        PullUpUntil(() => Screen().Split('\n').Any(l => l.EndsWith(" 06")));
+        Assert.True(App.WaitFor(() => GDI.s_TopWindow is History && App.Screen().Contains("CERT-2023-0315")));
+        Assert.DoesNotContain(App.Screen().Split('\n'), l => l.EndsWith(" 06"));
+        PullUpUntil(() => App.Screen().Split('\n').Any(l => l.EndsWith(" 06")));
         for (int i = 0; i < 8 && !Has("选修课"); i++) App.Player.Run("drag 540 300 540 1700");
         Tap("选修课");
         WaitShows("CERT-2023-0317");
-        Assert.DoesNotContain("CERT-2023-0315", Screen());
+        Assert.DoesNotContain("CERT-2023-0315", App.Screen());
     }
 
     [Fact]
@@ -364,16 +363,16 @@ public class StudyTests
         Home();
         App.Player.Run("tap 84 64");
         Tap("我的收藏");
-        Assert.True(App.WaitFor(() => GDI.s_TopWindow is CollectedCourseList && Screen().Contains("灭火器多久检查一次？")));
-        Assert.Contains("午休时间怎么安排", Screen());
-        Assert.DoesNotContain("企业文化概论", Screen());
-        PullUpUntil(() => Screen().Contains("企业文化概论"));
+        Assert.True(App.WaitFor(() => GDI.s_TopWindow is CollectedCourseList && App.Screen().Contains("灭火器多久检查一次？")));
+        Assert.Contains("午休时间怎么安排", App.Screen());
+        Assert.DoesNotContain("企业文化概论", App.Screen());
+        PullUpUntil(() => App.Screen().Contains("企业文化概论"));
         App.Player.Run("drag 540 300 540 1700");
         Confirm("删除", "是否确定要删除收藏？");
         WaitShows("删除成功");
         Assert.DoesNotContain(State.Favorites, f => f.StudentId == 2 && f.Type == 3 && f.ObjectId == 401);
         Tap("确定");
-        Assert.True(App.WaitFor(() => !Screen().Contains("灭火器多久检查一次？")));
+        Assert.True(App.WaitFor(() => !App.Screen().Contains("灭火器多久检查一次？")));
         Tap("Excel 数据分析");
         Assert.True(App.WaitFor(() => GDI.WindowList.Any(w => w is CourseDetails)));
         State.Favorites.Clear();
