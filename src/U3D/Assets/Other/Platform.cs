@@ -100,6 +100,7 @@ namespace U3D.Assets.Other
                 if (Toolkit.IsDebug())
                 {
                     Application.OpenURL(url);
+                    return;
                 }
                 AndroidJavaObject jo = null;
                 if (jo == null)
@@ -208,6 +209,7 @@ namespace U3D.Assets.Other
                 }
                 GDI.InvokeInMainThread(() =>
                 {
+                    if (Toolkit.CurOSType() != Toolkit.OSType.Editor)
                     {
                         AndroidJavaObject jo = null;
                         AndroidJavaClass jc = new AndroidJavaClass("com.BRIVIREN.u3dplayer.MainActivity");
