@@ -105,7 +105,7 @@ namespace U3D.Assets.Framework {
             {
                 if (c.Y + c.Height > this.ScrollPosition.y + this.Height - this.InternalOffset.y - this.InternalOffset.height)
                 {
-                    this.ScrollPosition.y = c.Y + c.Height - this.Height - this.InternalOffset.y - this.InternalOffset.height;
+                    this.ScrollPosition.y = c.Y + c.Height - this.Height + this.InternalOffset.y + this.InternalOffset.height;
                 }
                 if (c.Y < this.ScrollPosition.y)
                 {
@@ -117,7 +117,7 @@ namespace U3D.Assets.Framework {
         {
             if (c.y + c.height > this.ScrollPosition.y + this.Height - this.InternalOffset.y - this.InternalOffset.height)
             {
-                this.ScrollPosition.y = c.y + c.height - this.Height - this.InternalOffset.y - this.InternalOffset.height;
+                this.ScrollPosition.y = c.y + c.height - this.Height + this.InternalOffset.y + this.InternalOffset.height;
             }
             if (c.y < this.ScrollPosition.y)
             {
