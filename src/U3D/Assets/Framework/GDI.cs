@@ -129,12 +129,15 @@ namespace U3D.Assets.Framework
 
 		/// <summary>
 		/// Cached one-pixel texture per colour. The texture is built on the main thread, and the
-		/// lock guards against a second thread adding the same colour first.
+		/// lock guards the lookup, and against a second thread adding the same colour first.
 		/// </summary>
 		public static TextureObj GetSingleColorTexture(Color c)
 		{
-			if (ColorList.ContainsKey(c))
-				return ColorList[c];
+			lock (ColorList)
+			{
+				if (ColorList.ContainsKey(c))
+					return ColorList[c];
+			}
 			TextureObj texture = null;
 
 			InvokeInMainThread(delegate ()
@@ -175,7 +178,7 @@ namespace U3D.Assets.Framework
 			{
 				rect.x += c.Parent.X + c.Parent.InternalOffset.x - c.Parent.ScrollPosition.x;
 				rect.y += c.Parent.Y + c.Parent.InternalOffset.y - c.Parent.ScrollPosition.y;
-				enable = enable && c.Enabled;
+				enable = enable && c.Parent.Enabled;
 				c = c.Parent;
 			}
 			return rect;
@@ -254,12 +257,15 @@ namespace U3D.Assets.Framework
 		public static bool Active(Type t)
 		{
 			Window window = null;
-			foreach (var w in WindowList)
+			lock (WindowList)
 			{
-				if (w.GetType() == t)
+				foreach (var w in WindowList)
 				{
-					window = w;
-					break;
+					if (w.GetType() == t)
+					{
+						window = w;
+						break;
+					}
 				}
 			}
 			if (window != null)
@@ -281,12 +287,15 @@ namespace U3D.Assets.Framework
 		/// </summary>
 		public static void Active<T>(ref T window) where T: Window
 		{
-			foreach (var w in WindowList)
+			lock (WindowList)
 			{
-				if (w.GetType() == typeof(T))
+				foreach (var w in WindowList)
 				{
-					window = w as T;
-					break;
+					if (w.GetType() == typeof(T))
+					{
+						window = w as T;
+						break;
+					}
 				}
 			}
 			if (window != null)
@@ -354,27 +363,30 @@ namespace U3D.Assets.Framework
 		{
 			if (action == null)
 				return;
-			if (distance < 0)
+			lock (CurrentAction)
 			{
-				CurrentAction.Add(action);
-			}
-			else
-			{
-				if (distance >= MaxTouchOffset)
-					return;
-				if (CurrentAction.Contains(action))
-					return;
-				if (IsLoading)
-					return;
-				if (distance <= ActionDistance)
+				if (distance < 0)
 				{
-					// ActionDistance starts each frame at int.MaxValue / 2, so the first match is
-					// inserted ahead of the queue rather than overwriting the running head entry.
-					if (ActionDistance > MaxTouchOffset || CurrentAction.Count == 0)
-						CurrentAction.Insert(0, action);
-					else
-						CurrentAction[0] = action;
-					ActionDistance = distance;
+					CurrentAction.Add(action);
+				}
+				else
+				{
+					if (distance >= MaxTouchOffset)
+						return;
+					if (CurrentAction.Contains(action))
+						return;
+					if (IsLoading)
+						return;
+					if (distance <= ActionDistance)
+					{
+						// ActionDistance starts each frame at int.MaxValue / 2, so the first match is
+						// inserted ahead of the queue rather than overwriting the running head entry.
+						if (ActionDistance > MaxTouchOffset || CurrentAction.Count == 0)
+							CurrentAction.Insert(0, action);
+						else
+							CurrentAction[0] = action;
+						ActionDistance = distance;
+					}
 				}
 			}
 		}
@@ -741,7 +753,8 @@ namespace U3D.Assets.Framework
 			{
 				// A single worker runs queued actions in order; the entry is removed only after it
 				// finishes, so Draw shows the loading indicator while it runs. A new worker is
-				// started when this one is no longer alive.
+				// started when this one is no longer alive. It is a background thread, so it does
+				// not keep the process alive once the GUI has ended.
 				s_ActionThread = new Thread(delegate()
 				{
 					while (true)
@@ -749,10 +762,12 @@ namespace U3D.Assets.Framework
 						Thread.Sleep(10);
 						if (CurrentAction.Count > 0)
 						{
+							Action theAction = null;
 							try
 							{
 								ActionCount++;
-								Action theAction = CurrentAction[0];
+								lock (CurrentAction)
+									theAction = CurrentAction[0];
 								if (theAction != null)
 									theAction();
 							}
@@ -760,10 +775,14 @@ namespace U3D.Assets.Framework
 							{
 								DoException("事件", ex);
 							}
-							CurrentAction.RemoveAt(0);
+							// A touch may have inserted a new action ahead of this one meanwhile:
+							// the entry that ran is removed, not the head.
+							lock (CurrentAction)
+								CurrentAction.Remove(theAction);
 						}
 					}
 				});
+				s_ActionThread.IsBackground = true;
 				s_ActionThread.Start();
 			}
 			lock (TimerList)
