@@ -56,6 +56,7 @@ namespace U3D.Assets.Framework
         /// <summary>
         /// Scaling is applied here even under system scale. The width and height outputs are in
         /// design units: measured pixels divided by the scale, so 60 px at scale 1.5 gives 40.
+        /// The shared label style's font size, wrapping and font style are put back after drawing.
         /// </summary>
         public static void LabelAutoSize(Rect r, string text,bool autosize,bool warp,FontStyle style,ref int width,ref int height)
         {
@@ -65,6 +66,8 @@ namespace U3D.Assets.Framework
             if (GDI.DefaultFont != null)
                 GUI.skin.label.font = GDI.DefaultFont;
             int fontsizetemp = GUI.skin.label.fontSize;
+            bool warptemp = GUI.skin.label.wordWrap;
+            FontStyle styletemp = GUI.skin.label.fontStyle;
 
             height = (int)r.height;
             width = (int)r.width;
@@ -99,6 +102,10 @@ namespace U3D.Assets.Framework
 
             if (DrawInner)
                 GUI.Label(r2, text);
+
+            GUI.skin.label.fontSize = fontsizetemp;
+            GUI.skin.label.wordWrap = warptemp;
+            GUI.skin.label.fontStyle = styletemp;
         }
 
         public static void Label(Rect r, GUIContent text)
@@ -179,9 +186,11 @@ namespace U3D.Assets.Framework
                         x = Touches.TouchList[0].curX;
                         y = Touches.TouchList[0].curY;
                         // The touch point is scaled by the same factor so it is in the same space
-                        // as absR.
+                        // as absR; under system scale absR was left unscaled, so it is scaled here.
                         x *= GDI.GUIWidthScale;
                         y *= GDI.GUIWidthScale;
+                        if (GDI.UseSystemScale)
+                            absR = 修正(new Rect(absR.x * GDI.GUIWidthScale, absR.y * GDI.GUIWidthScale, absR.width * GDI.GUIWidthScale, absR.height * GDI.GUIWidthScale));
                         distance = U3D.Assets.Other.Toolkit.DistanceFromRect((int)x, (int)y, absR, GDI.MaxTouchOffset);
                     }
                 }
@@ -192,10 +201,12 @@ namespace U3D.Assets.Framework
 
         /// <summary>
         /// Only the control held in GDI.MouseTopControl is hit-tested, so overlapping controls do
-        /// not both react to one tap.
+        /// not both react to one tap. A null control has no rect: nothing is drawn or hit.
         /// </summary>
         public static int Button(Control c, TextureObj txt)
         {
+            if (c == null)
+                return 0x3fffffff;
             Rect absR = new Rect(c.X, c.Y, c.Width, c.Height);
             if (!GDI.UseSystemScale)
             {
