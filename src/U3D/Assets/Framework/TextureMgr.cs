@@ -186,9 +186,11 @@ namespace U3D.Assets.Framework
 		/// Reads the file on the calling thread and decodes on the main thread. The first three
 		/// bytes pick the decoder: "GIF" goes to UniGif, "Ogg" replaces txt.data with a movie
 		/// texture, anything else goes to LoadImage. Nothing is decoded when
-		/// GDI.DontDownloadPicture is set.
+		/// GDI.DontDownloadPicture is set, or when the file does not exist.
 		/// </summary>
 		public static void LoadLocalTexture(string path, TextureObj txt) {
+			if (!File.Exists(path))
+				return;
 			byte[] buf = File.ReadAllBytes(path);
 			if (GDI.DontDownloadPicture == false) { 
 				GDI.InvokeInMainThread(delegate {
@@ -222,9 +224,10 @@ namespace U3D.Assets.Framework
 			if (string.IsNullOrEmpty(s_textureCachePath)) {
 				s_textureCachePath = Path.Combine(GDI.AppDataPath, "textureCachePath");
 
-				// The cache directory is wiped only on first use while nothing is cached yet, so
-				// files belonging to live textures are not removed. Delete failures are ignored.
-				if (s_textureCache.Count == 0) {
+				// The cache directory is wiped only on first use while nothing but this url's
+				// placeholder is cached yet, so files belonging to live textures are not removed.
+				// Delete failures are ignored.
+				if (s_textureCache.Count <= 1) {
 					try { 
 						if (RemoveCacheOnStart && Directory.Exists(s_textureCachePath)) {
 							Directory.Delete(s_textureCachePath, true);
@@ -288,6 +291,9 @@ namespace U3D.Assets.Framework
                     }
                 }
                 totalInfo+="\r\n图片加载耗时/释放耗时/有效/无效:"+MaxLoadTime+","+MaxUnloadTime+","+(s_textureCache.Count-toRemove.Count)+","+toRemove.Count;
+                lock (s_textureCache)
+                    foreach (string key in toRemove)
+                        s_textureCache.Remove(key);
             }
 		}
 		/// <summary>
@@ -299,17 +305,21 @@ namespace U3D.Assets.Framework
 				url = "file://" + url;
 			}
 			TextureObj ret = null;
-			if (s_textureCache.ContainsKey(url)) {
-				// The cache is read and written only inside main-thread delegates; ret is read
-				// right after, so this relies on InvokeInMainThread having run the delegate by
-				// then.
+			bool cached;
+			lock (s_textureCache)
+				cached = s_textureCache.ContainsKey(url);
+			if (cached) {
+				// The cache is written only on the main thread, under the lock that guards the
+				// read above; ret is read right after, so this relies on InvokeInMainThread
+				// having run the delegate by then.
 				GDI.InvokeInMainThread(delegate {
 					WeakReference wret = s_textureCache[url];
 					TextureObj tret = wret.Target as TextureObj;
 					if (wret.IsAlive && tret != null && tret.IsDisposed_MT() == false) {
 						ret = tret;
 					} else {
-						s_textureCache.Remove(url);
+						lock (s_textureCache)
+							s_textureCache.Remove(url);
 					}
 					tret = null;
 				});
@@ -323,9 +333,10 @@ namespace U3D.Assets.Framework
 				(txt.data as CommonTextureObj).SetPixel_MT(0, 0, Color.gray);
 				(txt.data as CommonTextureObj).Apply_MT();
 				ret = txt;
-				// Add throws if the url is already present, so the stale entry must have been
-				// removed above first.
-				s_textureCache.Add(url, new WeakReference(ret,false));
+				// Another thread may have added the same url since the read above: its entry is
+				// replaced rather than added twice.
+				lock (s_textureCache)
+					s_textureCache[url] = new WeakReference(ret,false);
 			});
 			
 			// 如果是本地文件，直接发送到GDI端解码
@@ -467,7 +478,7 @@ namespace U3D.Assets.Framework
 			}
 			#endregion
 			if (Input.touchCount > 0) {
-				TouchCount = Input.touchCount;
+				TouchCount = Math.Min(Input.touchCount, TouchList.Length);
 
 
 				for (int i = 0; i < Input.touchCount && i < TouchList.Length; i++) {
