@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using U3D.Assets.EnterpriseEdu;
 using U3D.Assets.EnterpriseEdu.Pages;
 using U3D.Assets.Framework;
 using U3D.Assets.Framework.UserControl;
@@ -194,6 +195,15 @@ public class PersonalTests
         App.Player.Run("drag 540 500 540 1700");
         App.Player.Run("drag 540 500 540 1700");
         Assert.True(Shows("1988年1月31日"));
+    }
+
+    [Fact]
+    public void ProfileSaveWithTwoSpecialtiesReachesTheServer()
+    {
+        Start("100000007");
+        var r = API.appSaveStudentInfoEdit(new DateTime(1993, 5, 6), "东南大学", "本科", "七", 1, "", "", "", "", "孙", "", "", "", "", 0, new[] { 1, 2 }, "", "", "");
+        Assert.Equal("资料修改成功", (string)r["success"]);
+        Assert.Equal("东南大学", (string)App.Server.State.Student(7).Extra["degreeSchool"]);
     }
 
     [Fact]

@@ -477,8 +477,7 @@ namespace U3D.Assets.EnterpriseEdu
             p.Add("userOtherPhone", userOtherPhone);
             p.Add("userQq", userQq);
             p.Add("userWechat", userWechat);
-            foreach (int id in specialtyIds)
-                p.Add("specialtyIds[]", id.ToString());
+            p.Add("specialtyIds[]", LANNONIAWebClient.ListArgument<int>(new List<int>(specialtyIds).ToArray()));
             p.Add("firstName", firstName);
             p.Add("lastName", lastName);
 
