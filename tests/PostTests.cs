@@ -321,6 +321,16 @@ public class PostTests
     }
 
     [Fact]
+    public void UploadReadsAFileThatAnotherProgramHasOpen()
+    {
+        App.Login("100000011", "123456");
+        Assert.True(App.WaitFor(() => Page<MainPage>() != null));
+        string folder = PostFolder(100);
+        using (File.OpenRead(Path.Combine(folder, "c.png")))
+            Assert.Empty(Upload(Guid.NewGuid(), folder).GetErrorList());
+    }
+
+    [Fact]
     public void RetryAfterACriticalReplyStartsAgainFromBegin()
     {
         App.Login("100000011", "123456");

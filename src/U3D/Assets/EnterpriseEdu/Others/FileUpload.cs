@@ -39,7 +39,7 @@ namespace U3D.Assets.EnterpriseEdu.Others
                     return false;
                 }
             }
-            return true;
+            return false;
         }
 
         public float GetProgress()
@@ -237,7 +237,7 @@ namespace U3D.Assets.EnterpriseEdu.Others
             public byte[] GetContent()
             {
                 byte[] buf = new byte[FilePacketSize];
-                FileStream fs = new FileStream(Filename, FileMode.Open);
+                FileStream fs = new FileStream(Filename, FileMode.Open, FileAccess.Read);
                 int totalSize = (int)fs.Length;
                 fs.Seek(FilePacketSize * PacketIndex, SeekOrigin.Begin);
                 int readCnt = fs.Read(buf, 0, buf.Length);
@@ -297,7 +297,7 @@ namespace U3D.Assets.EnterpriseEdu.Others
                 if (Platform.GetTickCount() > timeout)
                 {
                     up.Cancel();
-                    return true;
+                    return done;
                 }
                 return done;
             };
