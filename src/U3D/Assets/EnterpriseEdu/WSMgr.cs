@@ -75,7 +75,7 @@ namespace U3D.Assets.EnterpriseEdu
                     }
                     catch (Exception ee)
                     {
-
+                        GDI.DoException("即时消息", ee);
                     }
                 };
 
