@@ -182,6 +182,7 @@ public class StudyTests
         Tap("b、计数");
         Tap("EnterpriseEdu/考试/题目列表");
         Assert.True(App.WaitFor(() => Has("3")));
+        Assert.True(Has("4"), App.Screen());  // the list is as tall as the screen: the second row shows
         Tap("3");
         Tap("a、对");
         Tap("b、错");

@@ -27,7 +27,7 @@ namespace U3D.Assets.Framework.UserControl
 			BackgroundImage = GDI.GetSingleColorTexture(Color.gray);
 			Y = 0;
 			X = GDI.ScreenWidth;
-			Height = Width;
+			Height = GDI.s_ScreenHeight;
 			Width = (int)GDI.s_ScreenWidth;
 			this.OnClick = delegate() {
 				Hiden = true;
