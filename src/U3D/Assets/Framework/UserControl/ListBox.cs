@@ -128,10 +128,11 @@ namespace U3D.Assets.Framework.UserControl
 
             // When Text is set from outside and differs from the current item, the selection jumps
             // to it and the wheel recentres without animation. If Text is not in the list, IndexOf
-            // returns -1, and the modulo wraps it onto the last item.
+            // returns -1, the modulo wraps it onto the last item, and Text becomes that item.
             if (!string.IsNullOrEmpty(Text) && Text != m_list[(((SelectedIndex + m_list.Count) % m_list.Count))])
             {
                 SelectedIndex = m_list.IndexOf(Text);
+                Text = m_list[(SelectedIndex + m_list.Count) % m_list.Count];
 				ScrollPosition.y = centerY;
 				if (SelectedItemChanged != null)
 				{
@@ -183,11 +184,11 @@ namespace U3D.Assets.Framework.UserControl
 					ScrollPosition.y -= Math.Max(1, (ScrollPosition.y - centerY) / 20f);
                 }
 
-				// Here the gap is negative, so Math.Max always yields 1, and the ease-back runs at
-				// one pixel per frame.
+				// Here the gap is negative, so its size is centerY minus the position, and the
+				// ease-back runs as fast as above.
 				if (ScrollPosition.y - centerY < -1)
 				{
-					ScrollPosition.y += Math.Max(1, (ScrollPosition.y - centerY) / 20f);
+					ScrollPosition.y += Math.Max(1, (centerY - ScrollPosition.y) / 20f);
 				}
             }
 
@@ -220,9 +221,9 @@ namespace U3D.Assets.Framework.UserControl
                 }
 
                 Rect itemBackRect = new Rect(X, (currentItemHeight + Y - offsetY + (Height - itemHeight)), Width, itemHeight);
-				// Alpha fades linearly with distance from the centre line. It reaches 0 at a
-				// distance of centerY and goes negative beyond that.
-				float curItemAlpha = 1 - Math.Abs((itemBackRect.y - centerY) / centerY);
+				// Alpha fades linearly with distance from the centre line, measured from the box's
+				// own top. It reaches 0 at a distance of centerY and goes negative beyond that.
+				float curItemAlpha = 1 - Math.Abs((itemBackRect.y - Y - centerY) / centerY);
 
 				Color curForeColor = ForeColor;
 				curForeColor.a *= curItemAlpha;
@@ -239,7 +240,7 @@ namespace U3D.Assets.Framework.UserControl
 
 				#region 透明度处理
 
-					float curItemAlpha = 1 - Math.Abs((itemBackRect.y - centerY) / centerY);
+					float curItemAlpha = 1 - Math.Abs((itemBackRect.y - Y - centerY) / centerY);
 
 					Color curForeColor = ForeColor;
 					curForeColor.a *= curItemAlpha;

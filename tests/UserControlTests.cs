@@ -1,0 +1,48 @@
+using System.Threading.Tasks;
+using U3D.Assets.Framework;
+using U3D.Assets.Framework.UserControl;
+using UnityEngine;
+using Xunit;
+
+/// <summary>The framework's controls on their own: the date wheel, the message box, the grid, the
+/// combo box and the markup previewer that draws chat rows. Drawn ones are drawn by the app's own
+/// frames, and none is left on screen.</summary>
+public class UserControlTests
+{
+    /// <summary>Draws the control in the next frames, one call a frame.</summary>
+    static void Draw(Control c, int frames = 1)
+    {
+        var started = App.Player;
+        for (int i = 0; i < frames; i++)
+            GDI.InvokeInMainThread(c.OnGUI);
+    }
+
+    [Fact]
+    public void WheelGivenATextNotInItsListSettlesOnItsLastItemOnce()
+    {
+        var wheel = new ListBox(new[] { "1月", "2月", "3月" });
+        int changed = 0;
+        wheel.SelectedItemChanged = () => changed++;
+        wheel.Text = "13月";
+        Draw(wheel, 5);
+        Assert.Equal("3月", wheel.Text);
+        Assert.Equal(1, changed);
+    }
+
+    [Fact]
+    public void WheelFadesItsItemsTheSameWhereverItStands()
+    {
+        var top = new ListBox(new[] { "1月", "2月" }) { Height = 600 };
+        var lower = new ListBox(new[] { "1月", "2月" }) { Height = 600, Y = 500 };
+        Color atTop = Color.clear, atLower = Color.clear;
+        var started = App.Player;
+        GDI.InvokeInMainThread(() =>
+        {
+            top.OnGUI();
+            atTop = GUI.skin.label.normal.textColor;
+            lower.OnGUI();
+            atLower = GUI.skin.label.normal.textColor;
+        });
+        Assert.Equal(atTop.a, atLower.a);
+    }
+}
