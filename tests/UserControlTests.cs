@@ -45,4 +45,23 @@ public class UserControlTests
         });
         Assert.Equal(atTop.a, atLower.a);
     }
+
+    [Fact]
+    public void MessageBoxShowsTheTitleItIsGiven()
+    {
+        var started = App.Player;
+        SimpleMessageBox box = null;
+        GDI.InvokeInMainThread(() =>
+        {
+            box = new SimpleMessageBox();
+            box.AddControl("文件不存在", false);
+            box.SetTitle("错误");
+        });
+        try
+        {
+            Assert.True(App.WaitFor(() => App.Screen().Contains("文件不存在")));
+            Assert.Contains(App.Items(), f => f[5].Trim() == "错误");
+        }
+        finally { GDI.InvokeInMainThread(box.Close); }
+    }
 }

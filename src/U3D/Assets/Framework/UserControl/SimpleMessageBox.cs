@@ -47,8 +47,8 @@ namespace U3D.Assets.Framework.UserControl
             // changes.
             this.Y = (GDI.ScreenHeight - this.Height) / 2;
             this.X = (GDI.ScreenWidth - this.Width) / 2;
-            // Title text is copied from Text on every frame, so a title set through SetTitle or
-            // the "title" key is overwritten by Text at the next draw.
+            // Title text is copied from Text on every frame, so SetTitle and the "title" key set
+            // Text.
             this.title.Text = this.Text;
             base.OnGUI();
         }
@@ -275,7 +275,7 @@ namespace U3D.Assets.Framework.UserControl
             switch (key)
             {
                 case "title":
-                    title.Text = value.ToString();
+                    Text = value.ToString();
                     return;
                 case "text":
                     this.Text = value.ToString();
@@ -297,7 +297,7 @@ namespace U3D.Assets.Framework.UserControl
 
         public IMsgBox SetTitle(string t)
         {
-            title.Text = t;
+            Text = t;
             return this;
         }
 
