@@ -64,4 +64,22 @@ public class UserControlTests
         }
         finally { GDI.InvokeInMainThread(box.Close); }
     }
+
+    [Fact]
+    public void GridWithoutColumnsTakesARowAtFullWidth()
+    {
+        var grid = new TableGridView { Width = 300 };
+        var cell = new Panel();
+        grid.AddControlLine(cell);
+        Draw(grid);
+        Assert.Equal(300 - grid.Padding, cell.Width);
+    }
+
+    [Fact]
+    public void NegativeFlowStartWithNoChildrenLaysOutAndReturns()
+    {
+        var grid = new TableGridView(2) { FlowLayoutStartIndex = -1 };
+        var flow = new FlowLayoutPanel { FlowLayoutStartIndex = -1 };
+        Assert.True(Task.Run(() => { grid.Layout(); flow.Layout(); }).Wait(10000));
+    }
 }

@@ -403,9 +403,8 @@ namespace U3D.Assets.Framework.UserControl {
             int top = 0;
             int rowH = 0;
             // A negative start index is wrapped into range by adding the child count; with zero
-            // children this loop never ends, so a negative value must only be set when children
-            // exist.
-            while (FlowLayoutStartIndex < 0) {
+            // children it is left as it is.
+            while (FlowLayoutStartIndex < 0 && this.Controls.Count > 0) {
                 FlowLayoutStartIndex += this.Controls.Count;
             }
             if (AutoHeight) {

@@ -46,6 +46,7 @@ namespace U3D.Assets.Framework.UserControl
         public TableGridView()
         {
             BackGroundColor.a = 0;
+            colPersent = new float[0];
         }
 
         List<float> controlWidthList = new List<float>();
@@ -149,8 +150,8 @@ namespace U3D.Assets.Framework.UserControl
                 int OffsetY = Padding / 2;
                 int OffsetY1 = 0;
 				// A negative start index is brought into range, so the layout can begin from any
-				// child, with wrapping.
-				while(FlowLayoutStartIndex < 0)
+				// child, with wrapping; with no children it is left as it is.
+				while(FlowLayoutStartIndex < 0 && Controls.Count > 0)
 				{
 					FlowLayoutStartIndex += Controls.Count;
 				}
