@@ -82,4 +82,13 @@ public class UserControlTests
         var flow = new FlowLayoutPanel { FlowLayoutStartIndex = -1 };
         Assert.True(Task.Run(() => { grid.Layout(); flow.Layout(); }).Wait(10000));
     }
+
+    [Fact]
+    public void ComboListedAgainKeepsTheChosenItem()
+    {
+        var combo = new ComboBox(new[] { "甲", "乙", "丙" });
+        combo.Text = "甲";
+        combo.SetList(new[] { "甲", "乙", "丙" });
+        Assert.Equal(0, combo.SelectdIndex);
+    }
 }

@@ -160,9 +160,10 @@ namespace U3D.Assets.Framework.UserControl {
                 buttonitem.BackColor = this.BackColor;
                 buttonitem.Tag = item.Value;
                 int tempIndex = testIndex;
-                // The preselected index follows the current text or value; with a null value this
-                // also matches every null-valued entry, so the last one wins.
-                if (Text == item.Key || Value == item.Value) {
+                // The preselected index follows the current text, or the value when no item has
+                // that text; with a null value this matches every null-valued entry, so the last
+                // one wins.
+                if (Text == item.Key || (Value == item.Value && !list.ContainsKey(Text))) {
                     SelectdIndex = tempIndex;
                 }
                 testIndex += 1;
