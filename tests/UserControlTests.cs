@@ -91,4 +91,40 @@ public class UserControlTests
         combo.SetList(new[] { "甲", "乙", "丙" });
         Assert.Equal(0, combo.SelectdIndex);
     }
+
+    [Fact]
+    public void PreviewerKeepsWhatFollowsAVideoInItsOwnBlock()
+    {
+        var view = new WebPreviewer();
+        view.SetHtmlContent("", "<div><video src=\"v.mp4\"></video>甲</div>乙<p>丙</p>");
+        Assert.Equal(3, view.Controls.Count);
+        Assert.Equal(2, ((Container)view.Controls[0]).Controls.Count);
+    }
+
+    [Fact]
+    public void PreviewerMarkupKeepsInsertedContentFirst()
+    {
+        var view = new WebPreviewer();
+        view.SetHtmlContent("", "<p>乙</p>");
+        view.InsertHtmlContent("<p>甲</p>");
+        string html = view.BuildHtml();
+        Assert.True(html.IndexOf("甲") < html.IndexOf("乙"), html);
+    }
+
+    [Fact]
+    public void AttributeIsWrittenIntoATagThatHadNone()
+    {
+        var tag = new WebPreviewer.tagInfo { type = WebPreviewer.TagType.StartTag, Content = "<p>" };
+        WebPreviewer.SetTagStyleAttribute(tag, "color", "#ff0000");
+        Assert.Equal("color:#ff0000;", WebPreviewer.GetTagAttribute(tag, "style"));
+    }
+
+    [Fact]
+    public void ShortHexColourIsReadAndAColourNameLeavesTheInheritedOne()
+    {
+        var view = new WebPreviewer();
+        view.SetHtmlContent("", "<p style=\"color:#f00\">甲</p><p style=\"color:blue\">乙</p>");
+        Assert.Equal(Color.red, view.Controls[0].ForeColor);
+        Assert.Equal(view.ForeColor, view.Controls[1].ForeColor);
+    }
 }

@@ -100,7 +100,7 @@ namespace U3D.Assets.Framework.UserControl
             public void InsertHtmlContent(string content)
             {
                 List<tagInfo> nt = FlushTag(content);
-                tagList.AddRange(nt);
+                tagList.InsertRange(0, nt);
 
                 BuildUI(nt, append: false);
             }
@@ -149,9 +149,9 @@ namespace U3D.Assets.Framework.UserControl
             }
             /// <summary>
             /// Walks the tags with a stack of containers: the top of the stack receives text and
-            /// new controls, handled start tags push, and handled end tags pop. End tags for names
-            /// not in tagHandler do not pop, which keeps the stack aligned with the handlers that
-            /// pushed.
+            /// new controls, handled start tags push, and an end tag pops only the container its
+            /// own start tag pushed (img, video and br push none), which keeps the stack aligned
+            /// with the handlers that pushed.
             /// </summary>
             public void BuildUI(List<tagInfo> ti, bool append)
             {
@@ -171,7 +171,7 @@ namespace U3D.Assets.Framework.UserControl
                     string tag = GetTagName(item).ToLower();
                     if (item.type == TagType.EndTag)
                     {
-                        if (tagHandler.ContainsKey(tag))
+                        if (tagHandler.ContainsKey(tag) && stack.Count > 1 && GetTagName((tagInfo)stack[stack.Count - 1].Tag) == tag)
                             stack.RemoveAt(stack.Count - 1);
                     }
                     else
@@ -373,10 +373,14 @@ namespace U3D.Assets.Framework.UserControl
                         {
                             // Looks up the raw src first, then the resolved absolute URL. A newly
                             // loaded texture is cached under the resolved URL, so later tags with
-                            // the same src reuse it.
-                            if (imageSrcList.ContainsKey(apply_str))
+                            // the same src reuse it. Each look-up holds the lock that SetImage takes.
+                            TextureObj cached;
+                            bool found;
+                            lock (imageSrcList)
+                                found = imageSrcList.TryGetValue(apply_str, out cached);
+                            if (found)
                             {
-                                (p as Button).normal = (p as Button).active = imageSrcList[apply_str];
+                                (p as Button).normal = (p as Button).active = cached;
                             }
                             else
                             {
@@ -386,16 +390,18 @@ namespace U3D.Assets.Framework.UserControl
                                     apply_str = "file://" + apply_str;
                                
                                 
-                                if (imageSrcList.ContainsKey(apply_str))
+                                lock (imageSrcList)
+                                    found = imageSrcList.TryGetValue(apply_str, out cached);
+                                if (found)
                                 {
-                                    (p as Button).normal = (p as Button).active = imageSrcList[apply_str];
+                                    (p as Button).normal = (p as Button).active = cached;
                                 }
                                 else
                                 {
                                     (p as Button).normal = (p as Button).active = Toolkit.GetTextureFromUrl(apply_str);
                                     // The cache is locked here and in SetImage. The re-check
                                     // inside the lock guards against another thread adding the key
-                                    // after the unlocked check, which would make Add throw.
+                                    // after the look-up, which would make Add throw.
                                     lock (imageSrcList)
                                     {
                                         if (!imageSrcList.ContainsKey(apply_str))
@@ -485,6 +491,21 @@ namespace U3D.Assets.Framework.UserControl
             }
 
             /// <summary>
+            /// "#rrggbb" or "#rgb" as 0xrrggbb, or -1 for any other colour, such as a colour name,
+            /// which then leaves the inherited colour.
+            /// </summary>
+            static int HexColor(string value)
+            {
+                int rgb;
+                string hex = value.StartsWith("#") ? value.Substring(1) : string.Empty;
+                if (hex.Length == 3)
+                    hex = new string(new[] { hex[0], hex[0], hex[1], hex[1], hex[2], hex[2] });
+                if (hex.Length == 6 && int.TryParse(hex, System.Globalization.NumberStyles.HexNumber, null, out rgb))
+                    return rgb;
+                return -1;
+            }
+
+            /// <summary>
             /// Units are parsed with int.Parse after stripping "px" or "%". A value such as "1.5px"
             /// or "auto" with a unit suffix throws FormatException. A percentage is of the parent's
             /// inner size minus 2: with a parent width of 402, margins 0 and "50%", the result is
@@ -530,12 +551,13 @@ namespace U3D.Assets.Framework.UserControl
                         break;
                     case "background":
                         if (justSize) return;
-                        if (p is Container)
-                            (p as Container).BackGroundColor = Toolkit.GetColor(int.Parse(value.Substring(1), System.Globalization.NumberStyles.HexNumber));
+                        if (p is Container && HexColor(value) >= 0)
+                            (p as Container).BackGroundColor = Toolkit.GetColor(HexColor(value));
                         break;
                     case "color":
                         if (justSize) return;
-                        p.ForeColor = Toolkit.GetColor(int.Parse(value.Substring(1).ToLower(), System.Globalization.NumberStyles.HexNumber));
+                        if (HexColor(value) >= 0)
+                            p.ForeColor = Toolkit.GetColor(HexColor(value));
                         break;
                     case "font-size":
                         if (justSize) return;
@@ -688,9 +710,12 @@ namespace U3D.Assets.Framework.UserControl
                     else
                         newinfo += " " + tagContent;
                 }
-                // If the last dropped word held the closing '>', it is added back.
+                // A tag of one word gets the attribute before its closing '>' or '/>'. If the last
+                // dropped word held the closing '>', it is added back.
                 if (info.type == TagType.FullTag || (info.type == TagType.StartTag))
                 {
+                    if (!doneOnce)
+                        newinfo = newinfo.Insert(newinfo.TrimEnd('>', '/').Length, string.Format(" {0}=\"{1}\"", attname, value));
                     if (!newinfo.EndsWith(">"))
                         newinfo += ">";
                 }
@@ -718,7 +743,7 @@ namespace U3D.Assets.Framework.UserControl
                     string all = info.Content;
                     int s = all.IndexOf(' ', 1);
                     if (s < 0)
-                        return all.Substring(1, info.Content.Length - 2).ToLower();
+                        return all.Substring(1, info.Content.Length - 2).TrimEnd('/').ToLower();
                     else
                         return all.Substring(1, s - 1).ToLower();
                 }
