@@ -37,6 +37,9 @@ namespace U3D.Assets.Framework.UserControl {
         }
         TextureObj round1;
         TextureObj round2;
+        Color roundColor;
+        int roundSize;
+        int roundStroke;
         public override void OnGUI() {
             GUI.skin.toggle.fontSize = FontSize;
             GUIStyleState bcc = GUI.skin.toggle.normal;
@@ -69,8 +72,13 @@ namespace U3D.Assets.Framework.UserControl {
             int check_size = Height - cbOffset * 2;
             int left_pos = IconOffset;
             if (RadioButton) {
-                // The round textures are cached on first use, so later changes to ForeColor or
-                // size do not show.
+                // The round textures are cached, and made again when ForeColor or the size changes.
+                if (roundColor != this.ForeColor || roundSize != check_size || roundStroke != cbSize) {
+                    round1 = round2 = null;
+                    roundColor = this.ForeColor;
+                    roundSize = check_size;
+                    roundStroke = cbSize;
+                }
                 if (round1 == null) {
                     round1 = Toolkit.GetRound(check_size, check_size - cbSize, Color.clear, this.ForeColor);
                 }
@@ -89,10 +97,9 @@ namespace U3D.Assets.Framework.UserControl {
                     GDIAPI.DrawTexture(new Rect(X + left_pos, Y + cbOffset, check_size, check_size), GDI.GetSingleColorTexture(this.ForeColor*0.8f));
                 } else {
                     GDIAPI.DrawTexture(new Rect(X + left_pos, Y + cbOffset, check_size, cbSize), GDI.GetSingleColorTexture(this.ForeColor*0.8f));
-                    // The bottom and right strips sit at check_size because the - cbSize + cbSize
-                    // terms cancel, so they run 1 stroke outside the box.
-                    GDIAPI.DrawTexture(new Rect(X + left_pos, Y + cbOffset + check_size - cbSize + cbSize, check_size, cbSize), GDI.GetSingleColorTexture(this.ForeColor * 0.8f));
-                    GDIAPI.DrawTexture(new Rect(X + left_pos + check_size - cbSize + cbSize, Y + cbOffset, cbSize, check_size), GDI.GetSingleColorTexture(this.ForeColor * 0.8f));
+                    // The bottom and right strips sit one stroke inside the box's far edges.
+                    GDIAPI.DrawTexture(new Rect(X + left_pos, Y + cbOffset + check_size - cbSize, check_size, cbSize), GDI.GetSingleColorTexture(this.ForeColor * 0.8f));
+                    GDIAPI.DrawTexture(new Rect(X + left_pos + check_size - cbSize, Y + cbOffset, cbSize, check_size), GDI.GetSingleColorTexture(this.ForeColor * 0.8f));
                     GDIAPI.DrawTexture(new Rect(X + left_pos, Y + cbOffset, cbSize, check_size), GDI.GetSingleColorTexture(this.ForeColor * 0.8f));
                 }
             }

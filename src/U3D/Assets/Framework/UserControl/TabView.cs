@@ -101,7 +101,7 @@ namespace U3D.Assets.Framework.UserControl
             };
             if (body.Controls.Count > 1)
             {
-                c.Visible = false; tabbutton.ForeColor = Color.gray;
+                c.Visible = false; tabbutton.ForeColor = Color.black;
             }
             else
             {
