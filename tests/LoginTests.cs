@@ -28,6 +28,15 @@ public class LoginTests
     }
 
     [Fact]
+    public void LoginKeepsTheUserNameButNotThePassword()
+    {
+        App.Login("100000002", "123456");
+        Assert.True(App.WaitFor(() => GDI.s_TopWindow is MainPage));
+        Assert.Equal("100000002", UnityEngine.PlayerPrefs.GetString("OESYS_UID"));
+        Assert.Equal("", UnityEngine.PlayerPrefs.GetString("OESYS_PWD"));
+    }
+
+    [Fact]
     public void WrongPasswordShowsServerMessageAndStaysOnLogin()
     {
         App.Login("100000002", "wrong");

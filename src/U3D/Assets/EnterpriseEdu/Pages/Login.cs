@@ -137,7 +137,7 @@ namespace U3D.Assets.EnterpriseEdu.Pages
                             GDI.InvokeInMainThread(delegate()
                             {
                                 PlayerPrefs.SetString("OESYS_UID", uid.Text);
-                                PlayerPrefs.SetString("OESYS_PWD", pwd.Text);
+                                PlayerPrefs.DeleteKey("OESYS_PWD");
                                 PlayerPrefs.Save();
                             });
                             this.Close();
