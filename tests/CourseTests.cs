@@ -231,6 +231,22 @@ public class CourseTests
         See("没有更多评价记录");
     }
 
+    [Fact]
+    public void PreviewReportsAReplyThatHoldsNoVideoAddress()
+    {
+        OpenCourse("法规", "安全生产法规解读");
+        var preview = App.Server.State.Course(211).Try;
+        string file = preview.File;
+        preview.File = null; // the server then answers appEncodeVideoFilename with an error
+        try
+        {
+            Tap("试听");
+            See("没有找到课件");
+            Tap("确定");
+        }
+        finally { preview.File = file; }
+    }
+
     /// <summary>Opens the course's purchase page (选课) and waits for the balance.</summary>
     static void OpenPurchase(string keyword, string title, int balance)
     {

@@ -359,7 +359,12 @@ namespace U3D.Assets.EnterpriseEdu.Pages
         public static void PlayCoursewareId(int coursewareId, int start, int length, int internalSec)
         {
             var fileNameWithUrl = API.appEncodeVideoFilename(coursewareId);
-            int index = fileNameWithUrl.IndexOf("http://");
+            int index = fileNameWithUrl.IndexOf("http");
+            if (index < 0)
+            {
+                MessageBox.Show(fileNameWithUrl);
+                return;
+            }
             fileNameWithUrl = fileNameWithUrl.Substring(index);
             index = fileNameWithUrl.IndexOf("\r\n");
             // A CRLF at index 0 is left in place; index > 0 only trims text after the URL.

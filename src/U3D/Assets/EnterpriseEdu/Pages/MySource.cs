@@ -231,7 +231,12 @@ class MySource : Two
 
 
             string tmp = API.appEncodeVideoFilename(coursewareId);
-            int current = tmp.LastIndexOf("http://");
+            int current = tmp.LastIndexOf("http");
+            if (current < 0)
+            {
+                MessageBox.Show(tmp);
+                return;
+            }
             tmp = tmp.Substring(current);
             // Trim the URL at the next CRLF; an index of 0 or -1 keeps the rest of the string.
             current = tmp.IndexOf("\r\n");
@@ -241,7 +246,12 @@ class MySource : Two
         else
         {
             string tmp = API.appEncodeVideoFilename(coursewareId);
-            int current = tmp.IndexOf("http://");
+            int current = tmp.IndexOf("http");
+            if (current < 0)
+            {
+                MessageBox.Show(tmp);
+                return;
+            }
             tmp = tmp.Substring(current);
             current = tmp.IndexOf("\r\n");
             if (current > 0) tmp = tmp.Substring(0, current);
