@@ -285,4 +285,17 @@ public class KnowledgeTests
         Assert.Contains("区域要用绝对引用。", App.Screen());
         Assert.DoesNotContain("选为最佳", App.Screen());
     }
+
+    [Fact]
+    public void ChooseBestIsNotOfferedWhenTheAdoptedAnswerIsNotAmongTheAnswersShown()
+    {
+        // Solved, but its adopted answer is no longer in the list the server sends.
+        var asked = new Question { SysId = State.NewId(), CreatedBy = 4, Kind = "其他", Text = "已采纳测试" + Guid.NewGuid().ToString("N").Substring(0, 6), CreatedAt = "2024-01-01 00:00:00", AdoptAnswerId = State.NewId(), Evaluate = "好" };
+        asked.Answers.Add(new Answer { SysId = State.NewId(), CreatedBy = 3, Body = "另一个回答", CreatedAt = "2024-01-01 01:00:00", SeenByAsker = true });
+        State.Questions.Add(asked);
+        OpenKnowledge("100000004", "abc123");
+        OpenQuestion("我的", asked.Text, asked.Text);
+        Assert.Contains("另一个回答", App.Screen());
+        Assert.DoesNotContain("选为最佳", App.Screen());
+    }
 }

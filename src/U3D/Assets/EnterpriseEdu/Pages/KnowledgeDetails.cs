@@ -116,7 +116,7 @@ namespace U3D.Assets.EnterpriseEdu.Pages
             if (res["data"]["question"] != null
             && res["data"]["question"]["isMyQuestion"] != null)
             {
-                this.canSelectBest = (bool)res["data"]["question"]["isMyQuestion"];
+                this.canSelectBest = (bool)res["data"]["question"]["isMyQuestion"] && this.adoptAnswerId == 0;
             }
             if (this.canSelectBest)
             {
