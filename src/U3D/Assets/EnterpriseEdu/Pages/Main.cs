@@ -168,7 +168,7 @@ namespace U3D.Assets.EnterpriseEdu.Pages
 
 					cover.Y=29;
 
-					cover.normal=head.active=Toolkit.GetRound(150,0,p.BackGroundColor,Color.clear);
+					cover.normal=cover.active=Toolkit.GetRound(150,0,p.BackGroundColor,Color.clear);
 
 					cover.OnClick=head.OnClick;
 
