@@ -131,16 +131,36 @@ public class PostTests
         var forum = Page<Forum>();
         Func<bool> badged = () => App.Screen().Contains("texture 164 201 42 42 EnterpriseEdu/提示/叹号");
         Assert.True(App.WaitFor(() => forum.PageStart == 5 && !badged()));
-        var post = new EduServer.Post { FlowerId = App.Server.State.NewId(), Category = "student", FlowerTitle = "新帖角标", Cover = "/EduWeb/upload/flower/1101.jpg", CreatedBy = 3, CreatedByName = "李四", ActivatedOn = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss") };
+        NewerPostBadgesUntilRead(badged, new EduServer.Post { Category = "student", FlowerTitle = "新帖角标", Cover = "/EduWeb/upload/flower/1101.jpg", CreatedBy = 3, CreatedByName = "李四" },
+            "牛人", "技能大赛一等奖经验谈", "身边事");
+    }
+
+    /// <summary>Adds the post as the newest; reading the other tab brings the badge and reading the post's own tab clears it.</summary>
+    static void NewerPostBadgesUntilRead(Func<bool> badged, EduServer.Post post, string otherTab, string otherRow, string ownTab)
+    {
+        post.FlowerId = App.Server.State.NewId();
+        post.ActivatedOn = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
         App.Server.State.Posts.Add(post);
         try
         {
-            TapThenShows("牛人", "技能大赛一等奖经验谈");
+            TapThenShows(otherTab, otherRow);
             Assert.True(App.WaitFor(badged));
-            TapThenShows("身边事", "新帖角标");
+            TapThenShows(ownTab, post.FlowerTitle);
             Assert.True(App.WaitFor(() => !badged()));
         }
         finally { post.Closed = true; }
+    }
+
+    [Fact]
+    public void ANewerTopicPostBadgesTheTopicTabUntilItsTopicIsRead()
+    {
+        Open("知识库");
+        TapThenShows("专题", "安全生产月启动");
+        TapThenShows("廉洁从业", "廉洁从业承诺书");
+        Func<bool> badged = () => App.Screen().Contains("texture 923 201 42 42 EnterpriseEdu/提示/叹号");
+        Assert.True(App.WaitFor(() => !badged()));
+        NewerPostBadgesUntilRead(badged, new EduServer.Post { Category = "governing", GovId = 12, FlowerTitle = "新专题角标", Cover = "/EduWeb/upload/flower/104.jpg", CreatedByName = "示范企业集团" },
+            "安全生产", "安全生产月启动", "廉洁从业");
     }
 
     [Fact]

@@ -5,8 +5,9 @@ namespace U3D.Assets.EnterpriseEdu.Pages
     /// </summary>
     enum EducationType
     {
-        自主学习,
-        选修研制,
+        // Topic keys are "7_<sysId>", as Enterprise's topic buttons build them.
+        自主学习 = 7,
+        选修研制 = 1,
         选修学习,
         选修训练,
         收藏,

@@ -97,10 +97,11 @@ namespace U3D.Assets.EnterpriseEdu.Pages
                     tlist.Add((string)r["data"][i]["topic"]);
                     klist.Add((int)r["data"][i]["sysId"]);
 
-                    // Adds one entry per topic to the shared lists with no de-duplication, so
-                    // repeat loads can add the same keys again.
-                    tag1.Add(((int)EducationType.自主学习).ToString() + "_" + (int)r["data"][i]["sysId"]);
-                    tag15.Add(((int)EducationType.自主学习).ToString() + "_" + (int)r["data"][i]["sysId"]);
+                    // Adds one entry per topic to the shared lists, skipping a key a repeat load
+                    // already added.
+                    string key = ((int)EducationType.自主学习).ToString() + "_" + (int)r["data"][i]["sysId"];
+                    if (!tag1.Contains(key)) tag1.Add(key);
+                    if (!tag15.Contains(key)) tag15.Add(key);
                 }
                 governingCode = klist.ToArray();
                 governingName = tlist.ToArray();
@@ -109,16 +110,16 @@ namespace U3D.Assets.EnterpriseEdu.Pages
 
         public void 刷新提示标记()
         {
-            // On the first refresh, after the topics load, tag1/tag15 are cleared and rebuilt,
-            // which drops the topic keys just added by 刷新专题.
+            // On the first refresh tag1/tag15 are cleared and rebuilt, then the topics load and
+            // add their keys to both.
             if (governingName == null || governingCode == null)
             {
-                刷新专题();
                 tag1.Clear();
                 tag1.AddRange(Notize.BuidTag(((int)EducationType.选修研制).ToString()));
                 tag1.AddRange(Notize.BuidTag(((int)EducationType.选修学习).ToString()));
                 tag1.AddRange(Notize.BuidTag(((int)EducationType.选修训练).ToString()));
                 tag15.Clear();
+                刷新专题();
                 tag0.Clear();
                 tag0.AddRange(Notize.BuidTag("knowledgeCount"));
                 tag0.AddRange(Notize.BuidTag("electiveMaxId"));
