@@ -2,11 +2,14 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Text;
 using System.Threading;
+using Newtonsoft.Json.Linq;
 using U3D.Assets.EnterpriseEdu.Others;
 using U3D.Assets.EnterpriseEdu.Pages;
 using U3D.Assets.Framework;
+using U3D.Assets.Framework.UserControl;
 using UnityEngine;
 using Xunit;
 using MainPage = U3D.Assets.EnterpriseEdu.Pages.Main;
@@ -125,6 +128,23 @@ public class PostTests
     }
 
     [Fact]
+    public void AListReplyWithoutRowsLeavesTheTabEmptyWithNoError()
+    {
+        Open("百花谈");
+        var routes = (Dictionary<string, Func<EduServer.Req, JObject>>)typeof(EduServer.Server).GetField("routes", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(App.Server);
+        var bird = routes["appFlowerBird.stu"];
+        routes["appFlowerBird.stu"] = r => EduServer.Server.Ok(new JObject { ["pageStart"] = 0 });
+        try
+        {
+            Tap("小鸟");
+            Assert.True(App.WaitFor(() => Page<Forum>().Type == 2 && GDI.CurrentAction.Count == 0));
+            Assert.Empty(GDI.WindowList.OfType<IMsgBox>());
+            Assert.DoesNotContain("工位收纳小技巧", App.Screen());
+        }
+        finally { routes["appFlowerBird.stu"] = bird; }
+    }
+
+    [Fact]
     public void ReadingATabClearsItsBadgeAndANewerPostBringsItBack()
     {
         Open("百花谈");
@@ -197,7 +217,7 @@ public class PostTests
     }
 
     [Fact]
-    public void CloseReasonMustBeGivenAndUnder100Characters()
+    public void CloseReasonMustBeGivenAndAtMost100Characters()
     {
         Open("百花谈");
         Tap("我的");
@@ -208,7 +228,7 @@ public class PostTests
         TapInRow("学习笔记分享", "关闭");
         Assert.True(Shows("请输入关闭原因"));
         Tap("请输入关闭原因");
-        App.Player.Run("type " + new string('字', 100));
+        App.Player.Run("type " + new string('字', 101));
         TapThenShows("确定", "原因长度不能大于100!");
         Tap("确定");
         Assert.False(App.Server.State.Posts.First(p => p.FlowerId == 1118).Closed);

@@ -87,7 +87,7 @@ namespace EduServer
             var p = OpenPost(r);
             if (p == null || p.CreatedBy != r.Student.StudentId) return Err("只能关闭自己的帖子");
             var why = r["annotation"] ?? "";
-            if (why.Length < 1 || why.Length > 99) return Err("原因长度应为1到99个字");
+            if (why.Length < 1 || why.Length > 100) return Err("原因长度应为1到100个字");
             p.Closed = true;
             p.CloseReason = why;
             return Ok(null, "关闭成功");

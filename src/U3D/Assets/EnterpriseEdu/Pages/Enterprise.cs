@@ -177,6 +177,7 @@ namespace U3D.Assets.EnterpriseEdu.Pages
         {
             Main.sudentSummary = API.appStudentSummary();
             Main.InitMenu(Body, menu, Main.sudentSummary);
+            PageStart = 0;
             Flush();
             base.OnActive();
         }
@@ -259,6 +260,8 @@ namespace U3D.Assets.EnterpriseEdu.Pages
             if (null != template["data"] && null != template["data"]["pageStart"])
                 PageStart = (int)template["data"]["pageStart"];
 
+            if (null == template["data"] || null == template["data"]["info"])
+                return;
             for (int i = 0; i < template["data"]["info"].Count; i++)
             {
                 var item = template["data"]["info"][i];

@@ -394,14 +394,13 @@ namespace U3D.Assets.EnterpriseEdu.Pages
                     container.AddChild(annotationPanel);
                     MessageBox.Show(container, true).SetDone(() =>
                     {
-                        // The reason must be 1 to 99 characters; 100 characters is already
-                        // rejected even though the message names 100.
+                        // The reason must be 1 to 100 characters.
                         if (annotation.Text.Length < 1)
                         {
                             MessageBox.Show("原因不能为空!");
                             return;
                         }
-                        else if (annotation.Text.Length > 99)
+                        else if (annotation.Text.Length > 100)
                         {
                             MessageBox.Show("原因长度不能大于100!");
                             return;
@@ -534,8 +533,12 @@ namespace U3D.Assets.EnterpriseEdu.Pages
                     PageStart = (int)r["data"]["pageStart"];
                 }
             }
-            // Assumes data.info is present whenever data is; each field is cast, so a missing or
-            // null field in a row throws.
+            // A reply without data or info adds no rows; each field of a row is cast, so a
+            // missing or null field in a row throws.
+            if (r["data"] == null || r["data"]["info"] == null)
+            {
+                return;
+            }
             for (int i = 0; i < r["data"]["info"].Count; i++)
             {
                 listContainer.AddChild(BuildItem(t, (string)r["data"]["info"][i]["flowerTitle"], (string)r["data"]["info"][i]["cover"], (int)r["data"]["info"][i]["flowerId"], (int)r["data"]["info"][i]["viewCount"], (int)r["data"]["info"][i]["gradeCount"], (string)r["data"]["info"][i]["activatedOn"], (string)r["data"]["info"][i]["createdByName"], Type == 3));
@@ -547,12 +550,13 @@ namespace U3D.Assets.EnterpriseEdu.Pages
         }
         /// <summary>
         /// Refreshes the summary, the menu and the list each time the page becomes active, keeping
-        /// the current tab and cursor.
+        /// the current tab; the list reloads from its first page.
         /// </summary>
         public override void OnActive()
         {
             Main.sudentSummary = API.appStudentSummary();
             Main.InitMenu(Body, menu, Main.sudentSummary);
+            PageStart = 0;
             Flush();
             base.OnActive();
         }
