@@ -155,6 +155,8 @@ public class StudyTests
         OpenLessons("选修课");
         PlayLesson("Excel 数据分析", "现在参加《Excel 数据分析》的考试吗？");
         Assert.True(App.WaitFor(() => GDI.s_TopWindow is HomeWork && App.Screen().Contains("共4题，100分，计时00:30:00")));
+        // The homework page stayed under Login and now holds the exam: none of its questions are left.
+        Assert.DoesNotContain("企业使命回答的是什么问题？", App.Screen());
         OpenLessons("选修课");
         PlayLesson("职场沟通技巧", "请对《职场沟通技巧》做课程评价。");
         Assert.True(App.WaitFor(() => GDI.s_TopWindow is Survey && App.Screen().Contains("讲师的讲解是否清楚？")));

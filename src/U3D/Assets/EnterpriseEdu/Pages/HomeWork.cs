@@ -90,6 +90,10 @@ namespace U3D.Assets.EnterpriseEdu.Pages
             m_courseName = cname;
             bExam = exam;
             Body.Controls.Clear();
+            questContainer.Controls.Clear();
+            menu.Controls.Clear();
+            f.Controls.Clear();
+            progressbar.Visible = false;
             optionlist.Clear();
             JsonData jsondata = null;
             domainId = dId;
