@@ -159,6 +159,26 @@ public class ImTests
     }
 
     [Fact]
+    public void OfflineTheChatOpensAndBackLeavesIt()
+    {
+        LoginZhang();
+        OpenGroups();
+        // Offline is a null IMWSMgr.global, as the send button reads it.
+        var online = IMWSMgr.global;
+        IMWSMgr.global = null;
+        try
+        {
+            App.Tap("新员工交流群");
+            Assert.True(App.WaitFor(() => GDI.s_TopWindow is IMGroup && App.Screen().Contains("发送")));
+            Assert.True(App.Idle());
+            Assert.Empty(GDI.WindowList.OfType<U3D.Assets.Framework.UserControl.IMsgBox>());
+            App.Player.Run("key Escape");
+            Assert.True(App.WaitFor(() => GDI.s_TopWindow is IMMgr));
+        }
+        finally { IMWSMgr.global = online; }
+    }
+
+    [Fact]
     public void MessageWhileElsewhereIsQueuedBadgedAndShownWhenTheGroupOpens()
     {
         LoginZhang();

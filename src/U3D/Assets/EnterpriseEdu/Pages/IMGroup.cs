@@ -14,8 +14,8 @@ namespace U3D.Assets.EnterpriseEdu.Pages
 {
     /// <summary>
     /// Chat view for one group. Builds the message list, input box and send button, then loads the
-    /// saved history for this group and registers itself with IMWSMgr.global as the window that
-    /// receives incoming messages.
+    /// saved history for this group and registers itself with IMWSMgr.global, when there is one, as
+    /// the window that receives incoming messages.
     /// </summary>
     class IMGroup : Two, GroupWindow
     {
@@ -165,7 +165,8 @@ namespace U3D.Assets.EnterpriseEdu.Pages
             // at once.
             LoadHistory();
             enableSave = false;
-            IMWSMgr.global.SetWindow(this);
+            if (IMWSMgr.global != null)
+                IMWSMgr.global.SetWindow(this);
             enableSave = true;
             SaveHistory();
         }
@@ -351,7 +352,8 @@ namespace U3D.Assets.EnterpriseEdu.Pages
         {
             // Unregisters the window so incoming messages stop going to this view. Returning false
             // lets the normal back navigation go ahead.
-            IMWSMgr.global.SetWindow(null);
+            if (IMWSMgr.global != null)
+                IMWSMgr.global.SetWindow(null);
             return false;
         }
 
