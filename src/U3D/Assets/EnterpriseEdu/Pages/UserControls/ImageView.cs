@@ -27,11 +27,13 @@ namespace U3D.Assets.EnterpriseEdu.Pages.UserControls
             this.m_compoint = compoint;
         }
         /// <summary>
-        /// Only empties the list; buttons already added as children and the dot buttons stay.
+        /// Empties the list and removes its image buttons and the dot buttons.
         /// </summary>
         public void Clear()
         {
             m_ButtonList.Clear();
+            m_PointButtonList.Clear();
+            Controls.Clear();
         }
         public void AddImage(TextureObj image, string text, Action action = null)
         {
@@ -59,6 +61,10 @@ namespace U3D.Assets.EnterpriseEdu.Pages.UserControls
                     button.OnClick = delegate()
                     {
                         m_currentIndex = (int)(button.Tag);
+                        foreach (Button item in m_ButtonList)
+                        {
+                            item.Visible = false;
+                        }
                     };
                     m_PointButtonList.Add(button);
                 }
