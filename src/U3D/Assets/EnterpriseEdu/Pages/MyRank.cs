@@ -369,11 +369,11 @@ namespace U3D.Assets.EnterpriseEdu.Pages
             if (api["data"]["avgExamPassPercent"] != null)
             {
                 a = api["data"]["avgExamPassPercent"].ToString()+"%";
-                // Texts longer than 5 characters are cut to their first 4. For example, "66.6667%"
-                // becomes "66.6".
+                // Texts longer than 5 characters are cut to their first 4 and the percent sign.
+                // For example, "66.6667%" becomes "66.6%".
                 if (a.Length > 5)
                 {
-                    a = a.Substring(0, 4);
+                    a = a.Substring(0, 4) + "%";
                 }
             }
             footer.AddChild(this.buildNotize("考过率:", a));

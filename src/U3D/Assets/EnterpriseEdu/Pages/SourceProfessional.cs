@@ -361,9 +361,8 @@ namespace U3D.Assets.EnterpriseEdu.Pages
                 {
                     foreach (Control i in flp.Controls)
                     {
-                        // Meant to collapse the other open lists. The lists are FlowLayoutPanels,
-                        // and only TableGridView children are matched here.
-                        if (i is TableGridView && i != smallFLP)
+                        // Collapses the other open lists, the FlowLayoutPanels beside the headers.
+                        if (i is FlowLayoutPanel && i != smallFLP)
                         {
                             (i.Tag as ImageBox).Image = GetImage((i.Tag as ImageBox).Tag, false);
                             i.Visible = false;
