@@ -2,11 +2,14 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Text;
 using System.Threading;
+using Newtonsoft.Json.Linq;
 using U3D.Assets.EnterpriseEdu.Others;
 using U3D.Assets.EnterpriseEdu.Pages;
 using U3D.Assets.Framework;
+using U3D.Assets.Framework.UserControl;
 using UnityEngine;
 using Xunit;
 using MainPage = U3D.Assets.EnterpriseEdu.Pages.Main;
@@ -125,22 +128,59 @@ public class PostTests
     }
 
     [Fact]
+    public void AListReplyWithoutRowsLeavesTheTabEmptyWithNoError()
+    {
+        Open("百花谈");
+        var routes = (Dictionary<string, Func<EduServer.Req, JObject>>)typeof(EduServer.Server).GetField("routes", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(App.Server);
+        var bird = routes["appFlowerBird.stu"];
+        routes["appFlowerBird.stu"] = r => EduServer.Server.Ok(new JObject { ["pageStart"] = 0 });
+        try
+        {
+            Tap("小鸟");
+            Assert.True(App.WaitFor(() => Page<Forum>().Type == 2 && GDI.CurrentAction.Count == 0));
+            Assert.Empty(GDI.WindowList.OfType<IMsgBox>());
+            Assert.DoesNotContain("工位收纳小技巧", App.Screen());
+        }
+        finally { routes["appFlowerBird.stu"] = bird; }
+    }
+
+    [Fact]
     public void ReadingATabClearsItsBadgeAndANewerPostBringsItBack()
     {
         Open("百花谈");
         var forum = Page<Forum>();
         Func<bool> badged = () => App.Screen().Contains("texture 164 201 42 42 EnterpriseEdu/提示/叹号");
         Assert.True(App.WaitFor(() => forum.PageStart == 5 && !badged()));
-        var post = new EduServer.Post { FlowerId = App.Server.State.NewId(), Category = "student", FlowerTitle = "新帖角标", Cover = "/EduWeb/upload/flower/1101.jpg", CreatedBy = 3, CreatedByName = "李四", ActivatedOn = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss") };
+        NewerPostBadgesUntilRead(badged, new EduServer.Post { Category = "student", FlowerTitle = "新帖角标", Cover = "/EduWeb/upload/flower/1101.jpg", CreatedBy = 3, CreatedByName = "李四" },
+            "牛人", "技能大赛一等奖经验谈", "身边事");
+    }
+
+    /// <summary>Adds the post as the newest; reading the other tab brings the badge and reading the post's own tab clears it.</summary>
+    static void NewerPostBadgesUntilRead(Func<bool> badged, EduServer.Post post, string otherTab, string otherRow, string ownTab)
+    {
+        post.FlowerId = App.Server.State.NewId();
+        post.ActivatedOn = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
         App.Server.State.Posts.Add(post);
         try
         {
-            TapThenShows("牛人", "技能大赛一等奖经验谈");
+            TapThenShows(otherTab, otherRow);
             Assert.True(App.WaitFor(badged));
-            TapThenShows("身边事", "新帖角标");
+            TapThenShows(ownTab, post.FlowerTitle);
             Assert.True(App.WaitFor(() => !badged()));
         }
         finally { post.Closed = true; }
+    }
+
+    [Fact]
+    public void ANewerTopicPostBadgesTheTopicTabUntilItsTopicIsRead()
+    {
+        Open("知识库");
+        TapThenShows("专题", "安全生产月启动");
+        TapThenShows("廉洁从业", "廉洁从业承诺书");
+        Func<bool> badged = () => App.Screen().Contains("texture 923 201 42 42 EnterpriseEdu/提示/叹号");
+        Assert.True(App.WaitFor(() => !badged()));
+        NewerPostBadgesUntilRead(badged, new EduServer.Post { Category = "governing", GovId = 12, FlowerTitle = "新专题角标", Cover = "/EduWeb/upload/flower/104.jpg", CreatedByName = "示范企业集团" },
+            "安全生产", "安全生产月启动", "廉洁从业");
     }
 
     [Fact]
@@ -177,7 +217,7 @@ public class PostTests
     }
 
     [Fact]
-    public void CloseReasonMustBeGivenAndUnder100Characters()
+    public void CloseReasonMustBeGivenAndAtMost100Characters()
     {
         Open("百花谈");
         Tap("我的");
@@ -188,7 +228,7 @@ public class PostTests
         TapInRow("学习笔记分享", "关闭");
         Assert.True(Shows("请输入关闭原因"));
         Tap("请输入关闭原因");
-        App.Player.Run("type " + new string('字', 100));
+        App.Player.Run("type " + new string('字', 101));
         TapThenShows("确定", "原因长度不能大于100!");
         Tap("确定");
         Assert.False(App.Server.State.Posts.First(p => p.FlowerId == 1118).Closed);
