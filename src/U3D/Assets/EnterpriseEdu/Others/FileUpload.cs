@@ -31,14 +31,6 @@ namespace U3D.Assets.EnterpriseEdu.Others
         public bool IsDone()
         {
             if (m_thread == null || !m_thread.IsAlive) return true;
-
-            foreach (var item in m_segmentList)
-            {
-                if (!item.isSendDone)
-                {
-                    return false;
-                }
-            }
             return false;
         }
 
@@ -297,7 +289,6 @@ namespace U3D.Assets.EnterpriseEdu.Others
                 if (Platform.GetTickCount() > timeout)
                 {
                     up.Cancel();
-                    return done;
                 }
                 return done;
             };
