@@ -15,7 +15,7 @@ namespace U3D.Assets.Other
         public delegate void OnFileSelected(string path);
 
         static int starttick = Environment.TickCount;
-        public enum IMEI
+        public enum MIME
         {
             Image,
             Video,
@@ -50,7 +50,7 @@ namespace U3D.Assets.Other
             });
         }
 
-        public static void OpenFileDialog(IMEI imei, OnFileSelected action)
+        public static void OpenFileDialog(MIME mime, OnFileSelected action)
         {
             GDI.InvokeInMainThread(() =>
             {
@@ -62,10 +62,10 @@ namespace U3D.Assets.Other
                 AndroidJavaClass jc = new AndroidJavaClass("com.BRIVIREN.u3dplayer.MainActivity");
                 AndroidJavaObject jo = jc.GetStatic<AndroidJavaObject>("s_CurrentActivity");
                 jc.SetStatic<string>("s_SelectedFiles", string.Empty);
-                switch (imei)
+                switch (mime)
                 {
-                    case IMEI.Image: jo.Call("SelectFile", "image/*"); break;
-                    case IMEI.Video: jo.Call("SelectFile", "video/*"); break;
+                    case MIME.Image: jo.Call("SelectFile", "image/*"); break;
+                    case MIME.Video: jo.Call("SelectFile", "video/*"); break;
                     default: return;
                 }
                 string ret = string.Empty;

@@ -54,7 +54,7 @@ namespace U3D.Assets.EnterpriseEdu.Pages
             add.Height = 200;
             add.OnClick = () =>
             {
-                Platform.OpenFileDialog(Platform.IMEI.Image, AddImage);
+                Platform.OpenFileDialog(Platform.MIME.Image, AddImage);
             };
             Body.AddChild(add);
 

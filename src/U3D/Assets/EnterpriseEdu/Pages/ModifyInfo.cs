@@ -247,7 +247,7 @@ namespace U3D.Assets.EnterpriseEdu.Pages
 
 		private void UploadPhoto()
 		{
-			Platform.OpenFileDialog (Platform.IMEI.Image, (path) => { 
+			Platform.OpenFileDialog (Platform.MIME.Image, (path) => { 
 				MessageBox.Show("是否要上传头像?", true).SetDone(()=>{
 					var r = API.UploadPhoto(File.ReadAllBytes(path), Path.GetFileName(path));
 					if(r["data"]["success"][0]["fid"] != null)
