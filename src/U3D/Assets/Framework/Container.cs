@@ -376,11 +376,11 @@ namespace U3D.Assets.Framework {
                     DockToolKit.RelateResizeWithDock(c);
                     if (c.X < innerControlRect.x)
                     {
-                        innerControlRect.x = (float)Math.Min(c.X, innerControlRect.x);
+                        innerControlRect.x = Math.Min(c.X, innerControlRect.x);
                     }
                     if (c.Y < innerControlRect.y)
                     {
-                        innerControlRect.y = (float)Math.Min(c.Y, innerControlRect.y);
+                        innerControlRect.y = Math.Min(c.Y, innerControlRect.y);
                     }
                     if (c.Width + c.X > innerControlRect.x + innerControlRect.width)
                     {
@@ -411,9 +411,9 @@ namespace U3D.Assets.Framework {
 
                 if (item is IClick)
                 {
-                    var cc = true;
-                    Rect r = GDI.GetAbsRectWithParent(item, ref cc);
-                    if (cc && r.x < TouchX && r.x + r.width > TouchX && r.y < TouchY && r.y + r.height > TouchY)
+                    var enable = true;
+                    Rect r = GDI.GetAbsRectWithParent(item, ref enable);
+                    if (enable && r.x < TouchX && r.x + r.width > TouchX && r.y < TouchY && r.y + r.height > TouchY)
                     {
                         MouseTopControl = item;
                     }
@@ -444,8 +444,8 @@ namespace U3D.Assets.Framework {
 
             //计算绝对矩形
             Rect rect = new Rect(this.X + this.InternalOffset.x, this.Y + this.InternalOffset.y, this.Width - this.InternalOffset.x - this.InternalOffset.width, this.Height - this.InternalOffset.y - this.InternalOffset.height);
-            bool useException = false;
-            Rect a = GDI.GetAbsRectWithParent(this, ref useException);
+            bool enable = false;
+            Rect a = GDI.GetAbsRectWithParent(this, ref enable);
 
             if (Touches.TouchCount == 0 && Math.Abs(ScrollSpeed) <= 0.001f)
             {
@@ -481,7 +481,7 @@ namespace U3D.Assets.Framework {
                             // path; any early exit in between would leave it moved.
                             c.Y -= (int)this.ScrollPosition.y;
 
-                            Rect absRect = GDI.GetAbsRectWithParent(c, ref useException);
+                            Rect absRect = GDI.GetAbsRectWithParent(c, ref enable);
                             // Culling checks both the container's local bounds and the screen
                             // rect, and skips children that are wholly off screen so that hidden
                             // ones do not touch alpha.
@@ -549,7 +549,7 @@ namespace U3D.Assets.Framework {
                         Control c = this.Controls[i];
                         if (!c.Visible)
                             continue;
-                        Rect absRect = GDI.GetAbsRectWithParent(c, ref useException);
+                        Rect absRect = GDI.GetAbsRectWithParent(c, ref enable);
                         if (!DrawAllInnerControl)
                             if (c.Y > this.Height || c.Y + c.Height < 0 ||
                                 absRect.y + absRect.height < a.y ||
@@ -589,7 +589,7 @@ namespace U3D.Assets.Framework {
                             continue;
 
 
-                        Rect absRect = GDI.GetAbsRectWithParent(c, ref useException);
+                        Rect absRect = GDI.GetAbsRectWithParent(c, ref enable);
                         if (!DrawAllInnerControl)
                             if (c.Y > this.Height || c.Y + c.Height < 0 ||
                                 absRect.y + absRect.height < a.y ||
