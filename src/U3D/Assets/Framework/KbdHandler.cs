@@ -283,11 +283,11 @@ namespace U3D.Assets.Framework
                         {
                             //已经有指定对象 则判断 上下左右谁，离 得最近
 
-                            bool visible = true;
+                            bool enable = true;
                             // The origin rect and centre are taken before the loop, so reassigning
                             // Focus inside it does not move the search origin.
-                            Rect parentRect = GDI.GetScreenRect(s_TopWindowOrMsgBox.Focus, ref visible);
-                            Vector2 pos = new Vector2(parentRect.x + parentRect.width / 2, parentRect.y + parentRect.height / 2);
+                            Rect focusRect = GDI.GetScreenRect(s_TopWindowOrMsgBox.Focus, ref enable);
+                            Vector2 pos = new Vector2(focusRect.x + focusRect.width / 2, focusRect.y + focusRect.height / 2);
                             //b 是临近 第一层
                             Container parentcontainer = s_TopWindowOrMsgBox.Focus.Parent;
                             // Twice the 65535 base, so any candidate whose added distance is under
@@ -302,8 +302,8 @@ namespace U3D.Assets.Framework
                                 {
                                     continue;
                                 }
-                                Rect cRect = GDI.GetScreenRect(c, ref visible);
-                                if (visible)
+                                Rect cRect = GDI.GetScreenRect(c, ref enable);
+                                if (enable)
                                 {
                                     Vector2 posc = new Vector2(cRect.x + cRect.width / 2, cRect.y + cRect.height / 2);
 
@@ -318,19 +318,19 @@ namespace U3D.Assets.Framework
                                     {
                                         if (keyNew == KeyCode.UpArrow || keyNew == KeyCode.DownArrow)
                                         {
-                                            distance -= parentRect.height;
+                                            distance -= focusRect.height;
                                                     
                                         }
                                         else
                                         {
-                                            distance -= parentRect.width;
+                                            distance -= focusRect.width;
                                         }
                                          
                                     }
                                     switch (keyNew)
                                     {
                                     	case KeyCode.UpArrow:
-                                    		distance += Toolkit.DistanceFromRect((int)pos.x,(int)parentRect.y, cRect);
+                                    		distance += Toolkit.DistanceFromRect((int)pos.x,(int)focusRect.y, cRect);
                                     		// A candidate's centre must lie strictly past the
                                     		// focus centre in the pressed direction. Equal centres
                                     		// never qualify.
@@ -342,7 +342,7 @@ namespace U3D.Assets.Framework
                                     		}
                                     	break;
                                     case KeyCode.DownArrow:
-                                    distance += Toolkit.DistanceFromRect((int)pos.x,(int)parentRect.y + (int)parentRect.height, cRect);
+                                    distance += Toolkit.DistanceFromRect((int)pos.x,(int)focusRect.y + (int)focusRect.height, cRect);
                                     			if (posc.y > pos.y && distance < minDistance)
                                     {
                                             		minDistance = distance;
@@ -351,7 +351,7 @@ namespace U3D.Assets.Framework
                                     }
                                     break;
                                     case KeyCode.LeftArrow:
-                                    distance += Toolkit.DistanceFromRect((int)parentRect.x, (int)pos.y, cRect);
+                                    distance += Toolkit.DistanceFromRect((int)focusRect.x, (int)pos.y, cRect);
                                     			if (posc.x < pos.x && distance < minDistance)
                                     {
                                             		minDistance = distance;
@@ -360,7 +360,7 @@ namespace U3D.Assets.Framework
                                     }
                                     break;
                                     case KeyCode.RightArrow:
-                                    distance += Toolkit.DistanceFromRect((int)parentRect.x + (int)parentRect.width, (int)pos.y, cRect);
+                                    distance += Toolkit.DistanceFromRect((int)focusRect.x + (int)focusRect.width, (int)pos.y, cRect);
                                     	if (posc.x > pos.x && distance < minDistance) {
                                     	minDistance = distance;
                                             		s_TopWindowOrMsgBox.Focus = c;
