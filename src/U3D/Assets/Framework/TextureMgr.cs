@@ -195,7 +195,7 @@ namespace U3D.Assets.Framework
 			if (GDI.DontDownloadPicture == false) { 
 				GDI.InvokeInMainThread(delegate {
 				if (buf.Length >= 3 && (char)buf[0] == 'G' &&(char)buf[1]=='I'&& (char)buf[2]=='F') {
-					Main.s_Main.StartCoroutine(UniGif.GetTextureListCoroutine(Main.s_Main, buf, delegate(List<UniGif.GifTexture> list, int unkonw, int w, int h) {
+					Main.s_Main.StartCoroutine(UniGif.GetTextureListCoroutine(Main.s_Main, buf, delegate(List<UniGif.GifTexture> list, int loopCount, int w, int h) {
 						(txt.data as  CommonTextureObj).SetGif_MT(list);
 					}, FilterMode.Bilinear, TextureWrapMode.Clamp, false));
 				} else if (buf.Length >= 3 && (char) buf[0] == 'O' && (char) buf [1] == 'g' && (char) buf [2] == 'g') {
