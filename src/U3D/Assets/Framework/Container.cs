@@ -49,7 +49,7 @@ namespace U3D.Assets.Framework {
             this.DrawFocus = KbdHandler.DrawFocusDefault;
         }
         public static DrawControl afterDraw = null;
-        public static string GetTatol()
+        public static string GetTotal()
         {
             return "控件绘制/跳过:" + ControlDrawed + "," + ControlPassed;
         }

@@ -631,7 +631,7 @@ namespace U3D.Assets.Framework
 			}
 		}
 
-		public static string GetTatol()
+		public static string GetTotal()
 		{
 			string rtn = "";
 			rtn += "已绘帧数量:" + FrameCount + "\r\n";
@@ -649,9 +649,9 @@ namespace U3D.Assets.Framework
 		{
 			if (ShowTotalInfo)
 			{
-				GDI.Log += GetTatol() + "\r\n";
-				GDI.Log += Service.GetTatol() + "\r\n";
-				GDI.Log += Container.GetTatol() + "\r\n";
+				GDI.Log += GetTotal() + "\r\n";
+				GDI.Log += Service.GetTotal() + "\r\n";
+				GDI.Log += Container.GetTotal() + "\r\n";
 				GDI.Log += TextureMgr.GetTotal_MT() + "\r\n";
 				GDI.Log += "即时消息登录发包:" + WSMgr.SendLoginPckCount + "\r\n";
 			}

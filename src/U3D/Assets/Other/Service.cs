@@ -58,7 +58,7 @@ namespace U3D.Assets.Other
             return true;
         }
 
-        public static string GetTatol()
+        public static string GetTotal()
         {
             lock (s_Tasks)
             {
