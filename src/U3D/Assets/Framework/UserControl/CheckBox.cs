@@ -26,7 +26,7 @@ namespace U3D.Assets.Framework.UserControl {
             set {
                 if (m_checked != value) {
                     m_checked = value;
-                    if ((object)OnClick != null) {
+                    if (OnClick != null) {
                         OnClick();
                     }
                 }
@@ -35,24 +35,23 @@ namespace U3D.Assets.Framework.UserControl {
         public void SetState(bool check) {
             this.m_checked = check;
         }
-        TextureObj round1;
-        TextureObj round2;
+        TextureObj roundUnchecked;
+        TextureObj roundChecked;
         Color roundColor;
         int roundSize;
         int roundStroke;
         public override void OnGUI() {
             GUI.skin.toggle.fontSize = FontSize;
-            GUIStyleState bcc = GUI.skin.toggle.normal;
             var c = Color.black;
             GUI.skin.toggle.focused.textColor = c;
             GUI.skin.toggle.hover.textColor = c;
             GUI.skin.toggle.active.textColor = c;
-            bcc.textColor = c;
+            GUI.skin.toggle.normal.textColor = c;
             // The stroke is FontSize/10 for a box and FontSize/6 for a radio button; e.g. FontSize
             // 18 gives 1 px and 3 px.
-            int cbSize = FontSize / 10;
+            int cbStroke = FontSize / 10;
             if (RadioButton)
-                cbSize = FontSize / 6;//在很小的时候显示不错
+                cbStroke = FontSize / 6;//在很小的时候显示不错
             // Vertical padding centres the icon; the box is moved up 1 px, which makes check_size
             // 2 px larger.
             int cbOffset = (Height - FontSize) / 2;//上下padding
@@ -73,34 +72,34 @@ namespace U3D.Assets.Framework.UserControl {
             int left_pos = IconOffset;
             if (RadioButton) {
                 // The round textures are cached, and made again when ForeColor or the size changes.
-                if (roundColor != this.ForeColor || roundSize != check_size || roundStroke != cbSize) {
-                    round1 = round2 = null;
+                if (roundColor != this.ForeColor || roundSize != check_size || roundStroke != cbStroke) {
+                    roundUnchecked = roundChecked = null;
                     roundColor = this.ForeColor;
                     roundSize = check_size;
-                    roundStroke = cbSize;
+                    roundStroke = cbStroke;
                 }
-                if (round1 == null) {
-                    round1 = Toolkit.GetRound(check_size, check_size - cbSize, Color.clear, this.ForeColor);
+                if (roundUnchecked == null) {
+                    roundUnchecked = Toolkit.GetRound(check_size, check_size - cbStroke, Color.clear, this.ForeColor);
                 }
-                if (round2 == null) {
-                    round2 = Toolkit.GetRound(check_size, 0, Color.clear, this.ForeColor);
+                if (roundChecked == null) {
+                    roundChecked = Toolkit.GetRound(check_size, 0, Color.clear, this.ForeColor);
                 }
                 TextureObj tex = null;
                 if (Checked) {
-                    tex = round2;
+                    tex = roundChecked;
                 } else {
-                    tex = round1;
+                    tex = roundUnchecked;
                 }
                 GDIAPI.DrawTexture(new Rect(X + left_pos, Y + cbOffset, check_size, check_size), tex);
             } else {
                 if (Checked) {
                     GDIAPI.DrawTexture(new Rect(X + left_pos, Y + cbOffset, check_size, check_size), GDI.GetSingleColorTexture(this.ForeColor*0.8f));
                 } else {
-                    GDIAPI.DrawTexture(new Rect(X + left_pos, Y + cbOffset, check_size, cbSize), GDI.GetSingleColorTexture(this.ForeColor*0.8f));
+                    GDIAPI.DrawTexture(new Rect(X + left_pos, Y + cbOffset, check_size, cbStroke), GDI.GetSingleColorTexture(this.ForeColor*0.8f));
                     // The bottom and right strips sit one stroke inside the box's far edges.
-                    GDIAPI.DrawTexture(new Rect(X + left_pos, Y + cbOffset + check_size - cbSize, check_size, cbSize), GDI.GetSingleColorTexture(this.ForeColor * 0.8f));
-                    GDIAPI.DrawTexture(new Rect(X + left_pos + check_size - cbSize, Y + cbOffset, cbSize, check_size), GDI.GetSingleColorTexture(this.ForeColor * 0.8f));
-                    GDIAPI.DrawTexture(new Rect(X + left_pos, Y + cbOffset, cbSize, check_size), GDI.GetSingleColorTexture(this.ForeColor * 0.8f));
+                    GDIAPI.DrawTexture(new Rect(X + left_pos, Y + cbOffset + check_size - cbStroke, check_size, cbStroke), GDI.GetSingleColorTexture(this.ForeColor * 0.8f));
+                    GDIAPI.DrawTexture(new Rect(X + left_pos + check_size - cbStroke, Y + cbOffset, cbStroke, check_size), GDI.GetSingleColorTexture(this.ForeColor * 0.8f));
+                    GDIAPI.DrawTexture(new Rect(X + left_pos, Y + cbOffset, cbStroke, check_size), GDI.GetSingleColorTexture(this.ForeColor * 0.8f));
                 }
             }
 
