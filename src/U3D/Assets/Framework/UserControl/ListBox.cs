@@ -27,7 +27,7 @@ namespace U3D.Assets.Framework.UserControl
             BackGroundColor = Color.white;
 			ScrollStyle = ScrollStyle.VisibleBorder;
 			this.AddChild (p);
-		    B();
+		    BuildButtons();
 		}
 
 		/// <summary>
@@ -40,14 +40,14 @@ namespace U3D.Assets.Framework.UserControl
             BackGroundColor = Color.white;
 		    ScrollStyle = ScrollStyle.VisibleBorder;
 		    this.AddChild(p);
-		    B();
+		    BuildButtons();
 		}
 
 	    /// <summary>
 	    /// Builds the transparent up and down buttons. Each button's host panel is repositioned
 	    /// every frame to follow the scroll offset.
 	    /// </summary>
-	    private void B()
+	    private void BuildButtons()
 	    {
             Color transparentColor = Color.clear;
             Button buttonUp = new Button();
@@ -62,7 +62,6 @@ namespace U3D.Assets.Framework.UserControl
             {
                 Scrolled = true;
                 int itemHeight = FontSize + GDI.Padding * 4;
-                int m = (Height - itemHeight) / 2;
 
                 ScrollPosition.y += itemHeight;
             };
@@ -71,7 +70,6 @@ namespace U3D.Assets.Framework.UserControl
             {
                 Scrolled = true;
                 int itemHeight = FontSize + GDI.Padding * 4;
-                int m = (Height - itemHeight) / 2;
 
                 ScrollPosition.y -= itemHeight;
             };
