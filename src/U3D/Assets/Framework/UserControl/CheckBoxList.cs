@@ -19,7 +19,7 @@ namespace U3D.Assets.Framework.UserControl {
             this.m_option = option;
             this.MultSelect = mul;
             Controls.Clear();
-            var testIndex = 0;
+            var index = 0;
             foreach (var item in m_option) {
                 var cbox = new CheckBox();
                 if (v) {
@@ -31,7 +31,7 @@ namespace U3D.Assets.Framework.UserControl {
                 }
                 cbox.RadioButton = !mul;
                 cbox.Text = item.Key;
-                int tempIndex = testIndex;
+                int tempIndex = index;
                 // The handler captures its own box and a copy of the index; in radio mode every
                 // other box is cleared first so exactly one stays checked.
                 cbox.OnClick = ()=> {
@@ -48,7 +48,7 @@ namespace U3D.Assets.Framework.UserControl {
                     }
                 };
                 AddChild(cbox);
-                testIndex += 1;
+                index += 1;
             }
             AutoHeight = true;
         }
@@ -146,7 +146,7 @@ namespace U3D.Assets.Framework.UserControl {
                 Value = null;
             }
             popup.Controls.Clear();
-            int testIndex = 0;
+            int index = 0;
             int itemHeight = FontSize + GDI.Padding * 4;
             foreach (var item in list) {
                 var buttonitem = new Button();
@@ -159,14 +159,14 @@ namespace U3D.Assets.Framework.UserControl {
                 buttonitem.DockStype = DockStype.Left | DockStype.Right;
                 buttonitem.BackColor = this.BackColor;
                 buttonitem.Tag = item.Value;
-                int tempIndex = testIndex;
+                int tempIndex = index;
                 // The preselected index follows the current text, or the value when no item has
                 // that text; with a null value this matches every null-valued entry, so the last
                 // one wins.
                 if (Text == item.Key || (Value == item.Value && !list.ContainsKey(Text))) {
                     SelectdIndex = tempIndex;
                 }
-                testIndex += 1;
+                index += 1;
                 buttonitem.OnClick = () => {
                     // Clicking the item already shown does nothing but close the popup.
                     if (Text != buttonitem.Text) {
@@ -200,7 +200,7 @@ namespace U3D.Assets.Framework.UserControl {
             SetList(d);
         }
         public override void OnGUI() {
-            int testIndex = 0;
+            int index = 0;
             int itemHeight = FontSize + GDI.Padding * 4;
             foreach (Control c in popup.Controls) {
                 if (c is Button) {
@@ -213,7 +213,7 @@ namespace U3D.Assets.Framework.UserControl {
                     }
                     // SelectdIndex drives Text and Value each frame, so setting the index alone is
                     // enough to change the selection.
-                    if (testIndex++ == SelectdIndex) {
+                    if (index++ == SelectdIndex) {
                         Text = c.Text;
                         Value = c.Tag;
                     }
@@ -221,7 +221,7 @@ namespace U3D.Assets.Framework.UserControl {
             }
             // An index outside the item count is reset to the first item; it takes effect on the
             // next frame.
-            if (SelectdIndex < 0 || SelectdIndex >= testIndex) {
+            if (SelectdIndex < 0 || SelectdIndex >= index) {
                 SelectdIndex = 0;
             }
             popup.GridSize = 0;
@@ -352,11 +352,11 @@ namespace U3D.Assets.Framework.UserControl {
         /// </summary>
         public void YearMonthChanged() {
             List<string> dtlist = new List<string>();
-            var dayinc = 30;
+            var dayCount = 30;
             var yearInt = int.Parse(year.Text.Replace("年", string.Empty));
             var monthInt = int.Parse(month.Text.Replace("月", string.Empty));
-            dayinc = DateTime.DaysInMonth(yearInt, monthInt);
-            for (int i = 0; i < dayinc; i++) {
+            dayCount = DateTime.DaysInMonth(yearInt, monthInt);
+            for (int i = 0; i < dayCount; i++) {
                 dtlist.Add(string.Format("{0}日", i + 1));
             }
             day.SetList(dtlist);
@@ -451,7 +451,7 @@ namespace U3D.Assets.Framework.UserControl {
                         child.X = right;
                         child.Y = top;
                     } else {
-                        // These offsets are added on every layout pass, so RestoreXY must save and
+                        // These offsets are added on every layout pass, so StoreXY must save and
                         // ResetXY must put back the original values around each pass, or the child
                         // drifts further every frame.
                         child.X += right;
@@ -489,7 +489,7 @@ namespace U3D.Assets.Framework.UserControl {
         /// <summary>
         /// Saves the X/Y of relative-docked children before Layout adds flow offsets to them.
         /// </summary>
-        public void RestoreXY() {
+        public void StoreXY() {
             XYStore.Clear();
             lock (Controls) {
                 foreach (var item in Controls) {
@@ -510,7 +510,7 @@ namespace U3D.Assets.Framework.UserControl {
         /// so the next frame starts from the same offsets.
         /// </summary>
         public override void OnGUI() {
-            RestoreXY();
+            StoreXY();
             Layout();
             base.OnGUI();
             ResetXY();
@@ -530,10 +530,10 @@ namespace U3D.Assets.Framework.UserControl {
                 // Box wider than image: the drawn width is the image width scaled to the box
                 // height, e.g. box 200x100 and image 100x100 give width 100 and offset 50.
                 var offsetX = (int)(((float)w - ((float)t.width * (float)(h) / (float)t.height)) / 2f);
-                GDIAPI.DrawTexture(new Rect((float)(x + offsetX), (float)y, (float)(w - (offsetX * 2)), (float)h), t);
+                GDIAPI.DrawTexture(new Rect(x + offsetX, y, w - (offsetX * 2), h), t);
             } else {
                 var offsetY = (int)(((float)h - ((float)t.height * (float)(w) / (float)t.width)) / 2f);
-                GDIAPI.DrawTexture(new Rect((float)x, (float)(y + offsetY), (float)w, (float)(h - (offsetY * 2))), t);
+                GDIAPI.DrawTexture(new Rect(x, y + offsetY, w, h - (offsetY * 2)), t);
             }
         }
 
@@ -574,16 +574,16 @@ namespace U3D.Assets.Framework.UserControl {
                                 // rows starting at row 25.
                                 var y1 = t.width / rate;
                                 float y2 = (t.height - (y1)) / 2;
-                                GDIAPI.DrawTextureWithTexCoords(new Rect((float)x, (float)y, (float)w, (float)h), t, new Rect(0, y2 / t.height, 1, y1 / t.height));
+                                GDIAPI.DrawTextureWithTexCoords(new Rect(x, y, w, h), t, new Rect(0, y2 / t.height, 1, y1 / t.height));
                             } else {
                                 var x1 = t.height * (rate);
                                 float x2 = (t.width - (x1)) / 2;
-                                GDIAPI.DrawTextureWithTexCoords(new Rect((float)x, (float)y, (float)w, (float)h), t, new Rect(x2 / t.width, 0, x1 / t.width, 1));
+                                GDIAPI.DrawTextureWithTexCoords(new Rect(x, y, w, h), t, new Rect(x2 / t.width, 0, x1 / t.width, 1));
                             }
                         }
                         break;
                     case ImageStyle.拉伸:
-                        GDIAPI.DrawTexture(new Rect((float)x, (float)y, (float)w, (float)h), t);
+                        GDIAPI.DrawTexture(new Rect(x, y, w, h), t);
                         break;
                     case ImageStyle.保持比例居中:
                         DrawTextureWithImageResolution(x, y, w, h, t);
@@ -607,7 +607,7 @@ namespace U3D.Assets.Framework.UserControl {
                             int yerr = (h - (int)loc.y) / 2;
                             GDIAPI.DrawTexture(new Rect((float)x + xerr, (float)y + yerr, loc.x, loc.y), t);
                         } else {
-                            GDIAPI.DrawTexture(new Rect((float)x, (float)y, (float)w, (float)h), t);
+                            GDIAPI.DrawTexture(new Rect(x, y, w, h), t);
                         }
                         break;
                     case ImageStyle.靠左:
@@ -616,7 +616,7 @@ namespace U3D.Assets.Framework.UserControl {
                             int yerr = (h - (int)loc.y) / 2;
                             GDIAPI.DrawTexture(new Rect((float)x, (float)y + yerr, loc.x, loc.y), t);
                         } else {
-                            GDIAPI.DrawTexture(new Rect((float)x, (float)y, (float)w, (float)h), t);
+                            GDIAPI.DrawTexture(new Rect(x, y, w, h), t);
                         }
                         break;
                 }
