@@ -21,27 +21,27 @@ namespace U3D.Assets.Framework.UserControl
 			AddChild(btn);
 			
 			if(title.Length>0){
-				ImageBox label2=new ImageBox();
+				ImageBox captionBack=new ImageBox();
 				Color c=Color.black;
 				c.a/=2;
-				label2.Image=GDI.GetSingleColorTexture(c);
-				label2.Width=w;
-				label2.Height=FontSize+GDI.Padding;
-				label2.X=0;
-				label2.Y=h-FontSize-GDI.Padding;
-				AddChild(label2);
+				captionBack.Image=GDI.GetSingleColorTexture(c);
+				captionBack.Width=w;
+				captionBack.Height=FontSize+GDI.Padding;
+				captionBack.X=0;
+				captionBack.Y=h-FontSize-GDI.Padding;
+				AddChild(captionBack);
 				
 				
-				Label label3=new Label();
-				label3.Text=title;
-				label3.FontSize=FontSize+2;
-				label3.Width=w;
-				label3.ForeColor=Color.white;
-				label3.Y=h-FontSize-GDI.Padding;
-				label3.AutoSize=false;
-				label3.Height=FontSize+GDI.Padding;
-				label3.TextHorizontalAlign=TextHorizontalAlign.Center;
-				AddChild(label3);
+				Label caption=new Label();
+				caption.Text=title;
+				caption.FontSize=FontSize+2;
+				caption.Width=w;
+				caption.ForeColor=Color.white;
+				caption.Y=h-FontSize-GDI.Padding;
+				caption.AutoSize=false;
+				caption.Height=FontSize+GDI.Padding;
+				caption.TextHorizontalAlign=TextHorizontalAlign.Center;
+				AddChild(caption);
 			}
 			this.Width=w;
 			this.Height=h;
