@@ -58,9 +58,9 @@ namespace U3D.Assets.Framework.UserControl
 				int offsety = (Height - fontSize) / 2;
 				int curHeight = fontSize + 2;
 
-				int startPos = 0;
-				int endPos = 0;
-				Label.DrawText(X, Y + offsety - 1, ref Width, ref curHeight, ref startPos, ref endPos,
+				int textWidth = 0;
+				int textHeight = 0;
+				Label.DrawText(X, Y + offsety - 1, ref Width, ref curHeight, ref textWidth, ref textHeight,
 						   ref SubTextLength, 0, Text, fontSize, ForeColor, false, false, FontStyle.Normal, TextHorizontalAlign.Center, TextVerticalAlign.Middle);
 
 			}
