@@ -73,12 +73,11 @@ namespace U3D.Assets.Framework.UserControl
 			{
 				return;
 			}
-			int j = i;
 			int k = 0;
-			var list1 = (list [j].Tag as GetSubList) (Text, Value, ref k);
-			list [j].SetList (list1);
-			list [j].SelectdIndex = k;
-			FlushSingleNote (j + 1);
+			var items = (list [i].Tag as GetSubList) (Text, Value, ref k);
+			list [i].SetList (items);
+			list [i].SelectdIndex = k;
+			FlushSingleNote (i + 1);
 		}
 	}
 }
