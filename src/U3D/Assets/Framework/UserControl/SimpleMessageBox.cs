@@ -52,7 +52,7 @@ namespace U3D.Assets.Framework.UserControl
             this.title.Text = this.Text;
             base.OnGUI();
         }
-        public void AddControl(string notize, bool showcanel) 
+        public void AddControl(string notize, bool showCancel) 
         {
             Text = "提示";
             float scale = 0.6f;
@@ -106,7 +106,7 @@ namespace U3D.Assets.Framework.UserControl
                     this.onDone();
                 }
             };
-            if (showcanel)
+            if (showCancel)
             {
                 btnOK.Width -= GDI.Padding / 2;
                 Button btnCancel = new Button();
@@ -137,7 +137,7 @@ namespace U3D.Assets.Framework.UserControl
             {
                 btnOK.Width *= 2;
             }
-            // This 0.4 value is replaced at line 129. The 0.999 value pushes the split to the
+            // This 0.4 value is replaced below. The 0.999 value pushes the split to the
             // bottom, leaving Panel2 at its minimum: the button height plus 8 pixels of margin.
             split.SplitLinePercent = 0.4f;
             split.Orientation = Orientation.Horizontal;
@@ -158,10 +158,9 @@ namespace U3D.Assets.Framework.UserControl
         /// the control's width, and its height gets 70 extra pixels for the title and buttons. The
         /// control's font size is changed in place.
         /// </summary>
-        public void AddControl(Control notize, bool showcanel)
+        public void AddControl(Control notize, bool showCancel)
         {
             Text = "提示";
-            int len = Math.Min(Width, Height);
             Width = notize.Width;
            
             Height = notize.Height+70;
@@ -205,7 +204,7 @@ namespace U3D.Assets.Framework.UserControl
                     this.onDone();
                 }
             };
-            if (showcanel)
+            if (showCancel)
             {
                 btnOK.Width -= GDI.Padding / 2;
                 Button btnCancel = new Button();
