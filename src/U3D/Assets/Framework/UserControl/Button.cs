@@ -18,7 +18,6 @@ namespace U3D.Assets.Framework.UserControl {
         public bool AsyncAction = false;
         public ImageStyle Style = ImageStyle.拉伸;
         public override void OnGUI() {
-            Rect rect = new Rect(X, Y, Width, Height);
             TextureObj backTex = null;
             if (normal == null)
             {

@@ -82,8 +82,7 @@ namespace U3D.Assets.Framework.UserControl
             }
             if (!m_editOnClick)
                 GUI.SetNextControlName(this.ControlName);
-            GUIStyleState sss = style.normal;
-            style.focused.background = style.hover.background = style.active.background = sss.background = null;
+            style.focused.background = style.hover.background = style.active.background = style.normal.background = null;
             GDIAPI.DrawTexture(rect, GDI.GetSingleColorTexture(this.BackColor));
             
             if (!this.ReadOnly)
@@ -154,7 +153,7 @@ namespace U3D.Assets.Framework.UserControl
                 GUI.skin.label.fontSize = this.FontSize;
                 GUI.skin.label.normal.textColor = this.EmptyTextColor;
                 GUI.skin.label.alignment = style.alignment;
-                GDIAPI.Label(new Rect((float)this.X, (float)this.Y, (float)this.Width, (float)this.Height), drawEmptyText);
+                GDIAPI.Label(new Rect(this.X, this.Y, this.Width, this.Height), drawEmptyText);
             }
 
             if (backup != this.Text && TextChanged != null)
