@@ -28,7 +28,7 @@ namespace U3D.Assets.Framework.UserControl
 			Y = 0;
 			X = GDI.ScreenWidth;
 			Height = GDI.s_ScreenHeight;
-			Width = (int)GDI.s_ScreenWidth;
+			Width = GDI.s_ScreenWidth;
 			this.OnClick = delegate() {
 				Hiden = true;
 			};
@@ -77,7 +77,7 @@ namespace U3D.Assets.Framework.UserControl
 		public override void OnGUI () {
 			// The constructor parks the menu off-screen right; the first frame moves it to the
 			// hidden position.
-			if (X >= (int)GDI.ScreenWidth) {
+			if (X >= GDI.ScreenWidth) {
 				X = -Width;
 			}
 

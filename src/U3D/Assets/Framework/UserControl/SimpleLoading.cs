@@ -38,11 +38,11 @@ namespace U3D.Assets.Framework.UserControl
 				{
 					Service.Abort();
 				}
-				GDIAPI.DrawTextureWithTexCoords(new Rect((GDI.ScreenWidth - v.x) / 2, (GDI.ScreenHeight- v.y) / 2, (1 - x / (float)count) * v.x, v.y), t2,
-					new Rect(x / (float)count, 0, 1 - x / (float)count, 1));
+				GDIAPI.DrawTextureWithTexCoords(new Rect((GDI.ScreenWidth - v.x) / 2, (GDI.ScreenHeight- v.y) / 2, (1 - x / count) * v.x, v.y), t2,
+					new Rect(x / count, 0, 1 - x / count, 1));
 
-				GDIAPI.DrawTextureWithTexCoords(new Rect((GDI.ScreenWidth - v.x) / 2 + (1 - x / (float)count) * v.x, (GDI.ScreenHeight - v.y) / 2, x / (float)count * v.x, v.y), t2,
-					new Rect(0, 0, x / (float)count, 1));
+				GDIAPI.DrawTextureWithTexCoords(new Rect((GDI.ScreenWidth - v.x) / 2 + (1 - x / count) * v.x, (GDI.ScreenHeight - v.y) / 2, x / count * v.x, v.y), t2,
+					new Rect(0, 0, x / count, 1));
 
 			}
 		}

@@ -136,8 +136,8 @@ namespace U3D.Assets.Framework.UserControl
                     break;
                 }
                 var persent = colPersent[j - start];
-                AddControl(item, (float)persent);
-                usedSize += (float)persent;
+                AddControl(item, persent);
+                usedSize += persent;
                 result.Add(item);
             }
             return result;

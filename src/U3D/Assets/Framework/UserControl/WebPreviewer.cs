@@ -296,7 +296,7 @@ namespace U3D.Assets.Framework.UserControl
                     l.WordWarp = true;
                     // The label is sized to the parent's inner width minus 2 so the wrapped text
                     // stays inside the margins.
-                    l.Width = (int)p.Width - (int)p.InternalOffset.x - (int)p.InternalOffset.width - 2;
+                    l.Width = p.Width - (int)p.InternalOffset.x - (int)p.InternalOffset.width - 2;
                     p.AddChild(l);
                 }
                 else
@@ -519,7 +519,7 @@ namespace U3D.Assets.Framework.UserControl
                 {
                     case "max-width":
                         if (value.EndsWith("px"))
-                            p.Width = Math.Min(p.Width, p.Width = int.Parse(value.Substring(0, value.Length - 2)));
+                            p.Width = Math.Min(p.Width, int.Parse(value.Substring(0, value.Length - 2)));
                         if (value.EndsWith("%"))
                             p.Width = Math.Min(p.Width, (int)((int.Parse(value.Substring(0, value.Length - 1))) * ((p.Parent.Width - p.Parent.InternalOffset.x - p.Parent.InternalOffset.width - 2)) / 100));
                         break;
