@@ -33,11 +33,11 @@ namespace U3D.Assets.EnterpriseEdu
                 return true;
             });
 
-            string rowcookie = Other.Service.s_client.GetCookie(Configure.URL + Configure.Path);
-            int start = rowcookie.IndexOf("key=");
-            rowcookie = rowcookie.Substring(start + 4);
-            start = rowcookie.IndexOf(";");
-            rowcookie = rowcookie.Substring(0, start);
+            string cookie = Other.Service.s_client.GetCookie(Configure.URL + Configure.Path);
+            int start = cookie.IndexOf("key=");
+            cookie = cookie.Substring(start + 4);
+            start = cookie.IndexOf(";");
+            cookie = cookie.Substring(0, start);
 
             JsonWriter wr = new JsonWriter();
             wr.WriteObjectStart();
@@ -46,7 +46,7 @@ namespace U3D.Assets.EnterpriseEdu
             wr.WritePropertyName("isStudent");
             wr.Write(1);
             wr.WritePropertyName("authKey");
-            wr.Write(rowcookie);
+            wr.Write(cookie);
             wr.WriteObjectEnd();
             Connect(Configure.IMURL, wr.ToString());
         }

@@ -19,18 +19,18 @@ namespace U3D.Assets.EnterpriseEdu
         /// </summary>
         public static void DrawWithImageType(Control c, int drawCount)
         {
-            Rect rowr = new Rect(c.X + c.Width - 33, c.Y + c.Height - 33, 33, 33);
+            Rect rect = new Rect(c.X + c.Width - 33, c.Y + c.Height - 33, 33, 33);
             if (c is Framework.UserControl.ImageBox)
             {
                 Framework.UserControl.ImageBox image = c as Framework.UserControl.ImageBox;
                 if (image.Style == Framework.UserControl.ImageStyle.居中)
                 {
-                    rowr.width = 36 + Math.Min(image.Width, image.Height) / 20;
-                    rowr.height = 36 + Math.Min(image.Width, image.Height) / 20;
+                    rect.width = 36 + Math.Min(image.Width, image.Height) / 20;
+                    rect.height = 36 + Math.Min(image.Width, image.Height) / 20;
                     int actualWidth = image.Image.width;
                     int actualHeight = image.Image.height;
-                    rowr = new Rect(c.X + c.Width - (c.Width - actualWidth) / 2 - rowr.width / 2,
-                        c.Y + (c.Height - actualHeight) / 2, rowr.width, rowr.height);
+                    rect = new Rect(c.X + c.Width - (c.Width - actualWidth) / 2 - rect.width / 2,
+                        c.Y + (c.Height - actualHeight) / 2, rect.width, rect.height);
                 }
             }
             if (c is Framework.UserControl.Label)
@@ -38,29 +38,29 @@ namespace U3D.Assets.EnterpriseEdu
                 Framework.UserControl.Label label = c as Framework.UserControl.Label;
                 int actualWidth = label.TextWidth;
                 int actualHeight = label.TextHeight;
-                rowr.width = 36 + label.FontSize / 12;
-                rowr.height = 36 + label.FontSize / 12;
+                rect.width = 36 + label.FontSize / 12;
+                rect.height = 36 + label.FontSize / 12;
                 label.WordWarp = false;
-                rowr = new Rect(c.X + c.Width - (c.Width - actualWidth) / 2 + label.TextOffset,
-                        c.Y + (c.Height - actualHeight) / 2 + label.TextOffset, rowr.width, rowr.height);
+                rect = new Rect(c.X + c.Width - (c.Width - actualWidth) / 2 + label.TextOffset,
+                        c.Y + (c.Height - actualHeight) / 2 + label.TextOffset, rect.width, rect.height);
                 if (label.TextHorizontalAlign == TextHorizontalAlign.Left)
                 {
-                    rowr.x -= ((c.Width - actualWidth) / 2);
+                    rect.x -= ((c.Width - actualWidth) / 2);
                 }
                 if (label.TextHorizontalAlign == TextHorizontalAlign.Right)
                 {
-                    rowr.x += ((c.Width - actualWidth) / 2);
+                    rect.x += ((c.Width - actualWidth) / 2);
                 }
                 if (label.TextVerticalAlign == TextVerticalAlign.Top)
                 {
-                    rowr.y -= ((c.Height - actualHeight) / 2);
+                    rect.y -= ((c.Height - actualHeight) / 2);
                 }
                 if (label.TextVerticalAlign == TextVerticalAlign.Bottom)
                 {
-                    rowr.y += ((c.Height - actualHeight) / 2);
+                    rect.y += ((c.Height - actualHeight) / 2);
                 }
             }
-            GDIAPI.DrawTexture(rowr, Resource.EnterpriseEdu.提示_叹号);
+            GDIAPI.DrawTexture(rect, Resource.EnterpriseEdu.提示_叹号);
         }
 
         public static void Draw(Control c)
@@ -136,9 +136,9 @@ namespace U3D.Assets.EnterpriseEdu
         /// </summary>
         public static List<string> BuidTag(params string[] p)
         {
-            List<string> rowl = new List<string>();
-            rowl.AddRange(p);
-            return rowl;
+            List<string> tags = new List<string>();
+            tags.AddRange(p);
+            return tags;
         }
 
         static Dictionary<string, int> flowerMax = new Dictionary<string, int>();

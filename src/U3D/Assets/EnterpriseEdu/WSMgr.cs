@@ -24,7 +24,7 @@ namespace U3D.Assets.EnterpriseEdu
             if (ws == null)
             {
                 ws = new WebSocket(url);
-                System.EventHandler<MessageEventArgs> rowhc = delegate(object sender, MessageEventArgs e)
+                System.EventHandler<MessageEventArgs> onMessage = delegate(object sender, MessageEventArgs e)
                 {
                     try
                     {
@@ -79,7 +79,7 @@ namespace U3D.Assets.EnterpriseEdu
                     }
                 };
 
-                System.EventHandler<ErrorEventArgs> rowee = delegate(object sender, ErrorEventArgs ee)
+                System.EventHandler<ErrorEventArgs> onError = delegate(object sender, ErrorEventArgs ee)
                 {
                     if (!Other.Toolkit.IsDebug())
                     {
@@ -91,11 +91,11 @@ namespace U3D.Assets.EnterpriseEdu
                     }
                 };
 
-                ws.OnMessage += rowhc;
+                ws.OnMessage += onMessage;
 
-                ws.OnError += rowee;
+                ws.OnError += onError;
 
-                System.Threading.Thread rowthr = new System.Threading.Thread(delegate()
+                System.Threading.Thread reconnectThread = new System.Threading.Thread(delegate()
                   {
                       while (ws != null)
                       {
@@ -131,7 +131,7 @@ namespace U3D.Assets.EnterpriseEdu
                       }
 
                   });
-                rowthr.Start();
+                reconnectThread.Start();
             }
         }
 
