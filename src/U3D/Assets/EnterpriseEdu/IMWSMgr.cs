@@ -19,7 +19,7 @@ namespace U3D.Assets.EnterpriseEdu
         {
             unreadmsgPath = Path.Combine(GDI.AppDataPath, Notize.更新前缀 + "unreadmsg");
             LoadUnreadHistoryMsg();
-            RegisterHandler(4, delegate(JsonData r)
+            RegisterHandler((int)IMCommand.push, delegate(JsonData r)
             {
                 if (current != GDI.s_TopWindow || !current.OnMsg(r, true))
                 {
@@ -42,7 +42,7 @@ namespace U3D.Assets.EnterpriseEdu
             JsonWriter wr = new JsonWriter();
             wr.WriteObjectStart();
             wr.WritePropertyName("cmd");
-            wr.Write(1);
+            wr.Write((int)IMCommand.credential);
             wr.WritePropertyName("isStudent");
             wr.Write(1);
             wr.WritePropertyName("authKey");
@@ -66,7 +66,7 @@ namespace U3D.Assets.EnterpriseEdu
                 JsonWriter wr = new JsonWriter();
                 wr.WriteObjectStart();
                 wr.WritePropertyName("cmd");
-                wr.Write(0);
+                wr.Write((int)IMCommand.confirm);
                 wr.WritePropertyName("groupId");
                 wr.Write((int)r["groupId"]);
                 wr.WritePropertyName("messageIds");

@@ -44,15 +44,15 @@ namespace U3D.Assets.EnterpriseEdu
                             {
                                 switch ((int)j["errno"])
                                 {
-                                    case 1:
+                                    case (int)ErrNO.unregister:
                                         SendLoginPckCount++;
                                         ws.Send(authkey);
                                         break;
-                                    case 5:
+                                    case (int)ErrNO.prompt:
                                         U3D.Assets.Framework.UserControl.MessageBox.Show((string)j["err"]);
                                         break;
-                                    case 2:
-                                    case 3:
+                                    case (int)ErrNO.unlogin:
+                                    case (int)ErrNO.memberinvalid:
                                         GDI.InvokeInMainThread(delegate()
                                         {
                                             Login win = null;
