@@ -61,7 +61,7 @@ namespace U3D.Assets.EnterpriseEdu
                         {
                             if (!GDI.Active(typeof(U3D.Assets.EnterpriseEdu.Pages.Login)))
                             {
-                                var l = new U3D.Assets.EnterpriseEdu.Pages.Login();
+                                new U3D.Assets.EnterpriseEdu.Pages.Login();
                                 if (Toolkit.IsDebug()) MessageBox.Show("请重新登录！");
                             }
                             throw new Other.UserException.ServiceDataError(url, data["success"].ToString());

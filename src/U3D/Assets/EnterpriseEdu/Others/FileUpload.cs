@@ -155,7 +155,7 @@ namespace U3D.Assets.EnterpriseEdu.Others
                 Dictionary<string, object> pars = new Dictionary<string, object>();
                 if (!m_bContentHeaderDone)
                 {
-                    JsonData j = Service.WebServicePost(Configure.URL + s_Path + string.Format("beginBigFile.htm?u={0}&p={1}&c={2}",
+                    Service.WebServicePost(Configure.URL + s_Path + string.Format("beginBigFile.htm?u={0}&p={1}&c={2}",
                         m_guid.ToString().Replace("-",string.Empty), m_segmentList.Count, m_titleThumb), pars);
                     m_bContentHeaderDone = true;
                 }
