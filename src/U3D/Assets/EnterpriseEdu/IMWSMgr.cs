@@ -19,7 +19,7 @@ namespace U3D.Assets.EnterpriseEdu
         {
             unreadmsgPath = Path.Combine(GDI.AppDataPath, Notize.更新前缀 + "unreadmsg");
             LoadUnreadHistoryMsg();
-            RegisterHandler(4, delegate(JsonData r)
+            RegisterHandler((int)IMCommand.push, delegate(JsonData r)
             {
                 if (current != GDI.s_TopWindow || !current.OnMsg(r, true))
                 {
@@ -33,20 +33,20 @@ namespace U3D.Assets.EnterpriseEdu
                 return true;
             });
 
-            string rowcookie = Other.Service.s_client.GetCookie(Configure.URL + Configure.Path);
-            int start = rowcookie.IndexOf("key=");
-            rowcookie = rowcookie.Substring(start + 4);
-            start = rowcookie.IndexOf(";");
-            rowcookie = rowcookie.Substring(0, start);
+            string cookie = Other.Service.s_client.GetCookie(Configure.URL + Configure.Path);
+            int start = cookie.IndexOf("key=");
+            cookie = cookie.Substring(start + 4);
+            start = cookie.IndexOf(";");
+            cookie = cookie.Substring(0, start);
 
             JsonWriter wr = new JsonWriter();
             wr.WriteObjectStart();
             wr.WritePropertyName("cmd");
-            wr.Write(1);
+            wr.Write((int)IMCommand.credential);
             wr.WritePropertyName("isStudent");
             wr.Write(1);
             wr.WritePropertyName("authKey");
-            wr.Write(rowcookie);
+            wr.Write(cookie);
             wr.WriteObjectEnd();
             Connect(Configure.IMURL, wr.ToString());
         }
@@ -66,7 +66,7 @@ namespace U3D.Assets.EnterpriseEdu
                 JsonWriter wr = new JsonWriter();
                 wr.WriteObjectStart();
                 wr.WritePropertyName("cmd");
-                wr.Write(0);
+                wr.Write((int)IMCommand.confirm);
                 wr.WritePropertyName("groupId");
                 wr.Write((int)r["groupId"]);
                 wr.WritePropertyName("messageIds");
