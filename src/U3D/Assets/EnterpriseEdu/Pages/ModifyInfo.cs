@@ -283,7 +283,7 @@ namespace U3D.Assets.EnterpriseEdu.Pages
 			label.FontSize = Configure.字体大小4;
 			label.DockStype = DockStype.Bottom;
 			label.ForeColor = Configure.颜色5;
-			label.Width = (int)((float)Body.Width * 0.2f);
+			label.Width = (int)(Body.Width * 0.2f);
 			
 			Body.AddChild (label);
 			var p = new Panel ();
@@ -318,7 +318,7 @@ namespace U3D.Assets.EnterpriseEdu.Pages
 			label.FontSize = Configure.字体大小4;
 			label.DockStype = DockStype.Bottom;
 			label.ForeColor = Configure.颜色5;
-			label.Width = (int)((float)Body.Width * 0.2f);
+			label.Width = (int)(Body.Width * 0.2f);
 
 			Body.AddChild (label);
 			var p = new Panel ();
@@ -357,7 +357,7 @@ namespace U3D.Assets.EnterpriseEdu.Pages
 			label.FontSize = Configure.字体大小4;
 			label.DockStype = DockStype.Bottom;
 			label.ForeColor = Configure.颜色5;
-			label.Width = (int)((float)Body.Width * 0.2f);
+			label.Width = (int)(Body.Width * 0.2f);
 			
 			Body.AddChild (label);
 			var p = new Panel ();
@@ -397,7 +397,7 @@ namespace U3D.Assets.EnterpriseEdu.Pages
 			label.FontSize = Configure.字体大小4;
 			label.DockStype = DockStype.Bottom;
 			label.ForeColor = Configure.颜色5;
-			label.Width = (int)((float)Body.Width * 0.2f);
+			label.Width = (int)(Body.Width * 0.2f);
 			
 			Body.AddChild (label);
 			var p = new Panel ();
@@ -443,7 +443,7 @@ namespace U3D.Assets.EnterpriseEdu.Pages
 				label.FontSize = Configure.字体大小4;
 				label.DockStype = DockStype.Bottom;
 				label.ForeColor = Configure.颜色5;
-				label.Width = (int)((float)Body.Width * 0.2f);
+				label.Width = (int)(Body.Width * 0.2f);
 				
 				Body.AddChild (label);
 			} else {

@@ -68,15 +68,15 @@ namespace U3D.Assets.EnterpriseEdu.Pages
 
             flp.Controls.Clear();
             flp.DockStype = Framework.DockStype.Top;
-            (flp as FlowLayoutPanel).AutoHeight = true;
+            flp.AutoHeight = true;
             flp.InternalOffset = new Rect(32, 10, 32, 10);
 
             Body.AddChild(flp);
 
             list.Controls.Clear();
             list.DockStype = Framework.DockStype.Top;
-            (list as FlowLayoutPanel).AutoHeight = true;
-            (list as FlowLayoutPanel).InternalOffset = new Rect(32, 10, 32, 10);
+            list.AutoHeight = true;
+            list.InternalOffset = new Rect(32, 10, 32, 10);
             this.Body.AddChild(list);
 
             // 课程搜索-选项
