@@ -366,7 +366,7 @@ namespace U3D.Assets.EnterpriseEdu.Pages
 
 				              {
 
-					var p2=new ModifyPwd();
+					new ModifyPwd();
 
 				});
 
@@ -374,7 +374,7 @@ namespace U3D.Assets.EnterpriseEdu.Pages
 
 				              {
 
-					var p2=new ModifyQA();
+					new ModifyQA();
 
 				});
 
@@ -556,7 +556,7 @@ namespace U3D.Assets.EnterpriseEdu.Pages
 					// marker can be cleared.
 					Notize.Update("electiveMaxId");
 
-					var solider=new MySource(true);
+					new MySource(true);
 
 				};
 
@@ -644,7 +644,7 @@ namespace U3D.Assets.EnterpriseEdu.Pages
 
 					Notize.Update("selectiveMaxId");
 
-					var solider=new MySource(false);
+					new MySource(false);
 
 				};
 
@@ -1306,10 +1306,6 @@ namespace U3D.Assets.EnterpriseEdu.Pages
 			foreach(var k in flush)
 
 			{
-
-				var width=Body.Width/2-GDI.Padding*2;
-
-				var height=width;
 
 				// Each group gives one row with the first two entries. An absent entry becomes an
 				// empty item.

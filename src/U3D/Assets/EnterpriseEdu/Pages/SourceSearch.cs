@@ -482,7 +482,7 @@ namespace U3D.Assets.EnterpriseEdu.Pages
             // course.
             panel.OnClick = () =>
             {
-                CourseDetails r = new CourseDetails(courseId);
+                new CourseDetails(courseId);
             };
             t.AddChild(panel);
             // 边界

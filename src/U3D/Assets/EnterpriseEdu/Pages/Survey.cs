@@ -102,14 +102,13 @@ namespace U3D.Assets.EnterpriseEdu.Pages
                     grid.Tag = btn.Tag;
                     foreach (Button t in btns)
                     {
-                        Button n = t;
                         if ((int)t.Tag <= (int)btn.Tag)
                         {
-                            n.active = n.normal = Resource.EnterpriseEdu.问卷_黄星星;
+                            t.active = t.normal = Resource.EnterpriseEdu.问卷_黄星星;
                         }
                         else
                         {
-                            n.active = n.normal = Resource.EnterpriseEdu.问卷_灰星星;
+                            t.active = t.normal = Resource.EnterpriseEdu.问卷_灰星星;
                         }
                     }
                 };
