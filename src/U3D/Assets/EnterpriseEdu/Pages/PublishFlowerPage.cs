@@ -12,12 +12,12 @@ using UnityEngine;
 /// </summary>
 class PublishFlowerPage : Two
 {
-    private ProgressBar p = new ProgressBar();
-    private Button b = new Button();
+    private ProgressBar progressBar = new ProgressBar();
+    private Button percentButton = new Button();
     private Label log = new Label();
     private U3D.Assets.EnterpriseEdu.Others.FileUpload upload = new U3D.Assets.EnterpriseEdu.Others.FileUpload();
 
-    public PublishFlowerPage(Guid g, string path, string thumb)
+    public PublishFlowerPage(Guid guid, string path, string thumb)
         : base("花页发布")
     {
         Body.InternalOffset = new Rect(32, 32, 32, 32);
@@ -44,25 +44,25 @@ class PublishFlowerPage : Two
         FlowerPanel.DockStype = DockStype.Top;
         Body.AddChild(FlowerPanel);
 
-        b.Y = 100;
-        b.normal = b.active = U3D.Assets.Resource.EnterpriseEdu.百花谈发布_百分比背景;
-        b.X = 0;
-        b.ForeColor = Color.white;
-        b.FontSize = Configure.字体大小2;
-        b.Width = 150;
-        b.Height = 120;
-        b.Style = ImageStyle.居中;
-        FlowerPanel.AddChild(b);
+        percentButton.Y = 100;
+        percentButton.normal = percentButton.active = U3D.Assets.Resource.EnterpriseEdu.百花谈发布_百分比背景;
+        percentButton.X = 0;
+        percentButton.ForeColor = Color.white;
+        percentButton.FontSize = Configure.字体大小2;
+        percentButton.Width = 150;
+        percentButton.Height = 120;
+        percentButton.Style = ImageStyle.居中;
+        FlowerPanel.AddChild(percentButton);
 
         //添加进度条
         Panel progressPanel = new Panel();
         progressPanel.DockStype = DockStype.Top;
         progressPanel.Height = 80;
-        p.DockStype = DockStype.Full;
-        p.Image = U3D.Assets.Resource.EnterpriseEdu.百花谈发布_进度圆圈;
-        p.MaxValue = 1000;
-        p.ForeImage = GDI.GetSingleColorTexture(Configure.颜色7);
-        progressPanel.AddChild(p);
+        progressBar.DockStype = DockStype.Full;
+        progressBar.Image = U3D.Assets.Resource.EnterpriseEdu.百花谈发布_进度圆圈;
+        progressBar.MaxValue = 1000;
+        progressBar.ForeImage = GDI.GetSingleColorTexture(Configure.颜色7);
+        progressPanel.AddChild(progressBar);
 
         ImageBox ProgressBack = new ImageBox();
         ProgressBack.DockStype = DockStype.Full;
@@ -158,7 +158,7 @@ class PublishFlowerPage : Two
         // Started once onDone is set, so an upload that ends at once still reports.
         // Nothing is uploaded for an empty path, so the progress stays at whatever the uploader
         // reports.
-        if (!String.IsNullOrEmpty(path)) upload.StartTransfer(g, path, thumb);
+        if (!String.IsNullOrEmpty(path)) upload.StartTransfer(guid, path, thumb);
     }
 
     //退出也询问是否要退出
@@ -176,10 +176,10 @@ class PublishFlowerPage : Two
     }
 
     //日志之前插入一行字符串
-    private void AppendLog(string l)
+    private void AppendLog(string line)
     {
         // The newest line goes at the top, so the latest error or status is seen first.
-        this.log.Text = l + "\r\n" + this.log.Text;
+        this.log.Text = line + "\r\n" + this.log.Text;
     }
 
     //每帧都要设置进度条
@@ -188,10 +188,10 @@ class PublishFlowerPage : Two
         //以时间为比例的进度值.与流量无关.只是完成的状态而已
         float p = upload.GetProgress();
         // Progress is a fraction from 0 to 1, scaled to the bar's MaxValue of 1000; 0.5 gives 500.
-        this.p.CurValue = this.p.MaxValue * p;
+        this.progressBar.CurValue = this.progressBar.MaxValue * p;
         //0-850,中间值当做文字框占用的宽度
-        this.b.X = (int)(p * 850);
-        this.b.Text = (int)(p * 100) + "%";
+        this.percentButton.X = (int)(p * 850);
+        this.percentButton.Text = (int)(p * 100) + "%";
         base.OnGUI();
     }
 }
