@@ -32,17 +32,17 @@ class SelectAnswer : Two
         this.Body.AddChild(lable);
 
         //添加背景
-        Panel boundPanelPanel = new Panel();
-        boundPanelPanel.X = 10;
-        boundPanelPanel.Y = lable.Y + 50;
-        boundPanelPanel.Height = 420;
-        boundPanelPanel.BorderSize = 1;
-        boundPanelPanel.BorderColor = Configure.颜色8;
-        boundPanelPanel.InternalOffset = new Rect(20, 5, 5, 10);
+        Panel boundPanel = new Panel();
+        boundPanel.X = 10;
+        boundPanel.Y = lable.Y + 50;
+        boundPanel.Height = 420;
+        boundPanel.BorderSize = 1;
+        boundPanel.BorderColor = Configure.颜色8;
+        boundPanel.InternalOffset = new Rect(20, 5, 5, 10);
         // 60 narrower than the body so the framed box and its 10 offset stay inside the body's 32
         // padding on each side.
-        boundPanelPanel.Width = this.Body.Width - 60;
-        boundPanelPanel.ForeColor = Configure.颜色3;
+        boundPanel.Width = this.Body.Width - 60;
+        boundPanel.ForeColor = Configure.颜色3;
 
         //添加评论框
         TextBox text = new TextBox();
@@ -52,9 +52,9 @@ class SelectAnswer : Two
         text.TextVerticalAlign = TextVerticalAlign.Top;
         text.BackColor = Color.white;
         text.DockStype = DockStype.Full;
-        boundPanelPanel.AddChild(text);
+        boundPanel.AddChild(text);
 
-        this.Body.AddChild(boundPanelPanel);
+        this.Body.AddChild(boundPanel);
 
         //添加间隔
         Panel SpaceX = new Panel();
@@ -76,10 +76,10 @@ class SelectAnswer : Two
         this.Body.AddChild(SpaceY);
 
         //添加发布板块
-        Panel buttonPanelPanel = new Panel();
-        buttonPanelPanel.InternalOffset = new Rect(32, 0, 32, 0);
-        buttonPanelPanel.Height = Configure.字体大小5 + GDI.Padding * 6;
-        buttonPanelPanel.DockStype = DockStype.Top;
+        Panel buttonPanel = new Panel();
+        buttonPanel.InternalOffset = new Rect(32, 0, 32, 0);
+        buttonPanel.Height = Configure.字体大小5 + GDI.Padding * 6;
+        buttonPanel.DockStype = DockStype.Top;
 
         Button submitButton = new Button();
         submitButton.DockStype = DockStype.Full;
@@ -90,21 +90,21 @@ class SelectAnswer : Two
         submitButton.OnClick = delegate
         {
             // The request runs on the UI thread when tapped; an empty comment is sent as is.
-            JsonData produce = API.choiceAdoptAnswer(answerid, questionId, text.Text);
+            JsonData result = API.choiceAdoptAnswer(answerid, questionId, text.Text);
 
             // The page closes only after a reply carrying "success" is acknowledged; any other
             // reply leaves the page open with no message.
-            if (produce["success"] != null)
+            if (result["success"] != null)
             {
-                IMsgBox box = MessageBox.Show(produce["success"].ToString());
+                IMsgBox box = MessageBox.Show(result["success"].ToString());
                 box.SetDone(() =>
                 {
                     this.Close();
                 });
             }
         };
-        buttonPanelPanel.AddChild(submitButton);
-        this.Body.AddChild(buttonPanelPanel);
+        buttonPanel.AddChild(submitButton);
+        this.Body.AddChild(buttonPanel);
     }
 }
 }
