@@ -25,7 +25,7 @@ namespace U3D.Assets.EnterpriseEdu.Pages
             var api = API.appStudentRank();
             // Study time arrives in seconds. For example, 5400 shows "1" followed by "小时30分钟的学习".
             // A value of exactly 3600 still takes the minutes branch and shows "60 分钟的学习".
-            int studyHours = (int)api["data"]["studyHours"];
+            int studySeconds = (int)api["data"]["studyHours"];
             //背景
             var back = new Panel();
             back.BackgroundImage = EnterpriseEduResource.统计_大背景;
@@ -52,13 +52,13 @@ namespace U3D.Assets.EnterpriseEdu.Pages
 
                 // Above one hour, label1 holds whole hours and label2 adds the leftover minutes.
                 // Otherwise label1 holds whole minutes.
-                if (studyHours > 3600)
+                if (studySeconds > 3600)
                 {
-                    label1.Text = (studyHours/3600).ToString();
+                    label1.Text = (studySeconds/3600).ToString();
                 }
                 else
                 {
-                    label1.Text = (studyHours/60).ToString();
+                    label1.Text = (studySeconds/60).ToString();
                 }
                 
                 label1.ForeColor = Color.white;
@@ -72,9 +72,9 @@ namespace U3D.Assets.EnterpriseEdu.Pages
                 back.AddChild(label1);
 
                 var label2 = new Label();
-                if (studyHours > 3600)
+                if (studySeconds > 3600)
                 {
-                    label2.Text = "小时" + ((studyHours%3600)/60) + "分钟的学习";
+                    label2.Text = "小时" + ((studySeconds%3600)/60) + "分钟的学习";
                 }
                 else
                 {
@@ -337,13 +337,13 @@ namespace U3D.Assets.EnterpriseEdu.Pages
             this.Body.GridSize = 0;
             this.Body.AddChild(floatBox);
 
-            var ff = new ImageBox();
-            ff.Width = 600;
-            ff.Height = 22;
-            ff.X = ff.Y = 0;
-            ff.Style = ImageStyle.居中;
-            ff.Image = EnterpriseEduResource.统计_下部背景凸起;
-            floatBox.AddChild(ff);
+            var bump = new ImageBox();
+            bump.Width = 600;
+            bump.Height = 22;
+            bump.X = bump.Y = 0;
+            bump.Style = ImageStyle.居中;
+            bump.Image = EnterpriseEduResource.统计_下部背景凸起;
+            floatBox.AddChild(bump);
 
             //底部的数据。
             var footer = new FlowLayoutPanel();
@@ -364,25 +364,25 @@ namespace U3D.Assets.EnterpriseEdu.Pages
             footer.AddChild(this.buildNotize("完成总数:", api["data"]["GraduatedCount"] == null ? "0" : api["data"]["GraduatedCount"].ToString()));
             footer.AddChild(this.buildNotize("存档总数:", api["data"]["issuedCount"] == null ? "0" : api["data"]["issuedCount"].ToString()));
 
-            var a ="无";
+            var passRate ="无";
             // Without "avgExamPassPercent", the pass rate shows "无".
             if (api["data"]["avgExamPassPercent"] != null)
             {
-                a = api["data"]["avgExamPassPercent"].ToString()+"%";
+                passRate = api["data"]["avgExamPassPercent"].ToString()+"%";
                 // Texts longer than 5 characters are cut to their first 4 and the percent sign.
                 // For example, "66.6667%" becomes "66.6%".
-                if (a.Length > 5)
+                if (passRate.Length > 5)
                 {
-                    a = a.Substring(0, 4) + "%";
+                    passRate = passRate.Substring(0, 4) + "%";
                 }
             }
-            footer.AddChild(this.buildNotize("考过率:", a));
+            footer.AddChild(this.buildNotize("考过率:", passRate));
 
-            var fd = new Panel();
-            fd.DockStype = DockStype.Bottom;
-            fd.Height = 1;
-            fd.BackGroundColor = Configure.颜色8;
-            footer.AddChild(fd);
+            var divider = new Panel();
+            divider.DockStype = DockStype.Bottom;
+            divider.Height = 1;
+            divider.BackGroundColor = Configure.颜色8;
+            footer.AddChild(divider);
 
             var filler1 = new Panel();
             filler1.DockStype = DockStype.Bottom;
