@@ -287,19 +287,19 @@ class MySource : Two
         authKey = authKey.Substring(0, pos);
 
         authKey = U3D.Assets.Other.Toolkit.EncodeArgument(authKey);
-        string courseWareId = U3D.Assets.Other.Toolkit.EncodeArgument(lectureId.ToString());
+        string lectureIdArgument = U3D.Assets.Other.Toolkit.EncodeArgument(lectureId.ToString());
 
         //同步信息
-        string strPointApi = Configure.URL + Configure.Path + "appSavePlayerPoint.htm?authKey=" + authKey + "&lectureId=" + courseWareId + "&pos=%s";
+        string strPointApi = Configure.URL + Configure.Path + "appSavePlayerPoint.htm?authKey=" + authKey + "&lectureId=" + lectureIdArgument + "&pos=%s";
 
         //结束回调
-        string strEndApi = Configure.URL + Configure.Path + "appFinishPlayerPoint.htm?authKey=" + authKey + "&lectureId=" + courseWareId;
+        string strEndApi = Configure.URL + Configure.Path + "appFinishPlayerPoint.htm?authKey=" + authKey + "&lectureId=" + lectureIdArgument;
 
         //提交验证码
-        string strCodeApi = Configure.URL + Configure.Path + "appSavePlayerVerify.htm?authKey=" + authKey + "&lectureId=" + courseWareId;
+        string strCodeApi = Configure.URL + Configure.Path + "appSavePlayerVerify.htm?authKey=" + authKey + "&lectureId=" + lectureIdArgument;
 
         //保存读书笔记
-        string strBookApi = Configure.URL + Configure.Path + "appCreateStudyBookmark.htm?authKey=" + authKey + "&lectureId=" + courseWareId + "&frameStart=%s&title=%s";
+        string strBookApi = Configure.URL + Configure.Path + "appCreateStudyBookmark.htm?authKey=" + authKey + "&lectureId=" + lectureIdArgument + "&frameStart=%s&title=%s";
 
         //传输给平台
         U3D.Assets.Other.Platform.Play(Configure.streamAdsFile, file, framestart, framelength, strPointApi, strEndApi, strCodeApi, strBookApi, studentId, verifyCode, interval, onDone);
@@ -330,8 +330,8 @@ class MySource : Two
             int lessonId = (int)result["data"]["lessonId"];
             box.SetDone(() =>
             {
-                string Action = result["data"]["action"].ToString();
-                switch (Action)
+                string action = result["data"]["action"].ToString();
+                switch (action)
                 {
                     case "study"://播放课件  
                         int lectureId = (int)result["data"]["lectureId"]; //课件Id
@@ -382,7 +382,7 @@ class MySource : Two
                         MessageBox.Error("错误:" + result["data"]["prompt"].ToString(), false);
                         break;
                     default:
-                        MessageBox.Show("未处理的的操作:" + Action);
+                        MessageBox.Show("未处理的的操作:" + action);
                         break;
                 }
             });
