@@ -12,7 +12,7 @@ namespace U3D.Assets.EnterpriseEdu.Pages
 		{
 			SetTitleLeftButtonBack();
 			Body.InternalOffset = new Rect(32, 32, 32, 32);
-			int buttonHeight = 20;
+			int rowGap = 20;
 			var label = new Label();
 			label.Text = "当前密码:";
 			label.FontSize = Configure.字体大小5;
@@ -25,7 +25,7 @@ namespace U3D.Assets.EnterpriseEdu.Pages
 
 			var t1 = new TextBox();
 			t1.X = 10;
-			t1.Y = label.Y+40+buttonHeight;
+			t1.Y = label.Y+40+rowGap;
 			t1.Height = 40;
 			t1.Width = Body.Width-20;
 			t1.EmptyText = string.Empty;
@@ -41,13 +41,13 @@ namespace U3D.Assets.EnterpriseEdu.Pages
 			label2.ForeColor = Configure.颜色6;
 			label2.X = 10;
 			label2.Width = Body.Width-20;
-			label2.Y = t1.Y + t1.Height + 10+buttonHeight;
+			label2.Y = t1.Y + t1.Height + 10+rowGap;
 			label2.Height = Configure.字体大小5 + GDI.Padding * 2;
 			Body.AddChild(label2);
 
 			var t2 = new TextBox();
 			t2.X = 10;
-			t2.Y = label2.Y+40+buttonHeight;
+			t2.Y = label2.Y+40+rowGap;
 			t2.Height = 40;
 			t2.Width = Body.Width-20;
 			t2.EmptyText = "字母开头,6到20位英文数字组成";
@@ -63,13 +63,13 @@ namespace U3D.Assets.EnterpriseEdu.Pages
 			label3.ForeColor = Configure.颜色6;
 			label3.X = 10;
 			label3.Width = Body.Width-20;
-			label3.Y = t2.Y + t2.Height + 10+buttonHeight;
+			label3.Y = t2.Y + t2.Height + 10+rowGap;
 			label3.Height = Configure.字体大小5 + GDI.Padding * 2;
 			Body.AddChild(label3);
 			
 			var t3 = new TextBox();
 			t3.X = 10;
-			t3.Y = label3.Y+40+buttonHeight;
+			t3.Y = label3.Y+40+rowGap;
 			t3.Height = 40;
 			t3.Width = Body.Width-20;
 			t3.EmptyText = "请再输入新密码";

@@ -66,20 +66,20 @@ namespace U3D.Assets.EnterpriseEdu.Pages
                     values.Add(api["data"]["allSecurityQuestion"][i]["titleZh"].ToString());
                 }
             }
-            ComboBox values1 = new ComboBox(values);
-            values1.X = 10;
-            values1.Y = label2.Y + 50;
-            values1.Height = 40;
-            values1.Width = Body.Width - 60;
-            values1.BackColor = Color.gray;
+            ComboBox questionBox = new ComboBox(values);
+            questionBox.X = 10;
+            questionBox.Y = label2.Y + 50;
+            questionBox.Height = 40;
+            questionBox.Width = Body.Width - 60;
+            questionBox.BackColor = Color.gray;
             // Alpha 1 divided by 8 gives 0.125, so the gray is only a faint tint behind the
             // selection.
-            values1.BackColor.a /= 8;
-            values1.TextHorizontalAlign = TextHorizontalAlign.Left;
-            values1.Height = Configure.字体大小5 + GDI.Padding * 6;
-            values1.FontSize = Configure.字体大小5;
-            values1.ForeColor = Configure.颜色3;
-            Body.AddChild(values1);
+            questionBox.BackColor.a /= 8;
+            questionBox.TextHorizontalAlign = TextHorizontalAlign.Left;
+            questionBox.Height = Configure.字体大小5 + GDI.Padding * 6;
+            questionBox.FontSize = Configure.字体大小5;
+            questionBox.ForeColor = Configure.颜色3;
+            Body.AddChild(questionBox);
 
             var label3 = new Label();
             label3.Text = "问题答案:";
@@ -87,7 +87,7 @@ namespace U3D.Assets.EnterpriseEdu.Pages
             label3.ForeColor = Configure.颜色6;
             label3.X = 10;
             label3.Width = Body.Width - 20;
-            label3.Y = values1.Y + values1.Height + 50;
+            label3.Y = questionBox.Y + questionBox.Height + 50;
             label3.TextVerticalAlign = TextVerticalAlign.Middle;
             label3.Height = label1.FontSize + GDI.Padding * 4;
             Body.AddChild(label3);
@@ -122,10 +122,10 @@ namespace U3D.Assets.EnterpriseEdu.Pages
             footer.DockStype = DockStype.Bottom;
             Body.AddChild(footer);
 
-            var button = new Panel();
-            button.InternalOffset = new Rect(32, 0, 32, 0);
-            button.Height = Configure.字体大小5 + GDI.Padding * 6;
-            button.DockStype = DockStype.Bottom;
+            var buttonPanel = new Panel();
+            buttonPanel.InternalOffset = new Rect(32, 0, 32, 0);
+            buttonPanel.Height = Configure.字体大小5 + GDI.Padding * 6;
+            buttonPanel.DockStype = DockStype.Bottom;
 
             var submit = new Button();
             submit.DockStype = DockStype.Full;
@@ -137,7 +137,7 @@ namespace U3D.Assets.EnterpriseEdu.Pages
             {
                 // The password is sent as a lowercase MD5 hex string. The question text and the
                 // answer are sent exactly as entered.
-                JsonData api = API.appSaveStudentModifySecurityQ(input1.Text.EncodeMd5().ToLower(), values1.Text, input2.Text);
+                JsonData api = API.appSaveStudentModifySecurityQ(input1.Text.EncodeMd5().ToLower(), questionBox.Text, input2.Text);
                 // The page closes only after the "success" message is dismissed. If the response
                 // has no "success" key, nothing is shown and the page stays open.
                 if (api["success"] != null)
@@ -148,8 +148,8 @@ namespace U3D.Assets.EnterpriseEdu.Pages
                     });
                 }
             };
-            button.AddChild(submit);
-            Body.AddChild(button);
+            buttonPanel.AddChild(submit);
+            Body.AddChild(buttonPanel);
 
         }
     }
