@@ -1020,7 +1020,7 @@ namespace U3D.Assets.EnterpriseEdu.Pages
 
 		}
 
-		public Control BuildForumItem(string iconurl,int id,string t,Color forecolor,int count1,int count2)
+		public Control BuildForumItem(string iconurl,int id,string title,Color forecolor,int views,int gradeCount)
 
 		{
 
@@ -1116,7 +1116,7 @@ namespace U3D.Assets.EnterpriseEdu.Pages
 
 			t1.Y=252;
 
-			t1.Text=t;
+			t1.Text=title;
 
 			t1.ForeColor=forecolor;
 
@@ -1172,10 +1172,10 @@ namespace U3D.Assets.EnterpriseEdu.Pages
 
 
 
-			replyFile.Text=count2.ToString();
+			replyFile.Text=gradeCount.ToString();
 
 			// Counts of maxcount or more show as "999+".
-			if(count2>=maxcount)
+			if(gradeCount>=maxcount)
 
 			{
 
@@ -1233,11 +1233,11 @@ namespace U3D.Assets.EnterpriseEdu.Pages
 
 
 
-			viewCount.Text=count1.ToString();
+			viewCount.Text=views.ToString();
 
-			viewCount.Tag=count1;
+			viewCount.Tag=views;
 
-			if(count1>=maxcount)
+			if(views>=maxcount)
 
 			{
 
@@ -1301,9 +1301,9 @@ namespace U3D.Assets.EnterpriseEdu.Pages
 
 			electiveCount.Text=data["data"]["electiveCount"].ToString()+"门在读";
 
-			string[] flush=new string[]{"corp_wemedia","gov_wemedia","bird_wemedia"};
+			string[] wemediaKeys=new string[]{"corp_wemedia","gov_wemedia","bird_wemedia"};
 
-			foreach(var k in flush)
+			foreach(var k in wemediaKeys)
 
 			{
 
