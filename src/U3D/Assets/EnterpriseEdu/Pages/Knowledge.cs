@@ -449,44 +449,44 @@ namespace U3D.Assets.EnterpriseEdu.Pages
             centerBar.Controls.Clear();
             for (int i = 0; i < list.Length; i++)
             {
-                Button easy = new Button();
-                easy.Width = (Body.Width - 20) / list.Length;
-                easy.Height = 148;
-                easy.Text = list[i];
-                easy.X = easy.Width * i;
+                Button button = new Button();
+                button.Width = (Body.Width - 20) / list.Length;
+                button.Height = 148;
+                button.Text = list[i];
+                button.X = button.Width * i;
                 int c = i;
-                easy.OnClick = () =>
+                button.OnClick = () =>
                 {
                     Sort = c;
                     PageStart = 0;
                     Flush();
-                    redline.X = easy.X;
+                    redline.X = button.X;
                 };
-                easy.TextHorizontalAlign = TextHorizontalAlign.Center;
-                easy.TextVerticalAlign = TextVerticalAlign.Middle;
-                easy.FontSize = Configure.字体大小5;
-                easy.ForeColor = Configure.颜色5;
+                button.TextHorizontalAlign = TextHorizontalAlign.Center;
+                button.TextVerticalAlign = TextVerticalAlign.Middle;
+                button.FontSize = Configure.字体大小5;
+                button.ForeColor = Configure.颜色5;
                 if (i == list.Length - 1)
                 {
-                    my = easy;
+                    my = button;
                     my.Tag = Notize.BuidTag("knowledgeCount");
                 }
-                centerBar.AddChild(easy);
+                centerBar.AddChild(button);
             }
 
             for (int i = 1; i < list.Length; i++)
             {
-                ImageBox empty = new ImageBox();
-                empty.Width = 1;
-                empty.Image = GDI.GetSingleColorTexture(Configure.颜色8);
-                empty.DockStype = DockStype.Top | DockStype.Bottom;
-                Panel emptyBar = new Panel();
-                emptyBar.Width = 3;
-                emptyBar.Height = 148;
-                emptyBar.X = (Body.Width - 20) / list.Length * i;
-                emptyBar.InternalOffset = new Rect(0, 35, 0, 35);
-                emptyBar.AddChild(empty);
-                centerBar.AddChild(emptyBar);
+                ImageBox separator = new ImageBox();
+                separator.Width = 1;
+                separator.Image = GDI.GetSingleColorTexture(Configure.颜色8);
+                separator.DockStype = DockStype.Top | DockStype.Bottom;
+                Panel separatorBar = new Panel();
+                separatorBar.Width = 3;
+                separatorBar.Height = 148;
+                separatorBar.X = (Body.Width - 20) / list.Length * i;
+                separatorBar.InternalOffset = new Rect(0, 35, 0, 35);
+                separatorBar.AddChild(separator);
+                centerBar.AddChild(separatorBar);
             }
             ImageBox line = new ImageBox();
             line.DockStype = DockStype.Left | DockStype.Right;
