@@ -147,46 +147,46 @@ class Ranking : Three
         r2.Height = 160;
         main.AddChild(r2);
 
-        ImageBox advice = new ImageBox();
+        ImageBox arrow = new ImageBox();
 
-        advice.Style = ImageStyle.居中;
-        advice.Width = 26;
-        advice.Height = 150;
-        advice.X = r2.X + r2.Width;
-        main.AddChild(advice);
+        arrow.Style = ImageStyle.居中;
+        arrow.Width = 26;
+        arrow.Height = 150;
+        arrow.X = r2.X + r2.Width;
+        main.AddChild(arrow);
 
 
         //升降数据
-        string CounterKeyStore = "rankKey>>" + studentId;
-        string AdviceKeyStore = "iconKey>>" + studentId;
+        string rankKey = "rankKey>>" + studentId;
+        string arrowKey = "iconKey>>" + studentId;
         // -1 means this student has never been seen on this device.
-        int Counter = PlayerPrefs.GetInt(CounterKeyStore, -1);
+        int lastRank = PlayerPrefs.GetInt(rankKey, -1);
 
-        if (Counter != rank || Counter < 0)
+        if (lastRank != rank || lastRank < 0)
         {
-            PlayerPrefs.SetInt(CounterKeyStore, rank);
+            PlayerPrefs.SetInt(rankKey, rank);
         }
 
         // The arrow state only changes when a known previous rank differs: a bigger number now
         // means the student fell (0), a smaller one means they rose (1). An unchanged rank keeps
         // the last arrow, so it persists between visits.
-        if (Counter != rank &&
-            Counter >= 0
+        if (lastRank != rank &&
+            lastRank >= 0
             )
         {
-            PlayerPrefs.SetInt(AdviceKeyStore, Counter < rank ? 0 : 1);
+            PlayerPrefs.SetInt(arrowKey, lastRank < rank ? 0 : 1);
         }
 
-        int Comp = PlayerPrefs.GetInt(AdviceKeyStore, -1);
+        int direction = PlayerPrefs.GetInt(arrowKey, -1);
 
         // With no stored direction (-1), the arrow image is left empty.
-        if (Comp == 0)
+        if (direction == 0)
         {
-            advice.Image = U3D.Assets.Resource.EnterpriseEdu.排行_下降;
+            arrow.Image = U3D.Assets.Resource.EnterpriseEdu.排行_下降;
         }
-        if (Comp == 1)
+        if (direction == 1)
         {
-            advice.Image = U3D.Assets.Resource.EnterpriseEdu.排行_上升;
+            arrow.Image = U3D.Assets.Resource.EnterpriseEdu.排行_上升;
         }
 
         Label r3 = new Label();
@@ -197,7 +197,7 @@ class Ranking : Three
         r3.FontSize = Configure.字体大小5;
         r3.Width = 280;
         r3.Height = 160;
-        r3.X = advice.X + advice.Width + 30;
+        r3.X = arrow.X + arrow.Width + 30;
         main.AddChild(r3);
 
         Panel splitLine = new Panel();
