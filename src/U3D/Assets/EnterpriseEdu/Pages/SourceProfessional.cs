@@ -59,10 +59,10 @@ namespace U3D.Assets.EnterpriseEdu.Pages
 
         /// <summary>
         /// Builds a row of equal-width tab buttons with separators, a grey bottom line and a red
-        /// underline under the selected tab. centerBar.Tag keeps the selected index, and a is
+        /// underline under the selected tab. centerBar.Tag keeps the selected index, and onSelect is
         /// invoked after each selection. An empty list leaves the bar cleared and Tag untouched.
         /// </summary>
-        public static void BuildCenterBar(Panel centerBar, ImageBox redline, int totalWidth, string[] list, System.Action a)
+        public static void BuildCenterBar(Panel centerBar, ImageBox redline, int totalWidth, string[] list, System.Action onSelect)
         {
             centerBar.Controls.Clear();
             if (list.Length == 0)
@@ -81,11 +81,11 @@ namespace U3D.Assets.EnterpriseEdu.Pages
                 button.X = button.Width * i;
                 // Copied into a local so each click handler captures its own index, not the shared
                 // loop variable.
-                int SELECT = i;
+                int index = i;
                 button.OnClick = delegate
                 {
-                    centerBar.Tag = SELECT;
-                    redline.X = SELECT * redline.Width;
+                    centerBar.Tag = index;
+                    redline.X = index * redline.Width;
                     // Recolours only the leading clickable children, which are the buttons added
                     // first. The scan stops at the first separator or line.
                     foreach (Control item in centerBar.Controls)
@@ -96,8 +96,8 @@ namespace U3D.Assets.EnterpriseEdu.Pages
                             break;
                     }
                     if(centerBar.Controls.Count > 0)
-                        centerBar.Controls[SELECT].ForeColor = Configure.颜色7;
-                    a();
+                        centerBar.Controls[index].ForeColor = Configure.颜色7;
+                    onSelect();
                 };
                 button.TextHorizontalAlign = TextHorizontalAlign.Center;
                 button.TextVerticalAlign = TextVerticalAlign.Middle;

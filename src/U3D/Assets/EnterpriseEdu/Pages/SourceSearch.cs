@@ -258,7 +258,7 @@ namespace U3D.Assets.EnterpriseEdu.Pages
         /// Builds one course card at absolute positions inside a 340-high panel, followed by a
         /// 1-pixel separator line. The card reads either search-result fields or course fields.
         /// </summary>
-        public static void BuildItem(Container t, LitJson.JsonData r2)
+        public static void BuildItem(Container list, LitJson.JsonData course)
         {
             // Every row is moved up by 10. For example, the organisation row gets Y = 18 - 10 = 8.
             int offset = -10;
@@ -319,7 +319,7 @@ namespace U3D.Assets.EnterpriseEdu.Pages
 
             // 组织
             Label orgLabel = new Label();
-            if (r2["ownerOrgFullname"] != null) orgLabel.Text = (string)r2["ownerOrgFullname"];
+            if (course["ownerOrgFullname"] != null) orgLabel.Text = (string)course["ownerOrgFullname"];
             orgLabel.X = ox;
             orgLabel.Y = oy;
             orgLabel.FontSize = Configure.字体大小2;
@@ -330,7 +330,7 @@ namespace U3D.Assets.EnterpriseEdu.Pages
 
             // 时间
             Label durationLabel = new Label();
-            if (r2["courseDuration"] != null) durationLabel.Text = (string)r2["courseDuration"];
+            if (course["courseDuration"] != null) durationLabel.Text = (string)course["courseDuration"];
             durationLabel.X = tx;
             durationLabel.Y = ty;
             // The right-aligned duration stretches from X 500 to the 1000-wide card edge, so it is
@@ -343,7 +343,7 @@ namespace U3D.Assets.EnterpriseEdu.Pages
             panel.AddChild(durationLabel);
 
             ImageBox coverImage = new ImageBox();
-            coverImage.Image = Other.Toolkit.GetTextureFromUrl((string)r2["cover"]);
+            coverImage.Image = Other.Toolkit.GetTextureFromUrl((string)course["cover"]);
             coverImage.Width = 420;
             coverImage.Height = 236;
             coverImage.X = cx;
@@ -351,9 +351,9 @@ namespace U3D.Assets.EnterpriseEdu.Pages
             panel.AddChild(coverImage);
 
             Label titleLabel = new Label();
-            if (r2["courseTitleZh"] != null) titleLabel.Text = (string)r2["courseTitleZh"];
+            if (course["courseTitleZh"] != null) titleLabel.Text = (string)course["courseTitleZh"];
             // When both title fields are present, titleZh wins because it is assigned last.
-            if (r2["titleZh"] != null) titleLabel.Text = (string)r2["titleZh"];
+            if (course["titleZh"] != null) titleLabel.Text = (string)course["titleZh"];
             titleLabel.X = hx;
             titleLabel.Y = hy;
             titleLabel.FontSize = Configure.字体大小3;
@@ -363,7 +363,7 @@ namespace U3D.Assets.EnterpriseEdu.Pages
             panel.AddChild(titleLabel);
 
             Label hourLabel = new Label();
-            hourLabel.Text = (r2["studyHourTotal"]).ToString() + "学时";
+            hourLabel.Text = (course["studyHourTotal"]).ToString() + "学时";
             hourLabel.AutoSize = true;
             hourLabel.X = scx;
             hourLabel.Y = scy;
@@ -383,7 +383,7 @@ namespace U3D.Assets.EnterpriseEdu.Pages
             panel.AddChild(priceIcon);
 
             Label priceLabel = new Label();
-            priceLabel.Text = r2["unitPrice"].ToString();
+            priceLabel.Text = course["unitPrice"].ToString();
             priceLabel.AutoSize = true;
             // The price text starts right after the icon: 630 + 37 = 667.
             priceLabel.X = pricex + priceIcon.Width;
@@ -396,10 +396,10 @@ namespace U3D.Assets.EnterpriseEdu.Pages
 
             float starValue = 0;
             // A missing rating is shown as 0 stars.
-            if (r2["avgPraisePoint"] == null)
+            if (course["avgPraisePoint"] == null)
                 starValue = 0;
             else
-                starValue = float.Parse(r2["avgPraisePoint"].ToString());
+                starValue = float.Parse(course["avgPraisePoint"].ToString());
             Container score = CourseDetails.BuildHalfScore(starValue, false);
             score.X = scorex;
             score.Y = scorey;
@@ -415,10 +415,10 @@ namespace U3D.Assets.EnterpriseEdu.Pages
 
             Label buyLabel = new Label();
             // Missing counters are shown as "0" rather than left blank.
-            if (r2["buyCount"] == null)
+            if (course["buyCount"] == null)
                 buyLabel.Text = "0";
             else
-                buyLabel.Text = r2["buyCount"].ToString();
+                buyLabel.Text = course["buyCount"].ToString();
             buyLabel.AutoSize = true;
             buyLabel.X = rx;
             buyLabel.Y = ry;
@@ -437,10 +437,10 @@ namespace U3D.Assets.EnterpriseEdu.Pages
             panel.AddChild(praiseIcon);
 
             Label recommendLabel = new Label();
-            if (r2["recommendCount"] == null)
+            if (course["recommendCount"] == null)
                 recommendLabel.Text = "0";
             else
-                recommendLabel.Text = r2["recommendCount"].ToString();
+                recommendLabel.Text = course["recommendCount"].ToString();
             recommendLabel.AutoSize = true;
             recommendLabel.X = zrx;
             recommendLabel.Y = zry;
@@ -460,10 +460,10 @@ namespace U3D.Assets.EnterpriseEdu.Pages
             panel.AddChild(activeIcon);
 
             Label activeLabel = new Label();
-            if (r2["activeLessonCount"] == null)
+            if (course["activeLessonCount"] == null)
                 activeLabel.Text = "0";
             else
-                activeLabel.Text = r2["activeLessonCount"].ToString();
+                activeLabel.Text = course["activeLessonCount"].ToString();
             activeLabel.AutoSize = true;
             activeLabel.X = rsxx;
             activeLabel.Y = rsyy;
@@ -474,17 +474,17 @@ namespace U3D.Assets.EnterpriseEdu.Pages
             panel.AddChild(activeLabel);
 
             int courseId = 0;
-            if (r2["courseId"] != null) courseId = (int)r2["courseId"];
+            if (course["courseId"] != null) courseId = (int)course["courseId"];
             // When both id fields are present, sysId wins, as with the title. The id stays 0 if
             // neither field is present.
-            if (r2["sysId"] != null) courseId = (int)r2["sysId"];
+            if (course["sysId"] != null) courseId = (int)course["sysId"];
             // Each card's handler captures its own courseId, so tapping any card opens that card's
             // course.
             panel.OnClick = () =>
             {
                 new CourseDetails(courseId);
             };
-            t.AddChild(panel);
+            list.AddChild(panel);
             // 边界
             ImageBox border = new ImageBox();
             // A 1-pixel line of the border colour is added after each card to separate consecutive
@@ -492,7 +492,7 @@ namespace U3D.Assets.EnterpriseEdu.Pages
             border.Image = GDI.GetSingleColorTexture(Configure.颜色8);
             border.Height = 1;
             border.DockStype = DockStype.Top;
-            t.AddChild(border);
+            list.AddChild(border);
         }
     }
 }
