@@ -21,22 +21,22 @@ namespace U3D.Assets.EnterpriseEdu.Pages
         /// Form response from the constructor; GetAnswerJson reads ids, titles and items from it
         /// again, so it must stay the loaded form.
         /// </summary>
-        JsonData r;
+        JsonData form;
         string startedAt = DateTime.Now.ToString();
         Label title = new Label();
         Container defaultScore;
         Container defaultInput;
         CheckBoxGrid reconmend;
-        Dictionary<int, Container> optionList1 = new Dictionary<int, Container>();
-        Dictionary<int, Container> optionList2 = new Dictionary<int, Container>();
+        Dictionary<int, Container> scoreList = new Dictionary<int, Container>();
+        Dictionary<int, Container> replyList = new Dictionary<int, Container>();
 
         public Survey(int lessionId) : base("问卷调查")
         {
             SetTitleLeftButtonBack();
             // The form is fetched synchronously before any layout, so Flush always sees a loaded
             // response.
-            r = API.appCourseSurveyForm(lessionId);
-            Flush(r);
+            form = API.appCourseSurveyForm(lessionId);
+            Flush(form);
         }
 
         /// <summary>
@@ -232,11 +232,11 @@ namespace U3D.Assets.EnterpriseEdu.Pages
                         Body.AddChild(score);
                     }
 
-                    Container option2 = null;
+                    Container reply = null;
                     if ((bool)r["data"]["items"][i]["isFillout"])
                     {
-                        option2 = BuildInput();
-                        Body.AddChild(option2);
+                        reply = BuildInput();
+                        Body.AddChild(reply);
 
                         Panel pl = new Panel();
                         pl.DockStype = DockStype.Top;
@@ -246,8 +246,8 @@ namespace U3D.Assets.EnterpriseEdu.Pages
 
                     // Keyed by item index i; GetAnswerJson walks the same indices and expects both
                     // keys for each one.
-                    optionList1.Add(i, score);
-                    optionList2.Add(i, option2);
+                    scoreList.Add(i, score);
+                    replyList.Add(i, reply);
                 }
             }
 
@@ -256,13 +256,13 @@ namespace U3D.Assets.EnterpriseEdu.Pages
             tPanel3.Height = 30;
             Body.AddChild(tPanel3);
 
-            Button b = new Button();
-            b.DockStype = DockStype.Full;
-            b.active = b.normal = GDI.GetSingleColorTexture(Configure.颜色7);
-            b.Text = "提 交";
-            b.ForeColor = Color.white;
-            b.FontSize = Configure.字体大小5;
-            b.OnClick = delegate()
+            Button submitButton = new Button();
+            submitButton.DockStype = DockStype.Full;
+            submitButton.active = submitButton.normal = GDI.GetSingleColorTexture(Configure.颜色7);
+            submitButton.Text = "提 交";
+            submitButton.ForeColor = Color.white;
+            submitButton.FontSize = Configure.字体大小5;
+            submitButton.OnClick = delegate()
             {
                 // isRecommend is built from SelectedIndics[0], so an empty selection has to be
                 // stopped before Save.
@@ -283,7 +283,7 @@ namespace U3D.Assets.EnterpriseEdu.Pages
             buttonPanel.InternalOffset = new Rect(20, 20, 20, 20);
             buttonPanel.Height = 180;
             buttonPanel.DockStype = DockStype.Top;
-            buttonPanel.AddChild(b);
+            buttonPanel.AddChild(submitButton);
             Body.AddChild(buttonPanel);
 
             Panel panel4 = new Panel();
@@ -302,11 +302,11 @@ namespace U3D.Assets.EnterpriseEdu.Pages
             JsonWriter wr = new JsonWriter();
             wr.WriteObjectStart();
             wr.WritePropertyName("lessonId");
-            wr.Write((int)r["data"]["lessonId"]);
+            wr.Write((int)form["data"]["lessonId"]);
             wr.WritePropertyName("courseId");
-            wr.Write((int)r["data"]["courseId"]);
+            wr.Write((int)form["data"]["courseId"]);
             wr.WritePropertyName("courseTitleZh");
-            wr.Write((string)r["data"]["courseTitleZh"]);
+            wr.Write((string)form["data"]["courseTitleZh"]);
             wr.WritePropertyName("praisePoint");
             wr.Write((int)defaultScore.Tag);
             wr.WritePropertyName("praiseRemarks");
@@ -316,23 +316,23 @@ namespace U3D.Assets.EnterpriseEdu.Pages
             wr.Write(reconmend.SelectedIndics[0] == 1);
             wr.WritePropertyName("items");//问题选项
             wr.WriteArrayStart();
-            for (int i = 0; i < r["data"]["items"].Count; i++)
+            for (int i = 0; i < form["data"]["items"].Count; i++)
             {
                 wr.WriteObjectStart();
                 wr.WritePropertyName("surveyItemId");
-                wr.Write((int)r["data"]["items"][i]["surveyItemId"]);
+                wr.Write((int)form["data"]["items"][i]["surveyItemId"]);
                 wr.WritePropertyName("surveyItemKind");
-                wr.Write((int)r["data"]["items"][i]["surveyItemKind"]);
+                wr.Write((int)form["data"]["items"][i]["surveyItemKind"]);
                 wr.WritePropertyName("body");
-                wr.Write((string)r["data"]["items"][i]["body"]);
+                wr.Write((string)form["data"]["items"][i]["body"]);
                 wr.WritePropertyName("isScore");
-                wr.Write((bool)r["data"]["items"][i]["isScore"]);
+                wr.Write((bool)form["data"]["items"][i]["isScore"]);
                 wr.WritePropertyName("isFillout");
-                wr.Write((bool)r["data"]["items"][i]["isFillout"]);
+                wr.Write((bool)form["data"]["items"][i]["isFillout"]);
                 wr.WritePropertyName("score");
-                if (optionList1[i] != null)
+                if (scoreList[i] != null)
                 {
-                    wr.Write((int)optionList1[i].Tag);
+                    wr.Write((int)scoreList[i].Tag);
                 }
                 else
                 {
@@ -341,9 +341,9 @@ namespace U3D.Assets.EnterpriseEdu.Pages
                 }
 
                 wr.WritePropertyName("reply");
-                if (optionList2[i] != null)
+                if (replyList[i] != null)
                 {
-                    wr.Write(optionList2[i].Controls[0].Text);
+                    wr.Write(replyList[i].Controls[0].Text);
                 }
                 else
                 {
