@@ -55,7 +55,7 @@ namespace U3D.Assets.EnterpriseEdu.Pages
             Flush(lessionId, courseId, intro, result);
         }
         //书签
-        public void Flush1(int lectureId, Container p)
+        public void FlushBookmarks(int lectureId, Container p)
         {
             var result = API.appStudyBookmarks(lectureId);
             // Clearing before adding keeps repeated refreshes from stacking copies of the list.
@@ -239,7 +239,7 @@ namespace U3D.Assets.EnterpriseEdu.Pages
                         // Saves, then rebuilds this same tab from the server so the list shows the
                         // stored title.
                         API.appUpdateStudyBookmark(sysId, tb.Text);
-                        Flush1(lectureId, p);
+                        FlushBookmarks(lectureId, p);
                     }).SetTitle("书签");
                 };
                 spacing.AddChild(book);
@@ -258,8 +258,8 @@ namespace U3D.Assets.EnterpriseEdu.Pages
                     // the single row.
                     MessageBox.Show("是否确定要删除？", true).SetDone(() =>
                     {
-                        var result1 = API.appDeleteStudyBookmark(sysId);
-                        Flush1(lectureId, p);
+                        API.appDeleteStudyBookmark(sysId);
+                        FlushBookmarks(lectureId, p);
                     });
                 };
                 spacing.AddChild(delete);
@@ -290,7 +290,7 @@ namespace U3D.Assets.EnterpriseEdu.Pages
         }
 
         //章节
-        public void Flush2(int coursewareId, FlowLayoutPanel p, int lessonId,int lectureId)
+        public void FlushChapters(int coursewareId, FlowLayoutPanel p, int lessonId,int lectureId)
         {
             var result = API.appStudyChapters(coursewareId);
             p.Controls.Clear();
@@ -391,7 +391,7 @@ namespace U3D.Assets.EnterpriseEdu.Pages
             p.AddChild(spacing5);
         }
         //笔记
-        public void Flush3(int lectureId, Container p)
+        public void FlushNotes(int lectureId, Container p)
         {
             var result = API.appStudyNotes(lectureId);
             p.Controls.Clear();
@@ -513,7 +513,7 @@ namespace U3D.Assets.EnterpriseEdu.Pages
                         // Saves the edited text, then reloads the whole tab into the same
                         // container.
                         API.appUpdateStudyNotes(sysId, tb.Text);
-                        Flush3(lectureId, p);
+                        FlushNotes(lectureId, p);
                     }).SetTitle("笔记");
                 };
                 spacing.AddChild(book);
@@ -530,8 +530,8 @@ namespace U3D.Assets.EnterpriseEdu.Pages
                 {
                     MessageBox.Show("是否确定要删除？", true).SetDone(() =>
                     {
-                        var result1 = API.appDeleteStudyNotes(sysId);
-                        Flush3(lectureId, p);
+                        API.appDeleteStudyNotes(sysId);
+                        FlushNotes(lectureId, p);
                     });
                 };
                 spacing.AddChild(delete);
@@ -616,7 +616,7 @@ namespace U3D.Assets.EnterpriseEdu.Pages
                     // Creates the note on this lecture and rebuilds the tab so the new note
                     // appears above the add button.
                     API.appCreateStudyNotes(lectureId, tb.Text);
-                    Flush3(lectureId, p);
+                    FlushNotes(lectureId, p);
                 });
                 msgBox.SetTitle("笔记");
             };
@@ -649,7 +649,7 @@ namespace U3D.Assets.EnterpriseEdu.Pages
             p.AddChild(spacing5);
         }
         //教辅
-        public void Flush4(int coursewareId, Container p)
+        public void FlushMaterials(int coursewareId, Container p)
         {
             var result = API.appCoursewareMaterial(coursewareId);
             p.Controls.Clear();
@@ -812,24 +812,24 @@ namespace U3D.Assets.EnterpriseEdu.Pages
 
                     // 书签按钮 
                     {
-                        Button cover = new Button();
-                        cover.FontSize = Configure.字体大小5;
-                        cover.ForeColor = Configure.颜色5;
-                        cover.Text = "书签";
-                        cover.Width = xWidth;
-                        cover.Height = yHeight;
-                        cover.Y = 0;
-                        cover.X = 0;
+                        Button bookmarkTab = new Button();
+                        bookmarkTab.FontSize = Configure.字体大小5;
+                        bookmarkTab.ForeColor = Configure.颜色5;
+                        bookmarkTab.Text = "书签";
+                        bookmarkTab.Width = xWidth;
+                        bookmarkTab.Height = yHeight;
+                        bookmarkTab.Y = 0;
+                        bookmarkTab.X = 0;
                         // Each tab click shows its own panel and hides the other three, so exactly
                         // one tab panel is visible.
-                        cover.OnClick = () => {
+                        bookmarkTab.OnClick = () => {
                             book.Visible = true;
                             chapter.Visible = false;
                             notes.Visible = false;
                             other.Visible = false;
-                            redline.X = cover.X;
+                            redline.X = bookmarkTab.X;
                         }; 
-                        details.AddChild(cover);
+                        details.AddChild(bookmarkTab);
 
                         ImageBox divider = new ImageBox();
                         divider.Width = 1;
@@ -840,31 +840,31 @@ namespace U3D.Assets.EnterpriseEdu.Pages
                         dividerGroup.Height = 148;
                         dividerGroup.InternalOffset = new UnityEngine.Rect(0, 35, 0, 35);
                         dividerGroup.AddChild(divider);
-                        dividerGroup.X = cover.X + cover.Width;
-                        dividerGroup.Y = cover.Y;
+                        dividerGroup.X = bookmarkTab.X + bookmarkTab.Width;
+                        dividerGroup.Y = bookmarkTab.Y;
 
                         details.AddChild(dividerGroup);
                     }
                     // 章节菜单按钮
                     {
-                        Button others = new Button();
-                        others.FontSize = Configure.字体大小5;
-                        others.ForeColor = Configure.颜色5;
-                        others.Text = "章节";
-                        others.Width = xWidth;
-                        others.Height = yHeight;
-                        others.Y = 0;
+                        Button chapterTab = new Button();
+                        chapterTab.FontSize = Configure.字体大小5;
+                        chapterTab.ForeColor = Configure.颜色5;
+                        chapterTab.Text = "章节";
+                        chapterTab.Width = xWidth;
+                        chapterTab.Height = yHeight;
+                        chapterTab.Y = 0;
                         // Tabs are placed at 0, 1, 2 and 3 times xWidth. The four click handlers
                         // depend on these positions for the red marker.
-                        others.X = xWidth;
-                        others.OnClick = () => { 
+                        chapterTab.X = xWidth;
+                        chapterTab.OnClick = () => { 
                             book.Visible = false;
                             chapter.Visible = true;
                             notes.Visible = false;
                             other.Visible = false;
-                            redline.X = others.X;
+                            redline.X = chapterTab.X;
                         };
-                        details.AddChild(others);
+                        details.AddChild(chapterTab);
 
                         ImageBox divider = new ImageBox();
                         divider.Width = 1;
@@ -875,29 +875,29 @@ namespace U3D.Assets.EnterpriseEdu.Pages
                         dividerGroup.Height = 148;
                         dividerGroup.InternalOffset = new UnityEngine.Rect(0, 35, 0, 35);
                         dividerGroup.AddChild(divider);
-                        dividerGroup.X = others.X + others.Width;
-                        dividerGroup.Y = others.Y;
+                        dividerGroup.X = chapterTab.X + chapterTab.Width;
+                        dividerGroup.Y = chapterTab.Y;
 
                         details.AddChild(dividerGroup);
                     }
                     // 课件笔记按钮
                     {
-                        Button back = new Button();
-                        back.FontSize = Configure.字体大小5;
-                        back.ForeColor = Configure.颜色5;
-                        back.Text = "笔记";
-                        back.Width = xWidth;
-                        back.Height = yHeight;
-                        back.Y = 0;
-                        back.X = xWidth * 2;
-                        back.OnClick = () => {
+                        Button notesTab = new Button();
+                        notesTab.FontSize = Configure.字体大小5;
+                        notesTab.ForeColor = Configure.颜色5;
+                        notesTab.Text = "笔记";
+                        notesTab.Width = xWidth;
+                        notesTab.Height = yHeight;
+                        notesTab.Y = 0;
+                        notesTab.X = xWidth * 2;
+                        notesTab.OnClick = () => {
                             book.Visible = false;
                             chapter.Visible = false;
                             notes.Visible = true;
                             other.Visible = false;
-                            redline.X = back.X;
+                            redline.X = notesTab.X;
                         };
-                        details.AddChild(back);
+                        details.AddChild(notesTab);
 
                         ImageBox divider = new ImageBox();
                         divider.Width = 1;
@@ -908,30 +908,30 @@ namespace U3D.Assets.EnterpriseEdu.Pages
                         dividerGroup.Height = 148;
                         dividerGroup.InternalOffset = new UnityEngine.Rect(0, 35, 0, 35);
                         dividerGroup.AddChild(divider);
-                        dividerGroup.X = back.X + back.Width;
-                        dividerGroup.Y = back.Y;
+                        dividerGroup.X = notesTab.X + notesTab.Width;
+                        dividerGroup.Y = notesTab.Y;
 
                         details.AddChild(dividerGroup);
                     }
                     // 教辅按钮
                     {
-                        Button goHome = new Button();
-                        goHome.FontSize = Configure.字体大小5;
-                        goHome.ForeColor = Configure.颜色5;
-                        goHome.Text = "教辅";
-                        goHome.Width = xWidth;
-                        goHome.Height = yHeight;
-                        goHome.Y = 0;
-                        goHome.X = xWidth * 3;
-                        goHome.OnClick = () => {
+                        Button materialsTab = new Button();
+                        materialsTab.FontSize = Configure.字体大小5;
+                        materialsTab.ForeColor = Configure.颜色5;
+                        materialsTab.Text = "教辅";
+                        materialsTab.Width = xWidth;
+                        materialsTab.Height = yHeight;
+                        materialsTab.Y = 0;
+                        materialsTab.X = xWidth * 3;
+                        materialsTab.OnClick = () => {
                             book.Visible = false;
                             chapter.Visible = false;
                             notes.Visible = false;
                             other.Visible = true;
-                            redline.X = goHome.X;
+                            redline.X = materialsTab.X;
 
                         };
-                        details.AddChild(goHome);
+                        details.AddChild(materialsTab);
 
                         ImageBox divider = new ImageBox();
                         divider.Width = 1;
@@ -942,8 +942,8 @@ namespace U3D.Assets.EnterpriseEdu.Pages
                         dividerGroup.Height = 148;
                         dividerGroup.InternalOffset = new UnityEngine.Rect(0, 35, 0, 35);
                         dividerGroup.AddChild(divider);
-                        dividerGroup.X = goHome.X + goHome.Width;
-                        dividerGroup.Y = goHome.Y;
+                        dividerGroup.X = materialsTab.X + materialsTab.Width;
+                        dividerGroup.Y = materialsTab.Y;
 
                         details.AddChild(dividerGroup);
                     }
@@ -1036,10 +1036,10 @@ namespace U3D.Assets.EnterpriseEdu.Pages
                     // the row.
                     cover.OnClick = () =>
                     {
-                        Flush1(lectureId, book);
-                        Flush2(courseWareId, chapter, lessonId, lectureId);
-                        Flush3(lectureId, notes);
-                        Flush4(courseWareId, other);
+                        FlushBookmarks(lectureId, book);
+                        FlushChapters(courseWareId, chapter, lessonId, lectureId);
+                        FlushNotes(lectureId, notes);
+                        FlushMaterials(courseWareId, other);
 
                         // First resets every header to the closed look and hides every other
                         // details panel. Then only this row is toggled, so at most one lecture is
