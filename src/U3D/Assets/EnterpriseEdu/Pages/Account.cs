@@ -148,9 +148,9 @@ namespace U3D.Assets.EnterpriseEdu.Pages {
                     // An empty page means the end of the records, so the notice is shown and no
                     // rows are added; later scrolls ask again at the same offset and show the
                     // notice again.
-                    if (((JsonData)payments["data"]["info"]).Count == 0)
+                    if (payments["data"]["info"].Count == 0)
                         GDI.Info("没有更多记录!");
-                    for (var i = 0; i < ((JsonData)payments["data"]["info"]).Count; i++) {
+                    for (var i = 0; i < payments["data"]["info"].Count; i++) {
                         var date = DateTime.Parse((string)payments["data"]["info"][i]["createdAt"]);
                         // Kind and amount are joined with no separator between them, and a comma
                         // is added after the amount. The date is shown as year-month-day with zero

@@ -13,8 +13,6 @@ namespace U3D.Assets.EnterpriseEdu.Pages
     /// </summary>
     class ClassPraise : Two
     {
-        static System.Action hi;
-
         public ClassPraise(int courseId)
             : base("购买课程")
         {

@@ -48,21 +48,19 @@ namespace U3D.Assets.EnterpriseEdu.Pages
             var panel2 = new Framework.UserControl.Panel();
             panel2.OnClick = () =>
             {
-                int domainId = domainid;
-                int domainType = domaintype;
                 // Any domain type other than the three listed does nothing.
-                switch (domainType)
+                switch (domaintype)
                 {
                     case (int)FavorType.course:
-                        new CourseDetails(domainId);
+                        new CourseDetails(domainid);
                         break;
 
                     case (int)FavorType.flower:
-                        Forum.OpenFlower(titleLabel.Text, domainId);
+                        Forum.OpenFlower(titleLabel.Text, domainid);
                         break;
 
                     case (int)FavorType.konwledge:
-                        new KnowledgeDetails(domainId);
+                        new KnowledgeDetails(domainid);
                         break;
                 }
             };

@@ -144,7 +144,7 @@ namespace U3D.Assets.EnterpriseEdu.Pages
             secondLabel.FontSize = Configure.字体大小2;
             secondLabel.ForeColor = Configure.颜色2;
             secondLabel.Text = (string)course["data"]["courseDuration"];
-            secondLabel.DockStype = DockStype.Full; ;
+            secondLabel.DockStype = DockStype.Full;
             secondLabel.Height = secondLabel.FontSize + GDI.Padding;
             secondLabel.TextHorizontalAlign = TextHorizontalAlign.Right;
             Body.AddChild(secondLabel);
@@ -170,7 +170,7 @@ namespace U3D.Assets.EnterpriseEdu.Pages
             texthours.Text = course["data"]["studyHourTotal"].ToString() + "学时";
             texthours.Height = texthours.FontSize + GDI.Padding;
             texthours.TextHorizontalAlign = TextHorizontalAlign.Left;
-            texthours.TextVerticalAlign = TextVerticalAlign.Middle; ;
+            texthours.TextVerticalAlign = TextVerticalAlign.Middle;
             texthours.Y = 4;
             texthours.X = 230;
             controlsPanel.AddChild(texthours);
@@ -179,7 +179,7 @@ namespace U3D.Assets.EnterpriseEdu.Pages
             imgprice.Image = Resource.EnterpriseEdu.专业列表_价格icon;
             imgprice.Width = 57;
             imgprice.Height = 32;
-            imgprice.Style = ImageStyle.居中; ;
+            imgprice.Style = ImageStyle.居中;
             imgprice.X = 390;
             imgprice.Y = 0;
 
@@ -328,7 +328,7 @@ namespace U3D.Assets.EnterpriseEdu.Pages
             var space4 = new Panel();
             space4.DockStype = DockStype.Full;
             space4.Height = 2;
-            space4.BackGroundColor = Configure.颜色8; ;
+            space4.BackGroundColor = Configure.颜色8;
             space4.Visible = CoursePraise.Controls.Count > 0;
             this.Body.AddChild(space4);
 
@@ -372,8 +372,7 @@ namespace U3D.Assets.EnterpriseEdu.Pages
             {
                 fileNameWithUrl = fileNameWithUrl.Substring(0, index);
             }
-            var url = fileNameWithUrl;
-            Platform.Play(Configure.streamAdsFile, url, start, length, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, internalSec, null);
+            Platform.Play(Configure.streamAdsFile, fileNameWithUrl, start, length, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, internalSec, null);
         }
 
         /// <summary>
@@ -444,7 +443,7 @@ namespace U3D.Assets.EnterpriseEdu.Pages
             var praiseList = API.appCoursePraise(p.Controls.Count, courseId);
             // An empty page shows a notice: "none" when the list is still empty, "no more"
             // otherwise.
-            if (((JsonData)praiseList["data"]["praise"]).Count == 0)
+            if (praiseList["data"]["praise"].Count == 0)
             {
                 if (p.Controls.Count == 0)
                 {
@@ -455,12 +454,12 @@ namespace U3D.Assets.EnterpriseEdu.Pages
                     GDI.Info("没有更多评价记录");
                 }
             }
-            for (int i = 0; i < ((JsonData)praiseList["data"]["praise"]).Count; i++)
+            for (int i = 0; i < praiseList["data"]["praise"].Count; i++)
             {
                 // Each review adds exactly one child to p, which keeps the offset above
                 // consistent. Missing remarks become an empty string, and a missing point becomes
                 // -1, which draws no stars.
-                p.AddChild(BuildItem((string)praiseList["data"]["praise"][i]["thumb"], (string)praiseList["data"]["praise"][i]["praisedOn"], (string)praiseList["data"]["praise"][i]["studentName"], praiseList["data"]["praise"][i]["praiseRemarks"] == null ? string.Empty : (string)praiseList["data"]["praise"][i]["praiseRemarks"], ((JsonData)praiseList["data"]["praise"][i])["praisePoint"] == null ? -1 : float.Parse(((JsonData)praiseList["data"]["praise"][i])["praisePoint"].ToString())));
+                p.AddChild(BuildItem((string)praiseList["data"]["praise"][i]["thumb"], (string)praiseList["data"]["praise"][i]["praisedOn"], (string)praiseList["data"]["praise"][i]["studentName"], praiseList["data"]["praise"][i]["praiseRemarks"] == null ? string.Empty : (string)praiseList["data"]["praise"][i]["praiseRemarks"], praiseList["data"]["praise"][i]["praisePoint"] == null ? -1 : float.Parse(praiseList["data"]["praise"][i]["praisePoint"].ToString())));
             }
         }
 

@@ -670,7 +670,7 @@ namespace U3D.Assets.EnterpriseEdu.Pages
             }
         }
         void closemenu() {
-            MessageBox.Show("是否确定要退出？", true).SetDone(()=> { Close(); ; });
+            MessageBox.Show("是否确定要退出？", true).SetDone(()=> { Close(); });
         }
         void togglemenu() {
             menu.Hiden = !menu.Hiden;

@@ -451,7 +451,6 @@ namespace U3D.Assets.EnterpriseEdu.Pages
         int historyMinId = int.MaxValue - 32767;
 
         int selfMemberId = 0;
-        static Action ik;
 
 
     }
