@@ -224,48 +224,48 @@ namespace U3D.Assets.EnterpriseEdu.Pages
                 centerBar.Controls[Sort].ForeColor = Configure.颜色7;
             }
 
-            JsonData template = null;
+            JsonData json = null;
             if (PageStart == 0)
                 listContainer.Controls.Clear();
-            String typebir = string.Empty;
+            String typeName = string.Empty;
             switch (Type)
             {
                 case 0:
-                    typebir = "文化";
+                    typeName = "文化";
                     // Sort 0 is passed as true (the first tab, labelled newest); any other index
                     // is passed as false.
-                    template = API.appFlowerCulture(Sort == 0, PageStart);
+                    json = API.appFlowerCulture(Sort == 0, PageStart);
                     break;
                 case 1:
-                    typebir = "资讯";
-                    template = API.appFlowerNews(Sort == 0, PageStart);
+                    typeName = "资讯";
+                    json = API.appFlowerNews(Sort == 0, PageStart);
                     break;
                 case 2:
-                    typebir = "流程";
-                    template = API.appFlowerProcedure(Sort == 0, PageStart);
+                    typeName = "流程";
+                    json = API.appFlowerProcedure(Sort == 0, PageStart);
                     break;
                 case 3:
-                    typebir = "专题";
+                    typeName = "专题";
                     if (null != governingCode && governingCode.Length > 0)
-                        template = API.appFlowerGoverning(governingCode[Sort], PageStart);
+                        json = API.appFlowerGoverning(governingCode[Sort], PageStart);
                     break;
             }
 
 
-            if (null == template)
+            if (null == json)
                 return;
 
             // The server returns the next start offset; storing it makes the following scroll
             // fetch the next page.
-            if (null != template["data"] && null != template["data"]["pageStart"])
-                PageStart = (int)template["data"]["pageStart"];
+            if (null != json["data"] && null != json["data"]["pageStart"])
+                PageStart = (int)json["data"]["pageStart"];
 
-            if (null == template["data"] || null == template["data"]["info"])
+            if (null == json["data"] || null == json["data"]["info"])
                 return;
-            for (int i = 0; i < template["data"]["info"].Count; i++)
+            for (int i = 0; i < json["data"]["info"].Count; i++)
             {
-                var item = template["data"]["info"][i];
-                listContainer.AddChild(Forum.BuildItem(typebir, (string)item["flowerTitle"]
+                var item = json["data"]["info"][i];
+                listContainer.AddChild(Forum.BuildItem(typeName, (string)item["flowerTitle"]
                     , (string)item["cover"], (int)item["flowerId"]
                     , (int)item["viewCount"], (int)item["gradeCount"]
                     , (string)item["activatedOn"], (string)item["createdByName"], false));

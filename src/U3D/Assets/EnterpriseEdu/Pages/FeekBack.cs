@@ -88,11 +88,11 @@ namespace U3D.Assets.EnterpriseEdu.Pages {
                     MessageBox.Show ("请选择反馈类型!");
                     return;
                 }
-                JsonData template = API.appCreateFeedback (cbg.GetText (cbg.SelectedIndics[0]), body.Text);
+                JsonData json = API.appCreateFeedback (cbg.GetText (cbg.SelectedIndics[0]), body.Text);
                 // Only a response with a success message shows a box and closes the page;
                 // otherwise the form stays open as it is.
-                if (null != template["success"]) {
-                    MessageBox.Show ((string) template["success"]).SetDone (delegate () {
+                if (null != json["success"]) {
+                    MessageBox.Show ((string) json["success"]).SetDone (delegate () {
                         Close ();
                     });
                 }

@@ -431,18 +431,18 @@ namespace U3D.Assets.EnterpriseEdu.Pages
             lablecreated.Height = lablecreated.FontSize + GDI.Padding;
             panel.AddChild(lablecreated);
 
-            Label lablegradeCount = new Label();
-            lablegradeCount.Text = createdByName;
-            lablegradeCount.AutoSize = true;
-            lablegradeCount.FontSize = Configure.字体大小2;
-            lablegradeCount.ForeColor = Configure.颜色2;
+            Label lablecreatedBy = new Label();
+            lablecreatedBy.Text = createdByName;
+            lablecreatedBy.AutoSize = true;
+            lablecreatedBy.FontSize = Configure.字体大小2;
+            lablecreatedBy.ForeColor = Configure.颜色2;
             // This sets the created label's width again, not the name label's, and the height
             // reuses the created label's font size.
             lablecreated.Width = 100;
-            lablegradeCount.X = 260;
-            lablegradeCount.Y = 230;
-            lablegradeCount.Height = lablecreated.FontSize + GDI.Padding;
-            panel.AddChild(lablegradeCount);
+            lablecreatedBy.X = 260;
+            lablecreatedBy.Y = 230;
+            lablecreatedBy.Height = lablecreated.FontSize + GDI.Padding;
+            panel.AddChild(lablecreatedBy);
 
 
             Panel halfLine = new Panel();

@@ -209,19 +209,19 @@ namespace U3D.Assets.EnterpriseEdu.Pages
             courseNameLablel.TextVerticalAlign = TextVerticalAlign.Middle;
             panel.AddChild(courseNameLablel);
 
-            Button index_edtitBtn = new Button();
-            index_edtitBtn.active = index_edtitBtn.normal = Resource.EnterpriseEdu.修课历史_编号背景;
-            index_edtitBtn.Height = 140;
-            index_edtitBtn.Width = 140;
-            index_edtitBtn.X = 860 + xOffset;
-            index_edtitBtn.Y = 15;
-            index_edtitBtn.FontSize = Configure.字体大小6;
-            index_edtitBtn.ForeColor = Assets.Other.Toolkit.GetColor(13196837);
-            index_edtitBtn.Style = ImageStyle.居中;
+            Button indexButton = new Button();
+            indexButton.active = indexButton.normal = Resource.EnterpriseEdu.修课历史_编号背景;
+            indexButton.Height = 140;
+            indexButton.Width = 140;
+            indexButton.X = 860 + xOffset;
+            indexButton.Y = 15;
+            indexButton.FontSize = Configure.字体大小6;
+            indexButton.ForeColor = Assets.Other.Toolkit.GetColor(13196837);
+            indexButton.Style = ImageStyle.居中;
             // Labels are 1-based and zero-padded to two digits: index 0 shows "01" and index 11
             // shows "12". Values of 100 or more show all their digits.
-            index_edtitBtn.Text = string.Format("{0:D2}", index + 1);
-            panel.AddChild(index_edtitBtn);
+            indexButton.Text = string.Format("{0:D2}", index + 1);
+            panel.AddChild(indexButton);
 
             Panel TopLine = new Panel();
             TopLine.Height = 1;

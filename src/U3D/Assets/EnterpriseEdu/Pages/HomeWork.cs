@@ -21,7 +21,7 @@ namespace U3D.Assets.EnterpriseEdu.Pages
         ImageBox progressbar;
         List<TableGridView> optionlist; 
         Color donecolor;
-        FlowLayoutPanel f;
+        FlowLayoutPanel jumpPanel;
         int maxExpiredTime;
         int startTick;
         /// <summary>
@@ -38,7 +38,7 @@ namespace U3D.Assets.EnterpriseEdu.Pages
             right = new Label();
             questContainer = new FlowLayoutPanel();
             questContainer.Height = Body.Height;
-            f = new FlowLayoutPanel();
+            jumpPanel = new FlowLayoutPanel();
             progressbar = new ImageBox();
             progressbar.Image = GDI.GetSingleColorTexture(Color.yellow);
             progressbar.Visible = false;
@@ -92,7 +92,7 @@ namespace U3D.Assets.EnterpriseEdu.Pages
             Body.Controls.Clear();
             questContainer.Controls.Clear();
             menu.Controls.Clear();
-            f.Controls.Clear();
+            jumpPanel.Controls.Clear();
             progressbar.Visible = false;
             optionlist.Clear();
             JsonData jsondata = null;
@@ -175,13 +175,13 @@ namespace U3D.Assets.EnterpriseEdu.Pages
             courseNamelabel.Height = 160;
             questContainer.AddChild(courseNamelabel);
             //-----------------重要按钮切分线----------------------
-            f.DockStype = DockStype.Full;
-            f.InternalOffset = new Rect(5, 5, 0, 0);
+            jumpPanel.DockStype = DockStype.Full;
+            jumpPanel.InternalOffset = new Rect(5, 5, 0, 0);
             menu.BackGroundColor = Color.clear;
             menu.BackgroundImage = null;
-            f.BackGroundColor = Color.gray;
-            f.BackGroundColor.a /= 2;
-            menu.AddChild(f);
+            jumpPanel.BackGroundColor = Color.gray;
+            jumpPanel.BackGroundColor.a /= 2;
+            menu.AddChild(jumpPanel);
             int questScore = 0;
             // Each kind with at least one item gets a grey title bar; the items below it each get
             // a spacer, the question view and a numbered jump button in the menu, in the same
@@ -240,7 +240,7 @@ namespace U3D.Assets.EnterpriseEdu.Pages
                         questContainer.ScrollPosition.y = currentview.Y;
                         menu.Hiden = true;
                     };
-                    f.AddChild(jump);
+                    jumpPanel.AddChild(jump);
                     //重新加载分类
                     currentview.Controls.Clear();
                     currentview.ForeColor = Configure.颜色5;
@@ -631,9 +631,9 @@ namespace U3D.Assets.EnterpriseEdu.Pages
         /// </summary>
         public void FlushPersent()
         {
-            int count = f.Controls.Count;
+            int count = jumpPanel.Controls.Count;
             int FinCount = 0;
-            foreach (Control c in f.Controls)
+            foreach (Control c in jumpPanel.Controls)
             {
                 if ((c as Button).BackColor == donecolor)
                 {

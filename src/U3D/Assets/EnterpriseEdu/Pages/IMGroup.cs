@@ -369,12 +369,12 @@ namespace U3D.Assets.EnterpriseEdu.Pages
                     int senderId = (int)r["senderId"];
                     string userName = string.Empty;
                     string rank = string.Empty;
-                    string strLast = string.Empty;
+                    string thumb = string.Empty;
                     for (int i = 0; i < GroupMember["data"]["info"].Count; i++)
                         if (((int)GroupMember["data"]["info"][i]["memberId"]) == senderId)
                         {
                             userName = (string)GroupMember["data"]["info"][i]["nickname"];
-                            strLast = (string)GroupMember["data"]["info"][i]["thumb"];
+                            thumb = (string)GroupMember["data"]["info"][i]["thumb"];
                             if (GroupMember["data"]["info"][i]["rankTitle"] != null)
                             {
                                 rank = (string)(GroupMember["data"]["info"][i]["rankTitle"]);
@@ -383,14 +383,14 @@ namespace U3D.Assets.EnterpriseEdu.Pages
                         }
                     // If there is neither a nickname nor a thumbnail, the sender is not in the
                     // cached member list, so the list is fetched again once.
-                    if (string.IsNullOrEmpty(userName) && string.IsNullOrEmpty(strLast))//如果没信息说明是刷新前发送的成员数据，应该更新
+                    if (string.IsNullOrEmpty(userName) && string.IsNullOrEmpty(thumb))//如果没信息说明是刷新前发送的成员数据，应该更新
                     {
                         GroupMember = API.getGroupMember(m_groupId);
                         for (int i = 0; i < GroupMember["data"]["info"].Count; i++)
                             if (((int)GroupMember["data"]["info"][i]["memberId"]) == senderId)
                             {
                                 userName = (string)GroupMember["data"]["info"][i]["nickname"];
-                                strLast = (string)GroupMember["data"]["info"][i]["thumb"];
+                                thumb = (string)GroupMember["data"]["info"][i]["thumb"];
                                 if (GroupMember["data"]["info"][i]["rankTitle"] != null)
                                 {
                                     rank = (string)GroupMember["data"]["info"][i]["rankTitle"];
@@ -424,10 +424,10 @@ namespace U3D.Assets.EnterpriseEdu.Pages
                         // A message the student sent is drawn only when it is replayed from
                         // history. The live copy was already drawn by the send button.
                         if (senderId != selfMemberId)
-                            AppendLine(HtmlText(string.Format("{0} 于 {1}", userName, r["inboundAt"])).Replace(" ", "&nbsp;"), rank,senderId,strLast, HtmlText((string)(r["body"])).Replace(" ", "&nbsp;"), needsave);
+                            AppendLine(HtmlText(string.Format("{0} 于 {1}", userName, r["inboundAt"])).Replace(" ", "&nbsp;"), rank,senderId,thumb, HtmlText((string)(r["body"])).Replace(" ", "&nbsp;"), needsave);
                         else
                             if (!needsave)//已经本地画了该行了？
-                                AppendLine(null, rank,senderId,strLast, HtmlText((string)(r["body"])).Replace(" ", "&nbsp;"), needsave);
+                                AppendLine(null, rank,senderId,thumb, HtmlText((string)(r["body"])).Replace(" ", "&nbsp;"), needsave);
                     }
                     return true;
                 }
