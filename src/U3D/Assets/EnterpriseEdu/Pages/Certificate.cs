@@ -20,11 +20,11 @@ namespace U3D.Assets.EnterpriseEdu.Pages
             // list leaves the page blank.
             for (int i = 0; i < json["data"]["info"].Count; i++)
             {
-                var ImageBox = new ImageBox();
-                ImageBox.Style = ImageStyle.自动高度;
-                ImageBox.DockStype = DockStype.Bottom;
-                ImageBox.Image = TextureMgr.GetTextureFromUrl(certPath + (string)json["data"]["info"][i]["certPart"]);
-                Body.AddChild(ImageBox);
+                var image = new ImageBox();
+                image.Style = ImageStyle.自动高度;
+                image.DockStype = DockStype.Bottom;
+                image.Image = TextureMgr.GetTextureFromUrl(certPath + (string)json["data"]["info"][i]["certPart"]);
+                Body.AddChild(image);
             }
         }
     }

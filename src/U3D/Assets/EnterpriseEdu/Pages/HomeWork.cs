@@ -155,7 +155,7 @@ namespace U3D.Assets.EnterpriseEdu.Pages
             }
             questContainer.DockStype = DockStype.HorizontalBottom ;
             Body.AddChild(questContainer);
-            // totalQuestCount is counted here but not read anywhere in the code shown.
+            // totalQuestCount is counted here but never read.
             int totalQuestCount = 0;
             for (int i = 0; i < jsondata["data"]["paperInfo"]["kinds"].Count; i++)
             {

@@ -103,20 +103,20 @@ namespace U3D.Assets.EnterpriseEdu.Pages
             icon.Style = ImageStyle.居中;
             result.AddChild(icon);
 
-            Label Label = new Label();
-            result.AddChild(Label);
-            Label.X = 250;
-            Label.Y = 0;
-            Label.Height = 140;
-            Label.Width = 700;
-            Label.FontSize = Configure.字体大小6;
-            Label.ForeColor = Configure.颜色5;
-            Label.Text = groupName;
-            Label.TextHorizontalAlign = TextHorizontalAlign.Left;
-            Label.TextVerticalAlign = TextVerticalAlign.Middle;
+            Label label = new Label();
+            result.AddChild(label);
+            label.X = 250;
+            label.Y = 0;
+            label.Height = 140;
+            label.Width = 700;
+            label.FontSize = Configure.字体大小6;
+            label.ForeColor = Configure.颜色5;
+            label.Text = groupName;
+            label.TextHorizontalAlign = TextHorizontalAlign.Left;
+            label.TextVerticalAlign = TextVerticalAlign.Middle;
             // The unread count is worked out when it is asked for, by counting queued messages in
             // IMWSMgr.global.msgList for this group. It is 0 while offline.
-            Label.Tag = new Notize.GetUnreadMsgCount(() =>
+            label.Tag = new Notize.GetUnreadMsgCount(() =>
             {
                 int c = 0;
                 if (IMWSMgr.global != null)
