@@ -364,7 +364,7 @@ namespace U3D.Assets.EnterpriseEdu.Pages
             {
                 // Only cmd 4 messages for this group are handled. Anything else returns false and
                 // is left for other receivers.
-                if ((int)r["cmd"] == 4 && (int)r["groupId"] == m_groupId)
+                if ((int)r["cmd"] == (int)IMCommand.push && (int)r["groupId"] == m_groupId)
                 {
                     int senderId = (int)r["senderId"];
                     string userName = string.Empty;
