@@ -1,3 +1,4 @@
+using System.Linq;
 using LitJson;
 using U3D.Assets.Other;
 using U3D.Assets.Other.UserException;
@@ -39,11 +40,14 @@ public class JsonTests
     public void ErrReplyBecomesServiceDataError()
     {
         var started = App.Player;
+        // An action a test before this one left running could put its box over Login: let it end;
+        // a box that still comes is drawn over the top window, so the top window is the first other.
+        App.Idle();
         var e = Assert.Throws<ServiceDataError>(() => Service.s_OnJsonDone("http://127.0.0.1/x.stu", JsonMapper.ToObject("{\"err\":\"坏了\"}")));
         Assert.Equal("坏了", e.Message);
         Assert.Equal("http://127.0.0.1/x.stu", e.URL);
         Service.s_OnJsonDone("http://127.0.0.1/x.stu", JsonMapper.ToObject("{\"success\":\"好\"}"));
         Assert.Throws<ServiceDataError>(() => Service.s_OnJsonDone("http://127.0.0.1/x.stu", JsonMapper.ToObject("{\"success\":\"请登录\"}")));
-        Assert.IsType<U3D.Assets.EnterpriseEdu.Pages.Login>(U3D.Assets.Framework.GDI.WindowList[0]);
+        Assert.IsType<U3D.Assets.EnterpriseEdu.Pages.Login>(U3D.Assets.Framework.GDI.WindowList.First(w => !(w is U3D.Assets.Framework.UserControl.IMsgBox)));
     }
 }
